@@ -40,7 +40,7 @@ public class RewardedVideoAdsManager : MonoBehaviour
         }
         #endregion
     }
-    System.IEnumerator Start()
+    System.Collections.IEnumerator Start()
     {
         // Subscribes and loads only 4 seconds after start, so an ad finished earlier grants no
         // reward.

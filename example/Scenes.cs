@@ -1,0 +1,25 @@
+// The scenes of the build, by name and build index. Each scene's builder makes the objects the
+// scene holds; MainMenuScene and GamePlayScene hold both generations of the game's managers.
+// The builders stand in their own files (Scenes.*.cs).
+using UnityEngine;
+
+namespace Example
+{
+    public static partial class Scenes
+    {
+        public static void Register()
+        {
+            Host.RegisterScene("Splash", 0, () => BuildSplash());
+            Host.RegisterScene("GamePlaySceneFTUE", 1, () => BuildGamePlayFtue());
+            Host.RegisterScene("MainMenuScene", 2, () => { BuildLorneVexMenu(); BuildHeistMenu(); });
+            Host.RegisterScene("GamePlayScene", 3, () => { BuildHeistLevel(); BuildLorneVexGameplay(); });
+        }
+
+        static partial void BuildSplash();
+        static partial void BuildGamePlayFtue();
+        static partial void BuildLorneVexMenu();
+        static partial void BuildHeistMenu();
+        static partial void BuildHeistLevel();
+        static partial void BuildLorneVexGameplay();
+    }
+}

@@ -1,0 +1,9 @@
+namespace LorneVex{
+	/// <summary>
+	/// The store whose links AdsAnalyticsManager builds.
+	/// </summary>
+	public enum StorePlatform{
+		Android,
+		IOS
+	}
+}

@@ -1,0 +1,62 @@
+// Base of the tests: a fresh data folder and engine state, the example's scenes, and the
+// player's lines (tap, key, touch, wait) as the example takes them.
+using System;
+using System.IO;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly string dataPath;
+
+        protected GameTest()
+        {
+            Host.Reset();
+            dataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataPath);
+            Host.DataPath = dataPath;
+            Scenes.Register();
+        }
+
+        public virtual void Dispose()
+        {
+            Host.Reset();
+            try { Directory.Delete(dataPath, true); } catch (IOException) { }
+        }
+
+        protected void Load(string scene)
+        {
+            Host.LoadScene(scene);
+            Host.RunFrames(2);
+        }
+
+        // One line of the example's input; fails the test when it can't be carried out.
+        protected void Do(string line)
+        {
+            Assert.True(Program.Run(line), "could not: " + line);
+        }
+
+        protected static GameObject Find(string name)
+        {
+            GameObject go = Example.Screen.Find(name);
+            Assert.True(go != null, "no object " + name);
+            return go;
+        }
+
+        protected static T Find<T>(string name) where T : Component
+        {
+            return Find(name).GetComponent<T>();
+        }
+
+        protected static bool Shown(string name)
+        {
+            GameObject go = Example.Screen.Find(name);
+            return go != null && go.activeInHierarchy;
+        }
+    }
+}
