@@ -88,6 +88,7 @@ namespace UnityEngine
 
         public static void LogError(object message)
         {
+            Host.Errors.Add(Text(message));
             Console.WriteLine("Error: " + Text(message));
         }
 

@@ -84,6 +84,11 @@ namespace UnityEngine
             Engine.invokes.Clear();
             Time.timeScale = 1f;
             PlayerPrefs.Reset();
+            DG.Tweening.TweenManager.Reset();
+            ConsoliAds.Reset();
+            SimplePool.Reset();
+            Facebook.Unity.FB.Reset();
+            ControlFreak2.CF2Input.Reset();
             Errors.Clear();
         }
     }

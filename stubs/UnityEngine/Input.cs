@@ -47,4 +47,9 @@ namespace UnityEngine
             held.Clear();
         }
     }
+
+    // The editor's GUI event; the scripts only declare a field of it.
+    public sealed class Event
+    {
+    }
 }

@@ -377,9 +377,9 @@ namespace UnityEngine
         private static float Wrap360(double radians)
         {
             float d = (float)(radians * (180.0 / Math.PI)) % 360f;
-            if (d < 0f)
+            if (d <= 0f)
             {
-                d += 360f;
+                d += 360f; // also turns -0 into 0 below
             }
             return d >= 360f ? 0f : d;
         }

@@ -1,5 +1,5 @@
 // Stand-in for the engine's navigation agent: no navigation mesh; the agent walks straight toward
-// its destination at its speed each frame and stops within its stopping distance.
+// its destination at its speed each frame (scaled time) and stops within its stopping distance.
 namespace UnityEngine.AI
 {
     public class NavMeshAgent : Behaviour
@@ -32,7 +32,24 @@ namespace UnityEngine.AI
             return true;
         }
 
-        void Update()
+        // Moved once a frame through the engine's hook (stand-in components get no Update message).
+        static NavMeshAgent()
+        {
+            Engine.AfterLateUpdate += MoveAll;
+        }
+
+        static void MoveAll()
+        {
+            foreach (NavMeshAgent agent in FindObjectsOfType<NavMeshAgent>())
+            {
+                if (agent != null && agent.isActiveAndEnabled)
+                {
+                    agent.Move();
+                }
+            }
+        }
+
+        void Move()
         {
             if (!hasTarget || isStopped)
             {

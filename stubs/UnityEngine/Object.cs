@@ -254,7 +254,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool engineField = f.DeclaringType.Assembly == typeof(Object).Assembly;
-                    if (!engineField && !(IsSerialized(f) && IsCopyable(f.FieldType))) continue;
+                    if (engineField ? typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsDefined(typeof(NonSerializedAttribute), false) : !(IsSerialized(f) && IsCopyable(f.FieldType))) continue;
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
             }
