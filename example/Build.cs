@@ -72,19 +72,47 @@ namespace Example
             return c;
         }
 
-        // A data asset from src/Data, loaded as the engine loads a ScriptableObject asset.
+        // Assets loaded in this run: one object per asset, shared by every scene as in the engine.
+        static readonly System.Collections.Generic.Dictionary<string, ScriptableObject> assets = new System.Collections.Generic.Dictionary<string, ScriptableObject>();
+
+        // A data asset from src/Data, loaded as the engine loads a ScriptableObject asset: once a
+        // run (Scenes.Register starts a run), the same object for every scene that names it.
         public static T Asset<T>(string file) where T : ScriptableObject
         {
+            ScriptableObject loaded;
+            if (assets.TryGetValue(file, out loaded)) return (T)loaded;
             T asset = ScriptableObject.CreateInstance<T>();
             asset.name = file;
             JsonUtility.FromJsonOverwrite(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Data", file + ".json")), asset);
+            assets[file] = asset;
             return asset;
+        }
+
+        // A new run loads the assets afresh.
+        public static void ForgetAssets()
+        {
+            assets.Clear();
         }
 
         // A prefab: built like a scene object, then kept out of the scene for Instantiate to copy.
         public static T Prefab<T>(T obj) where T : Object
         {
             return Host.Prefab(obj);
+        }
+
+        // A private [SerializeField] field, as the inspector sets it.
+        public static void Set(object obj, string field, object value)
+        {
+            for (System.Type t = obj.GetType(); t != null; t = t.BaseType)
+            {
+                System.Reflection.FieldInfo f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null)
+                {
+                    f.SetValue(obj, value);
+                    return;
+                }
+            }
+            throw new System.ArgumentException("no field " + field + " on " + obj.GetType().Name);
         }
     }
 }

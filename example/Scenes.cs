@@ -9,6 +9,7 @@ namespace Example
     {
         public static void Register()
         {
+            Build.ForgetAssets();
             Host.RegisterScene("Splash", 0, () => BuildSplash());
             Host.RegisterScene("GamePlaySceneFTUE", 1, () => BuildGamePlayFtue());
             Host.RegisterScene("MainMenuScene", 2, () => { BuildLorneVexMenu(); BuildHeistMenu(); });

@@ -17,13 +17,18 @@ namespace Example
                 ?? Host.AllObjects().FirstOrDefault(go => go.name == name);
         }
 
-        // A player's tap: the active, interactable button so named.
+        // A player's tap: the active, interactable button so named, or else the one that shows
+        // that text (rows made from a prefab share their names: "tap Minigun" taps its card).
         public static bool Tap(string name)
         {
             Button button = Host.AllObjects()
                 .Where(go => go.activeInHierarchy && go.name == name)
                 .Select(go => go.GetComponent<Button>())
-                .FirstOrDefault(b => b != null && b.enabled && b.interactable);
+                .FirstOrDefault(b => b != null && b.enabled && b.interactable)
+                ?? Host.AllObjects()
+                .Where(go => go.activeInHierarchy)
+                .Select(go => go.GetComponent<Button>())
+                .FirstOrDefault(b => b != null && b.enabled && b.interactable && Shows(b.gameObject, name));
             if (button == null) return false;
             button.onClick.Invoke();
             return true;
@@ -40,6 +45,12 @@ namespace Example
             if (playerCollider != null) target.SendMessage("OnTriggerEnter", playerCollider, SendMessageOptions.DontRequireReceiver);
             if (targetCollider != null) player.SendMessage("OnTriggerEnter", targetCollider, SendMessageOptions.DontRequireReceiver);
             return true;
+        }
+
+        static bool Shows(GameObject go, string text)
+        {
+            return go.GetComponentsInChildren<Text>().Any(t => t.text == text)
+                || go.GetComponentsInChildren<TextMeshProUGUI>().Any(t => t.text == text);
         }
 
         static string Texts(GameObject go)

@@ -61,7 +61,8 @@ namespace UnityEngine.AI
             {
                 return;
             }
-            float step = Mathf.Min(speed * Time.deltaTime, distance - stoppingDistance);
+            // Comes to rest a centimetre inside the stopping distance, as a braking agent does.
+            float step = Mathf.Min(speed * Time.deltaTime, distance - stoppingDistance + 0.01f);
             transform.position = Vector3.MoveTowards(position, target, step);
         }
     }

@@ -269,6 +269,12 @@ namespace UnityEngine
                 object mapped;
                 return map.TryGetValue(value, out mapped) ? mapped : value;
             }
+            // A listener set in the editor (a component's method) calls the copy's component.
+            Delegate d = value as Delegate;
+            if (d != null && d.Target is Object && map.ContainsKey(d.Target) && d.GetInvocationList().Length == 1)
+            {
+                return Delegate.CreateDelegate(t, map[d.Target], d.Method);
+            }
             if (t.IsPrimitive || t.IsEnum || value is string || t.IsValueType || value is Delegate) return value;
             if (value is Array)
             {

@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using BayatGames.SaveGamePro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The heist menu's loadout, weapon upgrade panel, shop and grenades.
+    public class J06_J11_LoadoutShopTests : GameTest
+    {
+        string SaveFile => Path.Combine(dataPath, Application.identifier + ".txt");
+
+        // The player file as a save holds it, the menu tutorial done, no time away.
+        void Menu(PlayerData data)
+        {
+            File.WriteAllText(SaveFile, JsonUtility.ToJson(data));
+            PlayerPrefs.SetInt("MainMenuFTUCompleted", 1);
+            SaveGame.Save("PreviousTime", DateTime.Now);
+            Load("MainMenuScene");
+            Do("tap StartButton");
+        }
+
+        PlayerData Saved()
+        {
+            return JsonUtility.FromJson<PlayerData>(File.ReadAllText(SaveFile));
+        }
+
+        [Fact]
+        public void J06_Loadout()
+        {
+            Menu(new PlayerData { goldenCoins = 500, totalEnergy = 2 });
+            Do("tap Chapter1Stage1Button");
+            Do("tap LockAndLoadButton");
+            Assert.Equal("Pistol", Find<Text>("RecommendedWeaponText").text);
+            Assert.Equal("Weapon Level 1+", Find<Text>("RecommendedLevelText").text);
+            Assert.False(Example.Program.Run("tap LoadoutStartButton"));
+
+            Do("tap PistolCard");
+            Do("tap UziBuyButton");
+            Assert.Equal(400, Saved().goldenCoins);
+            Assert.Equal("400", Find<Text>("GoldText").text);
+            Do("tap UziCard");
+            Assert.True(Shown("PrimaryWeaponImage") && Shown("SecondaryWeaponImage"));
+            Do("tap PrimarySlotButton");
+            Assert.True(Shown("NoPrimaryWeaponText"));
+            Do("tap RevolverCard");
+            Assert.Equal(1, WeaponLoadOutManager.primaryWeaponIndex);
+            Assert.Equal(2, WeaponLoadOutManager.secondaryWeaponIndex);
+
+            // A new stage costs 3: 2 is too little.
+            Do("tap LoadoutStartButton");
+            Assert.True(Shown("NotEnoughEnergyDialog"));
+            Assert.Equal(2, Saved().totalEnergy);
+
+            // A cleared stage costs 1.
+            Find<ChaptersManager>("Chapter1").chapterData.chapterStages[0].isStageCompleted = true;
+            Host.RunFrames(1);
+            Do("tap LoadoutStartButton");
+            Assert.Equal(1, Saved().totalEnergy);
+            Host.RunSeconds(1.2f);
+            Assert.Equal("GamePlayScene", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void J07_WeaponUpgrade()
+        {
+            Menu(new PlayerData { silverCoins = 5000, totalEnergy = 20 });
+            Do("tap LoadOutButton");
+            Do("tap PistolUpgradeButton");
+            Host.RunSeconds(1);
+            Assert.Equal("0 / 10", Find<Text>("UpgradeProgressText").text);
+            Assert.Equal("50", Find<Text>("UpgradePriceText").text);
+            Assert.Equal(20, Find<Slider>("DamageSlider").value);
+
+            for (int i = 0; i < 10; i++) Do("tap WeaponUpgradeButton");
+            Host.RunSeconds(1);
+            Assert.Equal("10 / 10", Find<Text>("UpgradeProgressText").text);
+            Assert.Equal(38, Find<Slider>("DamageSlider").value);
+            Assert.Equal("Level 10 / 10", Find<Text>("PistolLevelText").text);
+            Assert.Equal(5000 - 2300, Saved().silverCoins);
+            Assert.False(Example.Program.Run("tap WeaponUpgradeButton"));
+        }
+
+        [Fact]
+        public void J08_Shop()
+        {
+            Menu(new PlayerData { totalCoins = 1000 });
+            Do("tap ShopButton");
+            Host.RunSeconds(1.5f);
+            Assert.Equal("Rifle", Find<Text>("ShopItemNameText").text);
+            Assert.True(Find<Slider>("ShopBar1").value >= 3);
+
+            Do("tap ShopSecondaryTab");
+            Assert.Equal("Pistol", Find<Text>("ShopItemNameText").text);
+            GameObject magnum = Find("ShopSecondaryContent").transform.GetChild(1).gameObject;
+            Assert.True(magnum.transform.GetChild(1).gameObject.activeSelf);
+            magnum.GetComponent<Button>().onClick.Invoke();
+            Host.RunFrames(2);
+            Assert.Equal("400", Find<Text>("ShopPriceText").text);
+
+            Do("tap ShopUpgradeButton");
+            Do("tap ShopUpgrade1Button");
+            Assert.Equal(900, Saved().totalCoins);
+
+            Do("tap ShopBuyButton");
+            Assert.True(Shown("ShopPurchaseDialog"));
+            Do("tap ShopBuyYesButton");
+            Assert.False(magnum.transform.GetChild(1).gameObject.activeSelf);
+            Assert.True(InventoryDataManager.Instance.inventory[1].inventoryItem[1].isItemUnlocked);
+        }
+
+        [Fact]
+        public void J11_Grenades()
+        {
+            Menu(new PlayerData { silverCoins = 1000, totalGrandes = 3 });
+            Do("tap LoadOutButton");
+            Do("tap GrenadeButton");
+            Assert.Equal("4", Find<Text>("GrenadeCountText").text);
+            Assert.Equal(4, Saved().totalGrandes);
+            Assert.Equal("" + Saved().silverCoins, Find<Text>("SilverText").text);
+        }
+    }
+}

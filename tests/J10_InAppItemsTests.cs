@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class J10_InAppItemsTests : GameTest
+    {
+        [Fact]
+        public void J10_InAppItems()
+        {
+            Load("MainMenuScene");
+            IAPMainMenu iap = Find<IAPMainMenu>("HeistIAP");
+            Do("tap StoreButton");
+
+            // Billing answers unpaid: nothing unlocks.
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                Do("tap BuyUnlockAllGunsButton");
+                Do("tap RestoreButton");
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Contains("purchase of com.polygon.unlockallguns asked; not paid", output.ToString());
+            Assert.Contains("restore purchases asked", output.ToString());
+            Assert.False(iap.weaponsData.All(w => w.isWeaponUnlocked));
+            Assert.True(Shown("BuyUnlockAllGunsButton"));
+
+            // A completed purchase (the billing's own answer) unlocks; the owned item hides its buy button.
+            InAppConsoli billing = Find<InAppConsoli>("InAppConsoli");
+            billing.onSuccess("Guns", "com.polygon.unlockallguns", 1);
+            Host.RunFrames(2);
+            Assert.True(iap.weaponsData.All(w => w.isWeaponUnlocked));
+            Assert.True(Shown("UnlockAllGunsPanel"));
+            Assert.False(Shown("BuyUnlockAllGunsButton"));
+            Assert.True(Shown("UnlockAllGunsOwned"));
+
+            // The test SKU is refused in a release build.
+            billing.onSuccess("Test", "android.test.purchased", 0);
+            Assert.Equal(0, PlayerPrefs.GetInt("UnlockAll"));
+
+            billing.onSuccess("Levels", "com.polygon.unlockLevels", 1);
+            Assert.True(iap.chapterData.All(c => c.isChpaterUnlocked && c.chapterStages.All(s => s.stageUnlocked)));
+            billing.onSuccess("Gold", "com.polygon.goldcoins1", 1);
+            Host.RunFrames(2);
+            Assert.Equal("1100", Find<Text>("GoldText").text);
+
+            billing.onSuccess("All", "com.polygon.unlockallgame", 1);
+            Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
+            Assert.True(iap.weaponsData.Take(9).All(w => w.weaponLevel == 9 && w.currentUpgrades == 10));
+            Assert.True(Shown("UnlockEverythingPanel"));
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class J15_EnemyAITests : GameTest
+    {
+        [Fact]
+        public void J15_EnemyAI()
+        {
+            Random.InitState(15);
+            Load("GamePlayScene");
+            Do("wait 2.5");
+            Do("tap InformationPanel");
+            Do("touch Door");
+            Do("wait 2.5");
+            Do("tap InformationPanel");
+            Do("touch Safe");
+            HeistManager heist = HeistManager.instance;
+            Assert.Equal(5, heist.enemiesList.Count);
+
+            // They run in, look, and shoot the player through their ray.
+            Do("wait 10");
+            PlayerHealthScript player = Object.FindObjectOfType<PlayerHealthScript>();
+            Assert.Contains(heist.enemiesList, e => e.currentState == e.attackState);
+            Assert.True(player.Armor < 300);
+
+            // Hits at 30 health or less send it to cover half the time; it takes the free cover.
+            EnemyStateBehaviour enemy = heist.enemiesList.First(e => e.currentState != e.coverState);
+            for (int i = 0; i < 20 && enemy.currentState != enemy.coverState; i++) enemy.ApplyDamage(i == 0 ? enemy.health - 25 : 1);
+            CoverScript cover = enemy.covers.First(c => !c.hasEnemy);
+            enemy.SendMessage("OnTriggerEnter", cover.GetComponent<Collider>());
+            Assert.True(cover.hasEnemy);
+            Assert.Equal(cover.coverTransform.position, enemy.transform.position);
+
+            // Killed: ragdoll, kill counted, body gone after 5 s.
+            enemy.ApplyDamage(enemy.health);
+            Assert.Equal(enemy.deathState, enemy.currentState);
+            Assert.All(enemy.GetComponentsInChildren<Rigidbody>().Skip(1), r => Assert.False(r.isKinematic));
+            Assert.Equal(1, GameManager.instance.totalKills);
+            Do("wait 5");
+            Assert.True(enemy == null);
+            Assert.DoesNotContain(enemy, heist.enemiesList);
+
+            // Stop chasing (the level's end) and start again (revive).
+            EventManager.TriggerEvent("StopChasing");
+            Assert.All(heist.enemiesList, e => Assert.Equal(e.runningState, e.currentState));
+            EventManager.TriggerEvent("StartChasing");
+            Assert.All(heist.enemiesList, e => Assert.False(e.rb.isKinematic));
+            Assert.Empty(Host.Errors);
+        }
+    }
+}

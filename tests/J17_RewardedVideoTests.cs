@@ -1,0 +1,56 @@
+// J17 Rewarded videos in the level: ammo refill, the test video, revive after time's up, double coins.
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class J17_RewardedVideoTests : GameTest
+    {
+        void Dismiss(string text)
+        {
+            Assert.Equal(text, Find<Text>("InformationText").text);
+            Do("wait 2");
+            Do("tap InformationPanel");
+        }
+
+        [Fact]
+        public void J17_RewardedVideos()
+        {
+            ChaptersManager.chapterIndex = 0;
+            ChaptersManager.stageindex = 0;
+            Load("GamePlayScene");
+            Dismiss(HeistManager.instance.currentLevel.currentLevelString);
+            Do("wait 4");
+            Do("tap AmmoButton");
+            Do("tap RefillVideoButton");
+            Assert.True(Shown("DoubleCoinsPanel"));
+            Assert.False(Shown("RefillAmmoPanel"));
+            Assert.Equal(10, DataManager.Instance.Load().totalGrandes);
+            Do("tap TestRewardedButton");
+            Assert.True(ConsoliAds.Instance.IsRewardedVideoAvailable(6));
+
+            Do("touch Safe");
+            Do("wait 31");
+            Dismiss("Safe is Opened You Have 30 Seconds To Loot the Safe and Escape");
+            Do("wait 31");
+            Dismiss("Time's Up");
+            Do("wait 2");
+            Assert.True(Shown("LevelFailedDialog"));
+            Do("tap ReviveButton");
+            Assert.False(Shown("LevelFailedDialog"));
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Equal(500f, GameObject.FindWithTag("Player").GetComponent<PlayerHealthScript>().playerHealth);
+
+            Do("touch Loot");
+            Dismiss("Reach The Van and RunAway");
+            Do("touch Van");
+            int gold = DataManager.Instance.Load().goldenCoins;
+            Do("tap DoubleCoinsButton");
+            Assert.True(Shown("DoubleCoinsRewardPanel"));
+            Assert.False(Shown("DoubleCoinsButton"));
+            Assert.True(DataManager.Instance.Load().goldenCoins >= gold + 2 * GameManager.instance.goldCoins / 4 * 2);
+            Assert.Empty(Host.Errors);
+        }
+    }
+}
