@@ -56,10 +56,10 @@ namespace Example
             for (int c = 0; c < chapters; c++)
             {
                 heist.chapters[c] = new Chapter { chapterName = gm.chapterData[c].chapterName, levelManager = new LevelManager[stages] };
-                for (int s = 0; s < stages; s++) heist.chapters[c].levelManager[s] = HeistLevel(c, s);
+                for (int s = 0; s < stages; s++) heist.chapters[c].levelManager[s] = HeistLevel(c, s, ftue);
             }
 
-            HeistHealthBars(canvas);
+            HeistDamageFeedback(canvas);
             if (ftue) HeistFtue(canvas, gm, controls);
         }
 
@@ -236,8 +236,9 @@ namespace Example
             return go;
         }
 
-        // One stage's level prefab; levels grow longer and busier with the stage.
-        static LevelManager HeistLevel(int chapter, int stage)
+        // One stage's level prefab; levels grow longer and busier with the stage. The FTUE's holds the
+        // vault longer, for the guided steps.
+        static LevelManager HeistLevel(int chapter, int stage, bool ftue)
         {
             GameObject root = new GameObject("Level" + (chapter + 1) + "-" + (stage + 1));
             Transform level = root.transform;
@@ -259,9 +260,9 @@ namespace Example
             for (int i = 0; i < path.Length; i++) path[i] = new Vector3(i % 2 == 0 ? -6 : 6, 0, 4 + 3 * i);
             lm.hostageRunPathWayPoints = HeistPoints("RunWayPoint", level, path);
             lm.randomPositionforRunAwayHostages = HeistPoints("RunAwayPoint", level, new Vector3(-15, 0, -10), new Vector3(15, 0, -10));
-            lm.levelTime = 30 + 10 * stage;
-            lm.goToVanTimer = 30;
-            lm.swatTeamTime = 15;
+            lm.levelTime = ftue ? 60 : 20 + 10 * stage;
+            lm.goToVanTimer = 20 + 5 * stage;
+            lm.swatTeamTime = 10;
             lm.maxEnemiesCount = 8 + stage;
             lm.isVanTimer = true;
             lm.currentLevelString = "Chapter " + (chapter + 1) + ", stage " + (stage + 1) + ": get in through the door, drill the safe, take the money to the van";
@@ -294,10 +295,22 @@ namespace Example
             return Build.Prefab(lm);
         }
 
-        // The older armour-and-health bars (PlayerHealth); the blood screen and hit markers
-        // (DamageIndicator) come with the player.
-        static void HeistHealthBars(Transform canvas)
+        // Blood screen and hit markers toward the attacker (DamageIndicator: the player's camera is
+        // taken from Camera.main 5 s in); the older armour-and-health bars (PlayerHealth).
+        static void HeistDamageFeedback(Transform canvas)
         {
+            DamageIndicator damage = Build.Go("DamageIndicator", canvas).AddComponent<DamageIndicator>();
+            damage.multipleHitIndicator = true;
+            Image blood = Build.Image("BloodOverlay", damage.transform);
+            blood.color = new Color(1, 0, 0, 0);
+            ImageIndicatorFader fader = new ImageIndicatorFader();
+            Build.Set(fader, "i_Image", blood);
+            Build.Set(damage, "i_BloodScreenFader", fader);
+            damage.indicatorParentObject = Build.Go("HitMarkers", damage.transform);
+            GameObject marker = Build.Image("HitMarker", null).gameObject;
+            marker.AddComponent<DamageIndicatorHandler>();
+            damage.indicatorObject = Build.Prefab(marker);
+
             PlayerHealth bars = Build.Go("ArmourHealthBars", canvas).AddComponent<PlayerHealth>();
             bars.healthBar = Build.Image("OldHealthBar", bars.transform);
             bars.armorBar = Build.Image("OldArmorBar", bars.transform);
@@ -306,7 +319,7 @@ namespace Example
         }
 
         // The first-play tutorial: intro video, the dialog that reloads into the guided run, the
-        // pointer that walks the controls (each control dismisses its prompt), the ending video.
+        // pointer that walks the controls, the ending video.
         static void HeistFtue(Transform canvas, GameManager gm, Transform controls)
         {
             FirstTimeUserExperienceScript f = Build.Go("FirstTimeUserExperience", canvas).AddComponent<FirstTimeUserExperienceScript>();
@@ -317,8 +330,11 @@ namespace Example
             f.fire = controls.GetChild(1);
             f.reload = controls.GetChild(2);
             f.aim = controls.GetChild(4);
+            // Here the four controls each dismiss the prompt pointing at them; the step raised then
+            // does the control's work (ShootEvent, ReloadEvent, SwitchGun).
             foreach (Transform control in new[] { f.joyStick, f.fire, f.reload, f.aim })
             {
+                control.GetComponent<Button>().onClick.RemoveAllListeners();
                 control.GetComponent<Button>().onClick.AddListener(f.DisableftuePanel);
             }
             GameObject pointer = Build.Go("FtueIndicatorPanel", canvas, false);

@@ -20,16 +20,11 @@
 //   RewardedVideoAdsManager (kept): EnergyRefilledPanel, DoubleCoinsRewardPanel, DoubleCoinsPanel,
 //     FacebookRewardPanel
 //
-// For BuildHeistShop (s5b), empty containers under the canvas, all inactive, that this menu opens:
-//   HeistLoadoutScreen (WeaponSelctionManager: opened by LoadOutButton and LockAndLoadButton;
-//     holds LoadoutBackButton), WeaponUpgradePanel (MainMenuScript.weaponUpgradePanel),
-//   WeaponShowCasePanel (MainMenuScript.weaponShowCase), HeistShopScreen (ShopManager: opened by
-//     ShopButton; holds ShopBackButton).
-//   The chapters for WeaponSelctionManager.chapters: canvas.GetComponentsInChildren<ChaptersManager>(true).
-//   MainMenuFTUE (canvas.GetComponentInChildren<MainMenuFTUE>(true)) still needs its loadout steps:
-//   selectWeapon, selectPrimaryWeapon, selcetSecondaryWeapon, upgrade, UpgradeBackpanel,
-//   UnSelctPrimaryWeapon, unSlecleSecondaryWeapon, playButton, grenadeButton (each with Button and Image).
-//   IAPMainMenu.FullyUpgradeAnyWeapon calls WeaponLoadOutManager.instance: it must be awake (active) then.
+// Containers for BuildHeistShop (Scenes.HeistShop.cs), inactive under the canvas:
+//   HeistLoadoutScreen (opened by LoadOutButton and LockAndLoadButton; LoadoutBackButton, and
+//     UnlockAllGunsOfferButton: WeaponLoadOutManager.PurchaseInapp), WeaponUpgradePanel,
+//   WeaponShowCasePanel, HeistShopScreen (opened by ShopButton; ShopBackButton).
+//   BuildHeistShop fills MainMenuFTUE's loadout steps and WeaponSelctionManager.chapters.
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -294,6 +289,18 @@ namespace Example
             ftue.rightButton = menu.chapterRightButton.GetComponent<RectTransform>();
 
             BuildHeistShop(canvas);
+
+            // The loadout's offer to unlock all guns goes through the upgrade manager's purchase call.
+            WeaponLoadOutManager upgrades = canvas.GetComponentInChildren<WeaponLoadOutManager>(true);
+            if (upgrades != null)
+            {
+                GameObject offer = HeistTap("UnlockAllGunsOfferButton", loadout.transform, "Unlock all guns", () => upgrades.PurchaseInapp("com.polygon.unlockallguns")).gameObject;
+                InvokeEvents owned = offer.AddComponent<InvokeEvents>();
+                owned.prefString = "UnlockAllGuns";
+                owned.eventsOnEnable = new UnityEvent();
+                owned.eventsOnDisable = new UnityEvent();
+                owned.eventsOnEnable.AddListener(() => offer.SetActive(false));
+            }
         }
 
         static UIButtonHandlerScript HeistTab(Button button)

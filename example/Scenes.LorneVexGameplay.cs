@@ -3,6 +3,17 @@
 // menu keeps (GameDataManager, AdsAnalyticsManager, VirtualCurrencyManager). Those three are
 // singletons kept on load: coming from the menu, the menu's copies are already here and the ones
 // built below destroy themselves, as the game's own MakeSingleton does.
+//
+// Names (under LvCanvas; panels print): LvGamePlayUIPanel (LvPauseButton: pause, tap again to resume;
+//   LvObjectivesButton, LvHealthBar, LvArmourBar), LvObjectivePanel (LvObjectivesCloseButton),
+//   LvPausePanel (rows under LvPauseObjectives; LvResumeButton, LvPauseRestartButton, LvPauseMenuButton),
+//   LvLevelCompletePanel (LvLevelCoins, LvChapterNo, LvStageNo, LvMiniGunProgress, LvRocketProgress,
+//   LvDroneProgress, LvLizardProgress; LvCompleteRestartButton, LvCompleteMenuButton, LvNextButton),
+//   LvLevelFailPanel (LvFailRestartButton, LvFailMenuButton), LvRateUs01Panel (LvRateYesButton,
+//   LvRateNoButton), LvRateUs02Panel (LvRateNowButton, LvRateLaterButton), LvRateUs03Panel
+//   (LvFeedbackButton, LvFeedbackCloseButton), LvRevivePanel (LvReviveVideoButton, LvReviveCloseButton),
+//   LvFadeInPanel, LvFadeOutPanel, LvFadeInOutPanel. Outside it: LvPlayer (PlayerHealthHandler), NPCs
+//   LvNpc1..LvNpc3 (bar LvNpc1HealthBar > LvNpc1HealthFill).
 using LorneVex;
 using TMPro;
 using UnityEngine;

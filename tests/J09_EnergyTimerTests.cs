@@ -12,19 +12,23 @@ namespace Game.Tests
         [Fact]
         public void J09_EnergyTimer()
         {
-            // 10 energy saved, 10 minutes away: three whole 3-minute blocks.
+            // Empty energy saved, 4 minutes away: one whole 3-minute block.
             string file = Path.Combine(dataPath, Application.identifier + ".txt");
-            File.WriteAllText(file, "{\"totalEnergy\":10}");
-            SaveGame.Save("PreviousTime", DateTime.Now.AddMinutes(-10));
+            File.WriteAllText(file, "{\"totalEnergy\":0}");
+            SaveGame.Save("PreviousTime", DateTime.Now.AddMinutes(-4));
             Load("MainMenuScene");
-            Assert.Equal("13", Find<Text>("EnergyText").text);
+            Assert.Equal("1", Find<Text>("EnergyText").text);
             // One point a 180-tick countdown of 1 s waits (each ends on a frame: a little over 3 min).
             Host.RunSeconds(185);
-            Assert.Equal("14", Find<Text>("EnergyText").text);
+            Assert.Equal("2", Find<Text>("EnergyText").text);
 
-            // Too little energy: the dialog; a rewarded video fills it up and saves.
-            EventManager.TriggerEvent("NotEnoughEnergyEvent");
-            Host.RunSeconds(4);
+            // A first play of a stage costs 3: the dialog; a rewarded video fills energy up and saves it.
+            Do("tap StartButton");
+            Do("tap LoadOutButton");
+            Do("tap PistolCard");
+            Do("tap RevolverCard");
+            Do("tap LoadoutStartButton");
+            Assert.True(Shown("NotEnoughEnergyDialog"));
             Do("tap EnergyVideoButton");
             Assert.Equal("20", Find<Text>("EnergyText").text);
             Assert.True(Shown("EnergyRefilledPanel"));
@@ -32,7 +36,7 @@ namespace Game.Tests
             Assert.Contains("\"totalEnergy\":20", File.ReadAllText(file));
 
             // Capped: no timer at 20.
-            Host.RunSeconds(180);
+            Host.RunSeconds(185);
             Assert.Equal("20", Find<Text>("EnergyText").text);
             Assert.False(Shown("EnergyTimeText"));
         }

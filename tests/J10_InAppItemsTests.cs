@@ -14,14 +14,19 @@ namespace Game.Tests
         {
             Load("MainMenuScene");
             IAPMainMenu iap = Find<IAPMainMenu>("HeistIAP");
-            Do("tap StoreButton");
 
-            // Billing answers unpaid: nothing unlocks.
+            // Every buy goes to billing, which answers unpaid: nothing unlocks.
             StringWriter output = new StringWriter();
             TextWriter console = Console.Out;
             Console.SetOut(output);
             try
             {
+                Do("tap StartButton");
+                Do("tap LoadOutButton");
+                Do("tap PistolUpgradeButton");
+                Do("tap FullUpgradeButton");
+                Do("tap UnlockAllGunsOfferButton");
+                Do("tap StoreButton");
                 Do("tap BuyUnlockAllGunsButton");
                 Do("tap RestoreButton");
             }
@@ -29,19 +34,23 @@ namespace Game.Tests
             {
                 Console.SetOut(console);
             }
-            Assert.Contains("purchase of com.polygon.unlockallguns asked; not paid", output.ToString());
+            Assert.Contains("purchase of com.polygon.upgradefullgun1 asked; not paid", output.ToString());
+            Assert.Equal(2, output.ToString().Split("purchase of com.polygon.unlockallguns asked; not paid").Length - 1);
             Assert.Contains("restore purchases asked", output.ToString());
             Assert.False(iap.weaponsData.All(w => w.isWeaponUnlocked));
-            Assert.True(Shown("BuyUnlockAllGunsButton"));
+            Assert.Equal(0, iap.weaponsData[0].weaponLevel);
 
-            // A completed purchase (the billing's own answer) unlocks; the owned item hides its buy button.
+            // A completed purchase (only billing calls this) unlocks; owned items hide their buy buttons.
             InAppConsoli billing = Find<InAppConsoli>("InAppConsoli");
+            billing.onSuccess("Gun", "com.polygon.upgradefullgun1", 1);
+            Assert.Equal(9, iap.weaponsData[0].weaponLevel);
+            Assert.True(Shown("WeaponUpgradedPanel"));
             billing.onSuccess("Guns", "com.polygon.unlockallguns", 1);
             Host.RunFrames(2);
             Assert.True(iap.weaponsData.All(w => w.isWeaponUnlocked));
             Assert.True(Shown("UnlockAllGunsPanel"));
             Assert.False(Shown("BuyUnlockAllGunsButton"));
-            Assert.True(Shown("UnlockAllGunsOwned"));
+            Assert.False(Shown("UnlockAllGunsOfferButton"));
 
             // The test SKU is refused in a release build.
             billing.onSuccess("Test", "android.test.purchased", 0);
@@ -54,9 +63,14 @@ namespace Game.Tests
             Assert.Equal("1100", Find<Text>("GoldText").text);
 
             billing.onSuccess("All", "com.polygon.unlockallgame", 1);
-            Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
+            Assert.Equal(1, PlayerPrefs.GetInt("UnlockAll"));
             Assert.True(iap.weaponsData.Take(9).All(w => w.weaponLevel == 9 && w.currentUpgrades == 10));
             Assert.True(Shown("UnlockEverythingPanel"));
+            // "InappStatus" is sent before these flags are set: the rows follow when the store reopens.
+            Do("tap StoreCloseButton");
+            Do("tap StoreButton");
+            Assert.False(Shown("BuyRemoveAdsButton"));
+            Assert.False(Shown("BuyUnlockAllButton"));
         }
     }
 }

@@ -27,16 +27,19 @@ namespace Game.Tests
             InAppConsoli billing = Find<InAppConsoli>("InAppConsoli");
             billing.onSuccess("Gold", "com.polygon.goldcoins1", 1);
             billing.onSuccess("Levels", "com.polygon.unlockLevels", 1);
+            billing.onSuccess("Guns", "com.polygon.unlockallguns", 1);
 
             // Quitting disables PersistableSO, which writes the assets; the next run reads them back,
             // and the player file is not written again.
             Host.Reset();
             Assert.True(File.Exists(Path.Combine(dataPath, "HeistChapter_0.pso")));
+            Assert.True(File.Exists(Path.Combine(dataPath, "HeistWeapon_9.pso")));
             Scenes.Register();
             Launch();
             Assert.Equal("1100", Find<Text>("GoldText").text);
             Do("tap StartButton");
             Assert.True(Shown("Chapter1Stage5Button"));
+            Assert.True(Find<IAPMainMenu>("HeistIAP").weaponsData[9].isWeaponUnlocked);
         }
     }
 }

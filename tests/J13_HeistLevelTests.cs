@@ -1,5 +1,5 @@
 // J13 Heist level: door, safe and drill, the defend countdown with its waves, the safe opening,
-// loot, van, level complete with rewards and unlocks; restart spends energy.
+// loot, van, level complete with rewards and unlocks; pause and resume; restart spends energy.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,17 +24,21 @@ namespace Game.Tests
             Load("GamePlayScene");
             Assert.Equal(5, Object.FindObjectsOfType<CivilianAI>().Length);
             Dismiss(HeistManager.instance.currentLevel.currentLevelString);
+            Do("tap PauseButton");
+            Assert.True(Shown("PausePanel") && Time.timeScale == 0);
+            Do("tap PauseResumeButton");
+            Assert.True(!Shown("PausePanel") && Time.timeScale == 1);
             Do("touch Door");
             Dismiss("Find the Safe and start the Drill");
             Do("touch Safe");
             Assert.True(Shown("TimerPanel") && Shown("Drill"));
             Assert.False(Shown("Loot"));
 
-            Do("wait 31");
+            Do("wait 21");
             Assert.True(HeistManager.instance.enemiesList.Count > 5);
             Assert.Contains(HeistManager.instance.enemiesList, e => e.isSwat);
             Assert.True(Shown("Loot") && Shown("SafeOpenDialog") && !Shown("Drill"));
-            Dismiss("Safe is Opened You Have 30 Seconds To Loot the Safe and Escape");
+            Dismiss("Safe is Opened You Have 20 Seconds To Loot the Safe and Escape");
             Do("touch Loot");
             Assert.True(Shown("Van"));
             Dismiss("Reach The Van and RunAway");

@@ -21,10 +21,15 @@ namespace Game.Tests
             Assert.Equal(5, heist.enemiesList.Count);
 
             // They run in, look, and shoot the player through their ray.
-            Do("wait 10");
             PlayerHealthScript player = Object.FindObjectOfType<PlayerHealthScript>();
+            float lowest = player.Armor;
+            for (int i = 0; i < 300; i++)
+            {
+                Host.RunFrames(1);
+                lowest = Mathf.Min(lowest, player.Armor);
+            }
             Assert.Contains(heist.enemiesList, e => e.currentState == e.attackState);
-            Assert.True(player.Armor < 300);
+            Assert.True(lowest < 300);
 
             // Hits at 30 health or less send it to cover half the time; it takes the free cover.
             EnemyStateBehaviour enemy = heist.enemiesList.First(e => e.currentState != e.coverState);

@@ -31,9 +31,9 @@ namespace Game.Tests
             Assert.True(ConsoliAds.Instance.IsRewardedVideoAvailable(6));
 
             Do("touch Safe");
-            Do("wait 31");
-            Dismiss("Safe is Opened You Have 30 Seconds To Loot the Safe and Escape");
-            Do("wait 31");
+            Do("wait 21");
+            Dismiss("Safe is Opened You Have 20 Seconds To Loot the Safe and Escape");
+            Do("wait 21");
             Dismiss("Time's Up");
             Do("wait 2");
             Assert.True(Shown("LevelFailedDialog"));
@@ -45,11 +45,11 @@ namespace Game.Tests
             Do("touch Loot");
             Dismiss("Reach The Van and RunAway");
             Do("touch Van");
-            int gold = DataManager.Instance.Load().goldenCoins;
+            int gold = DataManager.Instance.Load().goldenCoins, reward = GameManager.instance.goldCoins;
             Do("tap DoubleCoinsButton");
             Assert.True(Shown("DoubleCoinsRewardPanel"));
             Assert.False(Shown("DoubleCoinsButton"));
-            Assert.True(DataManager.Instance.Load().goldenCoins >= gold + 2 * GameManager.instance.goldCoins / 4 * 2);
+            Assert.True(DataManager.Instance.Load().goldenCoins >= gold + 2 * reward);
             Assert.Empty(Host.Errors);
         }
     }

@@ -28,7 +28,7 @@ namespace Game.Tests
             Assert.Equal(12, EnergyHandler.instance.currentEnergy);
             Assert.Equal("12", Find<Text>("EnergyValueText").text);
             Assert.Equal("80", Find<TextMeshProUGUI>("EnergyPanelFullPriceText").text);
-            Assert.StartsWith("2m", Find<Text>("RecoveryTimeText").text);
+            Assert.Matches(@"^(3m0s|2m5\ds)$", Find<Text>("RecoveryTimeText").text);
 
             // Saved on exit, loaded on the next visit.
             Load("MainMenuScene");

@@ -42,8 +42,23 @@ public class ConsoliAds
         }
         rewardedLoaded = false;
         Console.WriteLine("ConsoliAds: rewarded video shown (scene " + sceneIndex + ")");
-        if (onRewardedVideoAdShownEvent != null) onRewardedVideoAdShownEvent();
-        if (onRewardedVideoAdCompletedEvent != null) onRewardedVideoAdCompletedEvent();
+        Raise(onRewardedVideoAdShownEvent);
+        Raise(onRewardedVideoAdCompletedEvent);
+    }
+
+    // Each event comes as its own callback from the SDK: a handler's exception is logged, as the
+    // engine logs it, and neither stops the other event nor reaches the caller of ShowRewardedVideo.
+    static void Raise(Action e)
+    {
+        if (e == null) return;
+        try
+        {
+            e();
+        }
+        catch (Exception ex)
+        {
+            UnityEngine.Engine.LogException(ex);
+        }
     }
 
     public void ShowInterstitial(int sceneIndex)

@@ -1,0 +1,50 @@
+// J02 First-play tutorial: intro video, dialog, reload into the guided run; each control tap dismisses
+// its prompt and advances a step (police, shoot, reload, switch gun); the loot completes the FTUE.
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class J02_FtueTests : GameTest
+    {
+        [Fact]
+        public void J02_FirstPlayTutorial()
+        {
+            FirstTimeUserExperienceScript.isFtue = false; // a fresh launch
+            Load("GamePlaySceneFTUE");
+            Assert.True(Shown("VideoPanel"));
+            Do("wait 4");
+            Assert.True(Shown("FtueDialogPanel") && !Shown("VideoPanel"));
+            Do("tap FtueStartButton");
+            Do("wait 2");
+            Assert.True(Shown("Controls"));
+            Assert.Equal("Use JoyStick to Run", Find<Text>("GuidedText").text);
+
+            Do("tap Joystick");
+            Assert.False(Shown("FtueIndicatorPanel"));
+            Do("wait 4");
+            Assert.Contains(HeistManager.instance.enemiesList, e => e.health == 20);
+            Do("tap FireButton");
+            Do("wait 3");
+            Assert.True(Shown("FtueLookIndicator"));
+            Do("tap ReloadButton");
+            Do("wait 4");
+            Assert.Equal("Press this to Switch Guns", Find<Text>("GuidedText").text);
+            Transform guns = Camera.main.transform;
+            Do("tap SwitchGunButton");
+            Assert.True(!guns.GetChild(0).gameObject.activeSelf && guns.GetChild(1).gameObject.activeSelf);
+
+            Do("wait 20");
+            Assert.Equal("Go to Vault and Collect the Money", Find<Text>("InformationText").text);
+            Do("wait 2");
+            Do("tap InformationPanel");
+            Do("touch Loot");
+            Do("wait 4");
+            Assert.Equal(1, PlayerPrefs.GetInt("FTUEComplete"));
+            Do("wait 4");
+            Assert.Equal("MainMenuScene", SceneManager.GetActiveScene().name);
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using BayatGames.SaveGamePro;
+using LorneVex;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class J22_PlayStageTests : GameTest
+    {
+        void ChooseStageAndWeapons()
+        {
+            Do("tap StoryModeButton");
+            Do("tap C1Stage1Button");
+            Do("tap ChooseWeaponsButton");
+            Do("tap Gatling Gun");
+            Do("tap Assault Rifle");
+        }
+
+        [Fact]
+        public void J22_PlayStage()
+        {
+            // A new stage costs 5, deducted as the game scene loads.
+            Load("MainMenuScene");
+            ChooseStageAndWeapons();
+            Assert.Equal("5", Find<TextMeshProUGUI>("EnergyCostText").text);
+            Do("tap RunButton");
+            Assert.Equal("GamePlayScene", SceneManager.GetActiveScene().name);
+            Assert.Equal(15, SaveGame.Load<int>("CurrentEnergy"));
+
+            // A survived stage costs 3; short of it, the energy panel opens and nothing is spent.
+            GameDataManager.instance.GetStageByChapterID(1, 1).survived = true;
+            Load("MainMenuScene");
+            ChooseStageAndWeapons();
+            Assert.Equal("3", Find<TextMeshProUGUI>("EnergyCostText").text);
+            EnergyHandler.instance.currentEnergy = 2;
+            Do("tap RunButton");
+            Assert.True(Shown("EnergyPanel") && Shown("WeaponSelectionPanel"));
+            Assert.Equal(2, EnergyHandler.instance.currentEnergy);
+            Assert.Equal("MainMenuScene", SceneManager.GetActiveScene().name);
+            Assert.Empty(Host.Errors);
+            EnergyHandler.instance.currentEnergy = 3;
+            Do("tap RunButton");
+            Assert.Equal("GamePlayScene", SceneManager.GetActiveScene().name);
+            Assert.Equal(0, SaveGame.Load<int>("CurrentEnergy"));
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Linq;
+using LorneVex;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class J24_WeaponsTests : GameTest
+    {
+        static string Text(string name) => Find<TextMeshProUGUI>(name).text;
+
+        [Fact]
+        public void J24_WeaponsScreenAndDetail()
+        {
+            PlayerPrefs.SetInt("SilverCurrency", 100);
+            Load("MainMenuScene");
+            Do("tap StoryModeButton");
+            Do("tap SideWeaponsButton");
+            string[] headings = Host.AllObjects().Where(g => g.name == "ChapterHeadingText" && g.activeInHierarchy)
+                .Select(g => g.GetComponent<TextMeshProUGUI>().text).ToArray();
+            Assert.Equal(new[] { "Chapter 1", "Chapter 2" }, headings);
+
+            // Detail of a built weapon with its parts: upgrade, first short of silver.
+            Do("tap Gatling Gun");
+            Assert.Equal("10/30", Text("DetailDamageText"));
+            Assert.Equal("Upgrade - 200", Text("UpgradeCostText"));
+            Do("tap UpgradeWeaponButton");
+            Assert.True(Shown("SilverPanel"));
+            Assert.Equal("LVL 1", Text("DetailLevelText"));
+            Do("tap SilverCloseButton");
+            VirtualCurrencyManager.instance.AddSilverCurrency(400);
+            Do("tap UpgradeWeaponButton");
+            Assert.Equal("LVL 2", Text("DetailLevelText"));
+            Assert.Equal("20/30", Text("DetailDamageText"));
+            Assert.Equal(300, VirtualCurrencyManager.instance.currentSilver);
+            Assert.True(Shown("GetPartsButton") && !Shown("UpgradeWeaponButton"));
+
+            // An unbuilt weapon: parts from the store, then build.
+            Do("tap GetPartsButton");
+            Do("tap Rocket Launcher");
+            Do("tap Rocket Launcher");
+            Do("tap SideWeaponsButton");
+            Do("tap Rocket Launcher");
+            Assert.Equal("LVL -", Text("DetailLevelText"));
+            Do("tap BuildWeaponButton");
+            Assert.Equal("LVL 1", Text("DetailLevelText"));
+            Assert.Equal("0/10", Text("DetailPartsText"));
+            Assert.True(WeaponsInventoryManager.instance.GetNonConsumableWeaponByID(2).isBuild);
+            Assert.Empty(Host.Errors);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using LorneVex;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class J27_SalvageStoreTests : GameTest
+    {
+        [Fact]
+        public void J27_SalvageStore()
+        {
+            PlayerPrefs.SetInt("SilverCurrency", 1000);
+            Load("MainMenuScene");
+            Do("tap StoryModeButton");
+            Do("tap SideSalvageButton");
+            VirtualCurrencyManager silver = VirtualCurrencyManager.instance;
+
+            // Parts: paid, added, and the price grows by its factor.
+            Do("tap Rocket Launcher");
+            WeaponsPartsUIManager parts = Find("SalvageList").transform.GetChild(1).GetComponent<WeaponsPartsUIManager>();
+            Assert.Equal("5/10", parts.weaponPartsText.text);
+            Assert.Equal("150", parts.weaponPartsPriceText.text);
+            Assert.Equal(900, silver.currentSilver);
+
+            // A boost: price grows, up to its max quantity, then no more is bought.
+            BoostItemUIManager boost = Find<BoostItemUIManager>("BoostItem(Clone)");
+            Do("tap " + boost.boostNameText.text);
+            Assert.Equal("2/3", boost.boostQuantityText.text);
+            Assert.Equal("120", boost.boostPriceText.text);
+            Do("tap " + boost.boostNameText.text);
+            Do("tap " + boost.boostNameText.text);
+            Assert.Equal("3/3", boost.boostQuantityText.text);
+            Assert.Equal(680, silver.currentSilver);
+
+            // Short of silver: the silver panel opens, nothing is bought.
+            silver.SubtractSilverCurrency(600);
+            Do("tap Rocket Launcher");
+            Assert.True(Shown("SilverPanel"));
+            Assert.Equal("5/10", parts.weaponPartsText.text);
+            Assert.Equal(80, silver.currentSilver);
+            Assert.Empty(Host.Errors);
+        }
+    }
+}

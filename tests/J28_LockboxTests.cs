@@ -1,0 +1,47 @@
+using System;
+using LorneVex;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class J28_LockboxTests : GameTest
+    {
+        static string Text(string name) => Find<TextMeshProUGUI>(name).text;
+
+        [Fact]
+        public void J28_Lockboxes()
+        {
+            PlayerPrefs.SetInt("GoldCurrency", 60);
+            Load("MainMenuScene");
+            Do("tap StoryModeButton");
+            Do("tap SideLockboxButton");
+            WeaponsInventoryManager inventory = WeaponsInventoryManager.instance;
+            VirtualCurrencyManager currency = VirtualCurrencyManager.instance;
+
+            // The boost box: a boost at once, silver three seconds later.
+            Do("tap BuyItemLockboxButton");
+            Assert.True(Shown("ItemLockboxRewardPanel"));
+            Assert.Equal(10, currency.currentGold);
+            Assert.Equal(3, inventory.GetBoostsCount(1) + inventory.GetBoostsCount(3));
+            Assert.False(Shown("ItemRewardCloseButton"));
+            Do("wait 3");
+            Assert.Equal("Silver", Text("ItemRewardNameText"));
+            Assert.Equal(Convert.ToInt32(Text("ItemRewardQuantityText")), currency.currentSilver);
+            Do("tap ItemRewardCloseButton");
+
+            // The parts box: short of gold opens the gold panel; with gold, one part.
+            Do("tap BuyPartsLockboxButton");
+            Assert.True(Shown("GoldPanel") && !Shown("PartsLockboxRewardPanel"));
+            Do("tap GoldCloseButton");
+            currency.currentGold += 50;
+            Do("tap BuyPartsLockboxButton");
+            Assert.True(Shown("PartsLockboxRewardPanel"));
+            Assert.Equal(10, currency.currentGold);
+            Weapon weapon = inventory.GetNonConsumableWeaponByName(Text("PartsRewardNameText"));
+            Assert.Equal(weapon.ID == 1 ? 6 : 1, weapon.weaponLevelsArray[0].currentParts);
+            Assert.Empty(Host.Errors);
+        }
+    }
+}
