@@ -244,7 +244,7 @@ namespace Example
             Transform level = root.transform;
 
             // Child 0: what only the FTUE shows (HeistManager turns it on in the FTUE's defend phase):
-            // Foxman, who runs the waypoints opening doors.
+            // there, Foxman, who runs the waypoints opening doors.
             GameObject ftueProps = HeistPoint("FtueProps", level, 0, 0, 0).gameObject;
             ftueProps.SetActive(false);
 
@@ -284,13 +284,12 @@ namespace Example
             HeistActors.Cover(level, new Vector3(6, 0, 12));
             HeistActors.Cover(level, new Vector3(0, 0, 25));
 
-            GameObject foxmanPrefab = HeistActors.Foxman();
-            if (foxmanPrefab != null)
+            if (ftue)
             {
-                GameObject foxman = Object.Instantiate(foxmanPrefab, ftueProps.transform);
+                GameObject foxman = Object.Instantiate(HeistActors.Foxman(), ftueProps.transform);
                 foxman.name = "Foxman";
-                FoxmanAIController fox = foxman.GetComponent<FoxmanAIController>();
-                if (fox != null) fox.wayPointList = new[] { lm.hostageRunPathWayPoints[0], door.transform, HeistTrigger("Destination", ftueProps.transform, "Untagged", 0, -25).transform };
+                foxman.GetComponent<FoxmanAIController>().wayPointList = new[] { lm.hostageRunPathWayPoints[0], door.transform,
+                    HeistTrigger("Destination", ftueProps.transform, "Untagged", 0, -25).transform };
             }
             return Build.Prefab(lm);
         }

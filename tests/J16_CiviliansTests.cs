@@ -52,7 +52,7 @@ namespace Game.Tests
             GameObject door = Find("Door");
             foxman.SendMessage("OnTriggerEnter", door.GetComponent<Collider>());
             Do("wait 1.5");
-            Assert.Equal(90f, door.GetComponentInChildren<DG.Tweening.DOTweenAnimation>().transform.localEulerAngles.y, 1);
+            Assert.Equal(90f, door.GetComponentInChildren<DG.Tweening.DOTweenAnimation>().transform.localRotation.eulerAngles.y, 1);
             foxman.SendMessage("OnTriggerEnter", Find("Destination").GetComponent<Collider>());
             Do("wait 0.1");
             Assert.True(foxman == null);
