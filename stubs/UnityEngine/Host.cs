@@ -63,6 +63,12 @@ namespace UnityEngine
             Input.PressKey(key);
         }
 
+        // Moves an input axis (e.g. "Mouse X" while dragging); it keeps the value until set again.
+        public static void SetAxis(string name, float value)
+        {
+            Input.axes[name] = value;
+        }
+
         // Presses a Control Freak 2 button for the next frame.
         public static void PressButton(string name)
         {
@@ -89,6 +95,7 @@ namespace UnityEngine
             SimplePool.Reset();
             Facebook.Unity.FB.Reset();
             ControlFreak2.CF2Input.Reset();
+            Input.axes.Clear();
             Errors.Clear();
         }
     }
