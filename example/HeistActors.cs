@@ -5,7 +5,6 @@ using DG.Tweening;
 using LorneVex;
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.UI;
 
 namespace Example
 {

@@ -12,7 +12,7 @@ namespace Example
             Build.ForgetAssets();
             Host.RegisterScene("Splash", 0, () => BuildSplash());
             Host.RegisterScene("GamePlaySceneFTUE", 1, () => BuildGamePlayFtue());
-            Host.RegisterScene("MainMenuScene", 2, () => { BuildLorneVexMenu(); BuildHeistMenu(); });
+            Host.RegisterScene("MainMenuScene", 2, () => { BuildLorneVexMenu(); BuildHeistMenu(); BuildHeistShowCase(); });
             Host.RegisterScene("GamePlayScene", 3, () => { BuildHeistLevel(); BuildLorneVexGameplay(); });
         }
 
@@ -20,6 +20,7 @@ namespace Example
         static partial void BuildGamePlayFtue();
         static partial void BuildLorneVexMenu();
         static partial void BuildHeistMenu();
+        static partial void BuildHeistShowCase();
         static partial void BuildHeistLevel();
         static partial void BuildLorneVexGameplay();
     }

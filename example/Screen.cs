@@ -37,7 +37,7 @@ namespace Example
         // The player walks into the object so named: the trigger messages the physics would send.
         public static bool Touch(string name)
         {
-            GameObject target = Find(name);
+            GameObject target = GameObject.Find(name);
             GameObject player = GameObject.FindWithTag("Player");
             if (target == null || player == null) return false;
             Collider playerCollider = player.GetComponent<Collider>();

@@ -39,6 +39,15 @@ namespace Game.Tests
             Assert.True(cover.hasEnemy);
             Assert.Equal(cover.coverTransform.position, enemy.transform.position);
 
+            // Its animator's cover-shoot state turns it toward the player (the stand-in's animator
+            // has no states, so the test enters it).
+            SMBAICoverShoot coverShoot = ScriptableObject.CreateInstance<SMBAICoverShoot>();
+            coverShoot.canRotateTowardPlayer = true;
+            float Off() => Vector3.Angle(enemy.transform.forward, player.transform.position - enemy.transform.position);
+            float off = Off();
+            coverShoot.OnStateEnter(enemy.animator, new AnimatorStateInfo(), 1);
+            Assert.True(Off() < off);
+
             // Killed: ragdoll, kill counted, body gone after 5 s.
             enemy.ApplyDamage(enemy.health);
             Assert.Equal(enemy.deathState, enemy.currentState);
@@ -47,6 +56,13 @@ namespace Game.Tests
             Do("wait 5");
             Assert.True(enemy == null);
             Assert.DoesNotContain(enemy, heist.enemiesList);
+
+            // A SWAT sent from the top (HeistManager's top spawn) lands on the ledge below its point.
+            Transform top = heist.currentLevel.enemiesInitPointsFromTop[0];
+            GameObject rope = Object.Instantiate(heist.enemyPrefabs[3], top.position, top.rotation);
+            Do("wait 0.1");
+            Assert.True(rope == null);
+            Assert.Contains(heist.enemiesList, e => e.isSwat && Vector3.Distance(e.transform.position, top.position) < 1);
 
             // Stop chasing (the level's end) and start again (revive).
             EventManager.TriggerEvent("StopChasing");

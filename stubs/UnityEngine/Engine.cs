@@ -17,7 +17,7 @@ namespace UnityEngine
             internal float at;
         }
 
-        class PendingDestroy
+        internal class PendingDestroy
         {
             internal Object target;
             internal float at;
@@ -26,7 +26,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
-        static readonly List<PendingDestroy> destroys = new List<PendingDestroy>();
+        internal static readonly List<PendingDestroy> destroys = new List<PendingDestroy>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         internal static bool building;
 

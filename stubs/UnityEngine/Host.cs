@@ -54,7 +54,8 @@ namespace UnityEngine
 
         public static void RunSeconds(float seconds)
         {
-            RunFrames((int)Math.Ceiling(seconds / FrameTime - 1e-4));
+            float end = Time.unscaledTime + seconds;
+            while (Time.unscaledTime < end) Engine.Frame(FrameTime);
         }
 
         // Presses a key for the next frame.
@@ -88,7 +89,10 @@ namespace UnityEngine
             foreach (GameObject go in Engine.objects.FindAll(g => g.transform.parent == null)) Engine.DestroyNow(go);
             Engine.coroutines.Clear();
             Engine.invokes.Clear();
+            Engine.destroys.Clear();
             Time.timeScale = 1f;
+            Time.time = Time.unscaledTime = 0f;
+            Time.frameCount = 0;
             PlayerPrefs.Reset();
             DG.Tweening.TweenManager.Reset();
             ConsoliAds.Reset();

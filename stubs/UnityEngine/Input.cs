@@ -1,4 +1,4 @@
-// Stand-in for the engine's Input: keys and axes the host sets for the current frame.
+// Stand-in for the engine's Input: keys the host presses for the current frame, axes it sets.
 using System.Collections.Generic;
 
 namespace UnityEngine
