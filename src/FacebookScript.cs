@@ -18,7 +18,7 @@ public class FacebookScript : MonoBehaviour
         {
             if (!FB.IsLoggedIn)
             {
-                FB.LogInWithReadPermissions(new List<string> { "public_profile" }, OnLogIn);
+                FB.LogInWithReadPermissions(new List<string> { "public_profile" }, result => Report("login", result));
             }
         });
     }
@@ -34,7 +34,7 @@ public class FacebookScript : MonoBehaviour
             Debug.Log("Facebook share: not a link: " + url);
             return;
         }
-        WhenInitialized(() => FB.ShareLink(link, "", "", null, OnShare));
+        WhenInitialized(() => FB.ShareLink(link, "", "", null, result => Report("share", result)));
     }
 
     static void WhenInitialized(Action action)
@@ -57,35 +57,22 @@ public class FacebookScript : MonoBehaviour
         });
     }
 
-    static void OnLogIn(ILoginResult result)
+    /// <summary>
+    /// Logs how a log-in or share request ended.
+    /// </summary>
+    static void Report(string request, IResult result)
     {
         if (result.Cancelled)
         {
-            Debug.Log("Facebook login cancelled");
+            Debug.Log("Facebook " + request + " cancelled");
         }
         else if (!string.IsNullOrEmpty(result.Error))
         {
-            Debug.Log("Facebook login failed: " + result.Error);
+            Debug.Log("Facebook " + request + " failed: " + result.Error);
         }
         else
         {
-            Debug.Log("Facebook login done");
-        }
-    }
-
-    static void OnShare(IShareResult result)
-    {
-        if (result.Cancelled)
-        {
-            Debug.Log("Facebook share cancelled");
-        }
-        else if (!string.IsNullOrEmpty(result.Error))
-        {
-            Debug.Log("Facebook share failed: " + result.Error);
-        }
-        else
-        {
-            Debug.Log("Facebook share done");
+            Debug.Log("Facebook " + request + " done");
         }
     }
 }
