@@ -1,8 +1,10 @@
 // Small helpers for the scene builders: what the engine's editor would hold in a scene file.
 // Each makes an object (under a parent) with the components the scripts read.
 using System.IO;
+using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Example
@@ -17,9 +19,24 @@ namespace Example
             return go;
         }
 
+        // A plain object (no RectTransform) at a local position: a point or part of the level.
+        public static GameObject Node(string name, Transform parent, Vector3 localPosition)
+        {
+            GameObject go = new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent, false);
+            go.transform.localPosition = localPosition;
+            return go;
+        }
+
         public static T Add<T>(string name, Transform parent = null, bool active = true) where T : Component
         {
             return Go(name, parent, active).AddComponent<T>();
+        }
+
+        // The object so named under the parent (at any depth, active or not), made earlier.
+        public static Transform Find(Transform parent, string name)
+        {
+            return parent.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
         }
 
         public static Text Text(string name, Transform parent, string text = "")
@@ -49,6 +66,14 @@ namespace Example
             go.AddComponent<Image>();
             Button b = go.AddComponent<Button>();
             if (label != null) Text(name + "Label", go.transform, label);
+            return b;
+        }
+
+        // A button that does the action when tapped.
+        public static Button Tap(string name, Transform parent, string label, UnityAction action)
+        {
+            Button b = Button(name, parent, label);
+            b.onClick.AddListener(action);
             return b;
         }
 

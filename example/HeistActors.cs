@@ -21,12 +21,12 @@ namespace Example
             root.AddComponent<AudioSource>();
             PlayerHealthScript health = root.AddComponent<PlayerHealthScript>();
 
-            GameObject mainCamera = Node("MainCamera", root.transform, new Vector3(0f, 1.6f, 0f));
+            GameObject mainCamera = Build.Node("MainCamera", root.transform, new Vector3(0f, 1.6f, 0f));
             mainCamera.tag = "MainCamera";
             mainCamera.AddComponent<Camera>();
             mainCamera.AddComponent<CameraShake>();
             mainCamera.AddComponent<EZCameraShake.CameraShaker>();
-            GameObject animationCamera = Node("AnimationCamera", root.transform, new Vector3(0f, 3f, -3f));
+            GameObject animationCamera = Build.Node("AnimationCamera", root.transform, new Vector3(0f, 3f, -3f));
             animationCamera.AddComponent<Camera>();
             animationCamera.SetActive(false);
 
@@ -39,7 +39,7 @@ namespace Example
             health.deathClip = Build.Clip("PlayerDeath");
             health.properties = new CameraShake.Properties { duration = 0.3f };
 
-            Node("OffScreenIndicator", root.transform, Vector3.zero).AddComponent<Greyman.OffScreenIndicator>();
+            Build.Node("OffScreenIndicator", root.transform, Vector3.zero).AddComponent<Greyman.OffScreenIndicator>();
 
             root.AddComponent<WeaponManager>().weaponPrefabs = Weapons();
             return Build.Prefab(root);
@@ -108,17 +108,17 @@ namespace Example
             agent.stoppingDistance = 8f;
             foreach (string part in new[] { "Hips", "Spine", "Head" })
             {
-                GameObject bone = Node(part, root.transform, new Vector3(0f, part == "Hips" ? 1f : part == "Spine" ? 1.3f : 1.7f, -0.1f));
+                GameObject bone = Build.Node(part, root.transform, new Vector3(0f, part == "Hips" ? 1f : part == "Spine" ? 1.3f : 1.7f, -0.1f));
                 bone.AddComponent<CapsuleCollider>().radius = 0.15f;
                 bone.AddComponent<Rigidbody>();
             }
 
-            GameObject gun = Node("Gun", root.transform, new Vector3(0f, 1.3f, 0.4f));
-            GameObject origin = Node("ShootOrigin", gun.transform, new Vector3(0f, 0.2f, 0.2f));
-            GameObject flash = Node("MuzzleFlash", origin.transform, Vector3.zero);
+            GameObject gun = Build.Node("Gun", root.transform, new Vector3(0f, 1.3f, 0.4f));
+            GameObject origin = Build.Node("ShootOrigin", gun.transform, new Vector3(0f, 0.2f, 0.2f));
+            GameObject flash = Build.Node("MuzzleFlash", origin.transform, Vector3.zero);
             flash.AddComponent<ParticleSystem>();
             flash.SetActive(false);
-            enemy.shootParticles = Node("ShootParticles", origin.transform, Vector3.zero).AddComponent<ParticleSystem>();
+            enemy.shootParticles = Build.Node("ShootParticles", origin.transform, Vector3.zero).AddComponent<ParticleSystem>();
             enemy.gunSpecs = new EnemyStateBehaviour.EnemyGunSpecs
             {
                 gunName = isSwat ? "Rifle" : "Pistol",
@@ -184,12 +184,12 @@ namespace Example
         // at its coverTransform, one metre behind it.
         public static CoverScript Cover(Transform parent, Vector3 position)
         {
-            GameObject go = Node("Cover", parent, Vector3.zero);
+            GameObject go = Build.Node("Cover", parent, Vector3.zero);
             go.transform.position = position;
             go.tag = "Cover";
             go.AddComponent<CapsuleCollider>().isTrigger = true;
             CoverScript cover = go.AddComponent<CoverScript>();
-            cover.coverTransform = Node("CoverPoint", go.transform, new Vector3(0f, 0f, -1f)).transform;
+            cover.coverTransform = Build.Node("CoverPoint", go.transform, new Vector3(0f, 0f, -1f)).transform;
             cover.coverId = 1;
             return cover;
         }
@@ -198,28 +198,20 @@ namespace Example
         // tween id "1" swings it for Foxman; child 0 is the marker the player's entry hides.
         public static GameObject Door(string name, Transform parent, Vector3 position)
         {
-            GameObject door = Node(name, parent, Vector3.zero);
+            GameObject door = Build.Node(name, parent, Vector3.zero);
             door.transform.position = position;
             door.tag = "Door";
             door.AddComponent<CapsuleCollider>().isTrigger = true;
             door.AddComponent<Animator>();
             door.AddComponent<DoorTriggerScript>();
-            Node("DoorMarker", door.transform, new Vector3(0f, 2.5f, 0f));
-            DOTweenAnimation swing = Node("DoorWing", door.transform, Vector3.zero).AddComponent<DOTweenAnimation>();
+            Build.Node("DoorMarker", door.transform, new Vector3(0f, 2.5f, 0f));
+            DOTweenAnimation swing = Build.Node("DoorWing", door.transform, Vector3.zero).AddComponent<DOTweenAnimation>();
             swing.id = "1";
             swing.animationType = DOTweenAnimation.AnimationType.LocalRotate;
             swing.endValueV3 = new Vector3(0f, 90f, 0f);
             swing.duration = 1f;
             swing.autoPlay = false;
             return door;
-        }
-
-        static GameObject Node(string name, Transform parent, Vector3 localPosition)
-        {
-            GameObject go = new GameObject(name);
-            if (parent != null) go.transform.SetParent(parent, false);
-            go.transform.localPosition = localPosition;
-            return go;
         }
     }
 }

@@ -4,7 +4,6 @@
 // After each line it prints what the screen shows: the active panels and their texts.
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 
 namespace Example

@@ -63,9 +63,9 @@ namespace Example
             if (ftue) HeistFtue(canvas, gm, controls);
         }
 
-        static GameObject HeistLevelPanel(string name, Transform parent, bool active = false)
+        static GameObject HeistLevelPanel(string name, Transform parent)
         {
-            GameObject panel = Build.Go(name, parent, active);
+            GameObject panel = Build.Go(name, parent, false);
             Build.Image(name + "Background", panel.transform);
             return panel;
         }
@@ -121,19 +121,16 @@ namespace Example
             // The touch controls: the control asset's buttons, pressed as the player taps them.
             controls = Build.Go("Controls", hud).transform;
             Build.Button("Joystick", controls);
-            Build.Button("FireButton", controls).onClick.AddListener(() => Host.PressButton("Fire"));
-            Button reload = Build.Button("ReloadButton", controls);
-            reload.onClick.AddListener(() => Host.PressButton("Reload"));
+            Build.Tap("FireButton", controls, null, () => Host.PressButton("Fire"));
+            Button reload = Build.Tap("ReloadButton", controls, null, () => Host.PressButton("Reload"));
             gm.reloadButton = reload.GetComponent<Image>();
             reload.gameObject.AddComponent<Animator>();
-            Button aim = Build.Button("AimButton", controls);
-            aim.onClick.AddListener(() => Host.PressButton("Aim"));
+            Button aim = Build.Tap("AimButton", controls, null, () => Host.PressButton("Aim"));
             gm.aimButton = aim.GetComponent<Image>();
-            Build.Button("SwitchGunButton", controls).onClick.AddListener(() => Host.PressButton("Mouse Scroll Wheel"));
-            Button grenade = Build.Button("GrenadeButton", controls);
-            grenade.onClick.AddListener(() => Host.PressButton("Throw Object"));
+            Build.Tap("SwitchGunButton", controls, null, () => Host.PressButton("Mouse Scroll Wheel"));
+            Button grenade = Build.Tap("GrenadeButton", controls, null, () => Host.PressButton("Throw Object"));
             gm.grenadeButton = grenade.GetComponent<Image>();
-            Build.Button("PauseButton", hud, "Pause").onClick.AddListener(gm.PuaseButtonClick);
+            Build.Tap("PauseButton", hud, "Pause", gm.PuaseButtonClick);
             Build.Button("TestRewardedButton", hud, "Test Video").onClick.AddListener(
                 Build.Add<TestRewarded>("TestRewarded", hud).ShowRewardedAD);
 
@@ -144,7 +141,7 @@ namespace Example
             gm.safeOpenDialog = HeistLevelPanel("SafeOpenDialog", canvas);
             Build.Text("SafeOpenText", gm.safeOpenDialog.transform, "The safe is open!");
             GameObject safeDialog = gm.safeOpenDialog;
-            Build.Button("SafeOkButton", safeDialog.transform, "OK").onClick.AddListener(() => safeDialog.SetActive(false));
+            Build.Tap("SafeOkButton", safeDialog.transform, "OK", () => safeDialog.SetActive(false));
 
             gm.levelCompleteDialog = HeistLevelPanel("LevelCompleteDialog", canvas);
             Transform complete = gm.levelCompleteDialog.transform;
@@ -153,12 +150,10 @@ namespace Example
             gm.penaltyText = HeistRow("PenaltyText", complete, "Civilian penalty");
             gm.goldRewardText = HeistRow("GoldRewardText", complete, "Gold");
             gm.silverRewardText = HeistRow("SilverRewardText", complete, "Silver");
-            Build.Button("CompleteNextButton", complete, "Next").onClick.AddListener(gm.NextButtonClick);
-            Build.Button("CompleteRestartButton", complete, "Restart").onClick.AddListener(gm.GameoverRestart);
-            Build.Button("CompleteMenuButton", complete, "Menu").onClick.AddListener(gm.MenuButtonClick);
-            Button doubleCoins = Build.Button("DoubleCoinsButton", complete, "Double Coins");
-            doubleCoins.onClick.AddListener(gm.DoubleYourCoinsButtons);
-            gm.doubliCOinsButton = doubleCoins.gameObject;
+            Build.Tap("CompleteNextButton", complete, "Next", gm.NextButtonClick);
+            Build.Tap("CompleteRestartButton", complete, "Restart", gm.GameoverRestart);
+            Build.Tap("CompleteMenuButton", complete, "Menu", gm.MenuButtonClick);
+            gm.doubliCOinsButton = Build.Tap("DoubleCoinsButton", complete, "Double Coins", gm.DoubleYourCoinsButtons).gameObject;
 
             // GameManager.LevelFailed finds the energy texts by child index: 0/0/0 and 0/0/1/0.
             gm.levelFailedDialog = Build.Go("LevelFailedDialog", canvas, false);
@@ -168,12 +163,9 @@ namespace Example
             Transform failed = gm.levelFailedDialog.transform;
             Build.Text("LevelFailedTitle", failed, "Level Failed");
             gm.levelFailedText = Build.Text("LevelFailedText", failed);
-            Button revive = Build.Button("ReviveButton", failed, "Revive");
-            revive.onClick.AddListener(gm.ReviveButtonClick);
-            gm.reviveButton = revive.gameObject;
-            gm.restartButton = Build.Button("FailedRestartButton", failed, "Restart");
-            gm.restartButton.onClick.AddListener(gm.GameoverRestart);
-            Build.Button("FailedMenuButton", failed, "Menu").onClick.AddListener(gm.MenuButtonClick);
+            gm.reviveButton = Build.Tap("ReviveButton", failed, "Revive", gm.ReviveButtonClick).gameObject;
+            gm.restartButton = Build.Tap("FailedRestartButton", failed, "Restart", gm.GameoverRestart);
+            Build.Tap("FailedMenuButton", failed, "Menu", gm.MenuButtonClick);
             gm.levelEndingFader = Build.Image("LevelEndingFader", canvas).gameObject;
             gm.levelEndingFader.SetActive(false);
 
@@ -181,28 +173,27 @@ namespace Example
             gm.pauseDialog = Build.Go("PauseDialog", gm.pausePanel.transform);
             Transform pause = gm.pauseDialog.transform;
             Build.Text("PauseTitle", pause, "Paused");
-            Build.Button("PauseResumeButton", pause, "Resume").onClick.AddListener(gm.Resume);
-            Build.Button("PauseRestartButton", pause, "Restart").onClick.AddListener(gm.RestartPause);
-            Build.Button("PauseMenuButton", pause, "Menu").onClick.AddListener(gm.MenuButtonClick);
+            Build.Tap("PauseResumeButton", pause, "Resume", gm.Resume);
+            Build.Tap("PauseRestartButton", pause, "Restart", gm.RestartPause);
+            Build.Tap("PauseMenuButton", pause, "Menu", gm.MenuButtonClick);
 
             gm.refillAmmoPanel = HeistLevelPanel("RefillAmmoPanel", canvas);
             GameObject refill = gm.refillAmmoPanel;
             Build.Text("RefillAmmoText", refill.transform, "Refill ammo and grenades");
-            Build.Button("RefillSilverButton", refill.transform, "500 Silver").onClick.AddListener(gm.RefillAmmoonSIlverCoins);
-            Build.Button("RefillVideoButton", refill.transform, "Watch Video").onClick.AddListener(gm.RefillAmmoONRewardedVideo);
-            Button close = Build.Button("RefillCloseButton", refill.transform, "Close");
-            close.onClick.AddListener(gm.CloseButton);
+            Build.Tap("RefillSilverButton", refill.transform, "500 Silver", gm.RefillAmmoonSIlverCoins);
+            Build.Tap("RefillVideoButton", refill.transform, "Watch Video", gm.RefillAmmoONRewardedVideo);
+            Button close = Build.Tap("RefillCloseButton", refill.transform, "Close", gm.CloseButton);
             close.onClick.AddListener(() => refill.SetActive(false));
-            Build.Button("AmmoButton", hud, "Ammo").onClick.AddListener(() => refill.SetActive(true));
+            Build.Tap("AmmoButton", hud, "Ammo", () => refill.SetActive(true));
             gm.notEnoughCoins = HeistPanel("NotEnoughCoinsPanel", canvas, "Not enough silver coins");
             gm.offerPanel = HeistLevelPanel("OfferPanel", canvas);
             gm.enjoyingPanel = HeistLevelPanel("EnjoyingPanel", canvas);
             Build.Text("EnjoyingText", gm.enjoyingPanel.transform, "Enjoying the game? Rate us!");
-            Build.Button("RateUsButton", gm.enjoyingPanel.transform, "Rate Us").onClick.AddListener(gm.RateUSButton);
+            Build.Tap("RateUsButton", gm.enjoyingPanel.transform, "Rate Us", gm.RateUSButton);
             gm.rateUs = gm.enjoyingPanel;
             gm.ftueLevelFailedPanel = HeistLevelPanel("FtueLevelFailedPanel", canvas);
             Build.Text("FtueLevelFailedText", gm.ftueLevelFailedPanel.transform, "Mission failed");
-            Build.Button("FtueRetryButton", gm.ftueLevelFailedPanel.transform, "Try Again").onClick.AddListener(gm.ReloadLevel);
+            Build.Tap("FtueRetryButton", gm.ftueLevelFailedPanel.transform, "Try Again", gm.ReloadLevel);
             gm.loading = Build.Go("LoadingScreen", canvas, false);
             Build.Text("LoadingText", gm.loading.transform, "Loading...");
             return gm;
@@ -210,10 +201,7 @@ namespace Example
 
         static Transform HeistPoint(string name, Transform parent, float x, float y, float z)
         {
-            Transform t = new GameObject(name).transform;
-            t.SetParent(parent, false);
-            t.localPosition = new Vector3(x, y, z);
-            return t;
+            return Build.Node(name, parent, new Vector3(x, y, z)).transform;
         }
 
         static Transform[] HeistPoints(string name, Transform parent, params Vector3[] at)
@@ -354,7 +342,7 @@ namespace Example
             f.dialogPanel = HeistLevelPanel("FtueDialogPanel", canvas);
             Build.Text("FtueDialogText", f.dialogPanel.transform, "The crew is in. Hold the vault, take the money, get out.")
                 .gameObject.AddComponent<Typer>().typingWait = 0.05f;
-            Build.Button("FtueStartButton", f.dialogPanel.transform, "Start").onClick.AddListener(gm.ReloadLevel);
+            Build.Tap("FtueStartButton", f.dialogPanel.transform, "Start", gm.ReloadLevel);
 
             f.ftueCompleteVideo = Build.Add<VideoPlayer>("FtueCompleteVideo", canvas, false);
             f.ftueCompleteVideo.length = 3;

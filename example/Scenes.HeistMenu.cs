@@ -78,15 +78,8 @@ namespace Example
         {
             GameObject panel = Build.Go(name, parent, false);
             Build.Text(name + "Text", panel.transform, message);
-            Build.Button(name + "OkButton", panel.transform, "OK").onClick.AddListener(() => panel.SetActive(false));
+            Build.Tap(name + "OkButton", panel.transform, "OK", () => panel.SetActive(false));
             return panel;
-        }
-
-        static Button HeistTap(string name, Transform parent, string label, UnityAction action)
-        {
-            Button b = Build.Button(name, parent, label);
-            b.onClick.AddListener(action);
-            return b;
         }
 
         static void HeistShow(GameObject on, GameObject off)
@@ -112,8 +105,8 @@ namespace Example
             energy.energySLider = Build.Slider("EnergySlider", top.transform);
             energy.energyText = Build.Text("EnergyText", top.transform);
             energy.energyRefillTImeText = Build.Text("EnergyTimeText", top.transform);
-            HeistTap("ShareButton", top.transform, "Share", () => menu.FaceBookLinkShare(ShareUrl));
-            HeistTap("LinkButton", top.transform, "More games", () => menu.LinkClick(ShareUrl));
+            Build.Tap("ShareButton", top.transform, "Share", () => menu.FaceBookLinkShare(ShareUrl));
+            Build.Tap("LinkButton", top.transform, "More games", () => menu.LinkClick(ShareUrl));
 
             // Landing screen, side tabs and the chapter screen.
             menu.landingScreen = Build.Go("HeistLandingScreen", canvas);
@@ -121,7 +114,7 @@ namespace Example
             GameObject side = Build.Go("HeistSidePanel", canvas, false);
             menu.sidePanel = side;
             GameObject chapterScreen = Build.Go("HeistChapterScreen", canvas, false);
-            Button start = HeistTap("StartButton", menu.landingScreen.transform, "Start", () =>
+            Button start = Build.Tap("StartButton", menu.landingScreen.transform, "Start", () =>
             {
                 HeistShow(chapterScreen, menu.landingScreen);
                 side.SetActive(true);
@@ -129,8 +122,8 @@ namespace Example
 
             menu.chapterNo = Build.Text("ChapterNoText", chapterScreen.transform);
             menu.chapterName = Build.Text("ChapterNameText", chapterScreen.transform);
-            menu.chapterLeftButton = HeistTap("ChapterLeftButton", chapterScreen.transform, "<", () => menu.LeftRightButton(-1)).gameObject;
-            menu.chapterRightButton = HeistTap("ChapterRightButton", chapterScreen.transform, ">", () => menu.LeftRightButton(1)).gameObject;
+            menu.chapterLeftButton = Build.Tap("ChapterLeftButton", chapterScreen.transform, "<", () => menu.LeftRightButton(-1)).gameObject;
+            menu.chapterRightButton = Build.Tap("ChapterRightButton", chapterScreen.transform, ">", () => menu.LeftRightButton(1)).gameObject;
             GameObject stories = Build.Go("HeistStoriesView", chapterScreen.transform);
             Transform list = Build.Go("ChapterList", stories.transform).transform;
             GameObject progress = Build.Go("ChapterProgressPanel", chapterScreen.transform, false);
@@ -161,15 +154,15 @@ namespace Example
             }
             stage.lockandLoadSprites = new[] { Build.Blank("LockAndLoad1"), Build.Blank("LockAndLoad2") };
             GameObject loadout = Build.Go("HeistLoadoutScreen", canvas, false);
-            Button lockAndLoad = HeistTap("LockAndLoadButton", stagePanel.transform, "Lock and load", () =>
+            Button lockAndLoad = Build.Tap("LockAndLoadButton", stagePanel.transform, "Lock and load", () =>
             {
                 stagePanel.SetActive(false);
                 HeistShow(loadout, chapterScreen);
                 menu.ShowConsoliAd(1);
             });
             stage.lockandLoadImage = lockAndLoad.GetComponent<Image>();
-            HeistTap("StageCloseButton", stagePanel.transform, "X", () => stagePanel.SetActive(false));
-            HeistTap("LoadoutBackButton", loadout.transform, "Back", () => HeistShow(chapterScreen, loadout));
+            Build.Tap("StageCloseButton", stagePanel.transform, "X", () => stagePanel.SetActive(false));
+            Build.Tap("LoadoutBackButton", loadout.transform, "Back", () => HeistShow(chapterScreen, loadout));
 
             // One chapter object a chapter asset: stage paths, and stage buttons with one slot an
             // objective (its first child shows when achieved), then the label.
@@ -204,12 +197,12 @@ namespace Example
 
             // Side tabs: each slides out when chosen (UIButtonHandlerScript) and shows its view.
             GameObject shop = Build.Go("HeistShopScreen", canvas, false);
-            HeistTap("ShopBackButton", shop.transform, "Back", () => HeistShow(chapterScreen, shop));
+            Build.Tap("ShopBackButton", shop.transform, "Back", () => HeistShow(chapterScreen, shop));
             UIButtonHandlerScript chapterTab = null, storyTab = null, loadoutTab = null, shopTab = null;
-            Button chapterButton = HeistTap("ChapterButton", side.transform, "Chapter", () => { chapterTab.OnSelect(); HeistShow(progress, stories); });
-            Button storyButton = HeistTap("StoryButton", side.transform, "Story", () => { storyTab.OnSelect(); HeistShow(stories, progress); });
-            Button loadoutButton = HeistTap("LoadOutButton", side.transform, "Loadout", () => { loadoutTab.OnSelect(); HeistShow(loadout, chapterScreen); });
-            Button shopButton = HeistTap("ShopButton", side.transform, "Shop", () => { shopTab.OnSelect(); HeistShow(shop, chapterScreen); });
+            Button chapterButton = Build.Tap("ChapterButton", side.transform, "Chapter", () => { chapterTab.OnSelect(); HeistShow(progress, stories); });
+            Button storyButton = Build.Tap("StoryButton", side.transform, "Story", () => { storyTab.OnSelect(); HeistShow(stories, progress); });
+            Button loadoutButton = Build.Tap("LoadOutButton", side.transform, "Loadout", () => { loadoutTab.OnSelect(); HeistShow(loadout, chapterScreen); });
+            Button shopButton = Build.Tap("ShopButton", side.transform, "Shop", () => { shopTab.OnSelect(); HeistShow(shop, chapterScreen); });
             chapterTab = HeistTab(chapterButton);
             storyTab = HeistTab(storyButton);
             loadoutTab = HeistTab(loadoutButton);
@@ -220,7 +213,7 @@ namespace Example
 
             // In-app store: every buy goes to billing; owned items hide their buy button (InvokeEvents).
             GameObject store = Build.Go("HeistStoreScreen", canvas, false);
-            HeistTap("StoreButton", top.transform, "Store", () => store.SetActive(true));
+            Build.Tap("StoreButton", top.transform, "Store", () => store.SetActive(true));
             HeistStoreItem(menu, store.transform, "RemoveAds", "Remove ads", "com.polygon.removeads", "RemoveAds");
             HeistStoreItem(menu, store.transform, "UnlockAllGuns", "Unlock all guns", "com.polygon.unlockallguns", "UnlockAllGuns");
             HeistStoreItem(menu, store.transform, "UnlockLevels", "Unlock all levels", "com.polygon.unlockLevels", "UnlockAllLevels");
@@ -229,11 +222,11 @@ namespace Example
             for (int k = 0; k < 3; k++)
             {
                 string sku = "" + (k + 1);
-                HeistTap("BuyGold" + sku + "Button", store.transform, amounts[k] + " gold", () => menu.InAppButton("com.polygon.goldcoins" + sku));
-                HeistTap("BuySilver" + sku + "Button", store.transform, amounts[k] + " silver", () => menu.InAppButton("com.polygon.silvercoins" + sku));
+                Build.Tap("BuyGold" + sku + "Button", store.transform, amounts[k] + " gold", () => menu.InAppButton("com.polygon.goldcoins" + sku));
+                Build.Tap("BuySilver" + sku + "Button", store.transform, amounts[k] + " silver", () => menu.InAppButton("com.polygon.silvercoins" + sku));
             }
-            HeistTap("RestoreButton", store.transform, "Restore purchases", menu.Restore);
-            HeistTap("StoreCloseButton", store.transform, "X", () => store.SetActive(false));
+            Build.Tap("RestoreButton", store.transform, "Restore purchases", menu.Restore);
+            Build.Tap("StoreCloseButton", store.transform, "X", () => store.SetActive(false));
 
             IAPMainMenu iap = Build.Add<IAPMainMenu>("HeistIAP", canvas);
             iap.chapterData = chapterAssets;
@@ -252,8 +245,8 @@ namespace Example
             // Dialogs and messages.
             menu.notEnoughCoinPanel = HeistPanel("NotEnoughCoinsPanel", canvas, "Not enough coins");
             GameObject energyDialog = HeistPanel("NotEnoughEnergyDialog", canvas, "Not enough energy");
-            HeistTap("EnergyVideoButton", energyDialog.transform, "Watch a video to refill", energy.WatchRewardedVideo);
-            HeistTap("EnergyDialogCloseButton", energyDialog.transform, "X", () => energyDialog.SetActive(false));
+            Build.Tap("EnergyVideoButton", energyDialog.transform, "Watch a video to refill", energy.WatchRewardedVideo);
+            Build.Tap("EnergyDialogCloseButton", energyDialog.transform, "X", () => energyDialog.SetActive(false));
             energy.notEnoughEnergyDialog = energyDialog;
             menu.dailyRewardpanel = HeistPanel("DailyRewardPanel", canvas, "Daily reward");
             menu.mainMenuMusic = Build.Go("MenuMusic", canvas, false);
@@ -261,13 +254,13 @@ namespace Example
             GameObject exitDialog = Build.Go("ExitDialog", canvas, false);
             menu.exitDialog = exitDialog;
             Build.Text("ExitDialogText", exitDialog.transform, "Quit the game?");
-            HeistTap("QuitButton", exitDialog.transform, "Quit", menu.QuitApplication);
-            HeistTap("StayButton", exitDialog.transform, "Stay", () => exitDialog.SetActive(false));
+            Build.Tap("QuitButton", exitDialog.transform, "Quit", menu.QuitApplication);
+            Build.Tap("StayButton", exitDialog.transform, "Stay", () => exitDialog.SetActive(false));
             GameObject exitOffer = Build.Go("ExitOfferPanel", canvas, false);
             menu.exitOfferPanel = exitOffer;
             Build.Text("ExitOfferText", exitOffer.transform, "Before you go: unlock everything!");
-            HeistTap("ExitOfferBuyButton", exitOffer.transform, "Buy", () => menu.InAppButton("com.polygon.unlockallgame"));
-            HeistTap("ExitOfferNoButton", exitOffer.transform, "No thanks", () => HeistShow(exitDialog, exitOffer));
+            Build.Tap("ExitOfferBuyButton", exitOffer.transform, "Buy", () => menu.InAppButton("com.polygon.unlockallgame"));
+            Build.Tap("ExitOfferNoButton", exitOffer.transform, "No thanks", () => HeistShow(exitDialog, exitOffer));
             GameObject welcome = Build.Go("WelcomePopup", canvas, false);
             welcome.AddComponent<Image>();
             welcome.AddComponent<Button>();
@@ -294,12 +287,8 @@ namespace Example
             WeaponLoadOutManager upgrades = canvas.GetComponentInChildren<WeaponLoadOutManager>(true);
             if (upgrades != null)
             {
-                GameObject offer = HeistTap("UnlockAllGunsOfferButton", loadout.transform, "Unlock all guns", () => upgrades.PurchaseInapp("com.polygon.unlockallguns")).gameObject;
-                InvokeEvents owned = offer.AddComponent<InvokeEvents>();
-                owned.prefString = "UnlockAllGuns";
-                owned.eventsOnEnable = new UnityEvent();
-                owned.eventsOnDisable = new UnityEvent();
-                owned.eventsOnEnable.AddListener(() => offer.SetActive(false));
+                GameObject offer = Build.Tap("UnlockAllGunsOfferButton", loadout.transform, "Unlock all guns", () => upgrades.PurchaseInapp("com.polygon.unlockallguns")).gameObject;
+                HeistOwned(offer, "UnlockAllGuns").eventsOnEnable.AddListener(() => offer.SetActive(false));
             }
         }
 
@@ -316,14 +305,20 @@ namespace Example
         {
             GameObject row = Build.Go(name + "Item", store);
             Build.Text(name + "Text", row.transform, label);
-            GameObject buy = HeistTap("Buy" + name + "Button", row.transform, "Buy", () => menu.InAppButton(sku)).gameObject;
+            GameObject buy = Build.Tap("Buy" + name + "Button", row.transform, "Buy", () => menu.InAppButton(sku)).gameObject;
             GameObject owned = Build.Go(name + "Owned", row.transform, false);
             Build.Text(name + "OwnedText", owned.transform, "Owned");
-            InvokeEvents events = row.AddComponent<InvokeEvents>();
+            HeistOwned(row, pref).eventsOnEnable.AddListener(() => { buy.SetActive(false); owned.SetActive(true); });
+        }
+
+        // InvokeEvents on the object: eventsOnEnable runs once the in-app item's pref says it is owned.
+        static InvokeEvents HeistOwned(GameObject on, string pref)
+        {
+            InvokeEvents events = on.AddComponent<InvokeEvents>();
             events.prefString = pref;
             events.eventsOnEnable = new UnityEvent();
             events.eventsOnDisable = new UnityEvent();
-            events.eventsOnEnable.AddListener(() => { buy.SetActive(false); owned.SetActive(true); });
+            return events;
         }
     }
 }

@@ -13,9 +13,7 @@
 //     (one an item), ShopItemNameText, ShopPriceText, ShopBuyButton, ShopUpgradeButton;
 //     ShopUpgradePanel: ShopUpgrade1Button..3, ShopUpgradeCloseButton;
 //     ShopPurchaseDialog: ShopBuyYesButton, ShopBuyNoButton; ShopNotEnoughCashDialog: ShopNotEnoughCashOkButton
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Example
@@ -45,28 +43,25 @@ namespace Example
             upgrade.upgradeProgressSlider = Build.Slider("UpgradeProgressSlider", p);
             upgrade.upgradeProgress = Build.Text("UpgradeProgressText", p);
             upgrade.upgradePriceText = Build.Text("UpgradePriceText", p);
-            upgrade.upgradeButton = HeistTap("WeaponUpgradeButton", p, "Upgrade", upgrade.Upgrade);
+            upgrade.upgradeButton = Build.Tap("WeaponUpgradeButton", p, "Upgrade", upgrade.Upgrade);
             upgrade.fullUpgradeInappButton = Build.Button("FullUpgradeButton", p, "Full upgrade");
-            InvokeEvents owned = upgrade.fullUpgradeInappButton.gameObject.AddComponent<InvokeEvents>();
-            owned.prefString = "GunUpgrded0";
-            owned.eventsOnEnable = new UnityEvent();
-            owned.eventsOnDisable = new UnityEvent();
-            HeistTap("UpgradeBackButton", p, "Back", () => panel.SetActive(false));
+            HeistOwned(upgrade.fullUpgradeInappButton.gameObject, "GunUpgrded0");
+            Build.Tap("UpgradeBackButton", p, "Back", () => panel.SetActive(false));
             return upgrade;
         }
 
         static void HeistLoadout(Transform canvas, MainMenuFTUE ftue, WeaponLoadOutManager upgrade)
         {
-            Transform screen = HeistChild(canvas, "HeistLoadoutScreen");
+            Transform screen = Build.Find(canvas, "HeistLoadoutScreen");
             WeaponSelctionManager loadout = screen.gameObject.AddComponent<WeaponSelctionManager>();
             loadout.chapters = canvas.GetComponentsInChildren<ChaptersManager>(true);
 
             // The two slots: tapping a filled slot frees it.
-            Button primary = HeistTap("PrimarySlotButton", screen, null, loadout.OnSelectedPrimaryButtonClick);
+            Button primary = Build.Tap("PrimarySlotButton", screen, null, loadout.OnSelectedPrimaryButtonClick);
             loadout.primaryWeaponImage = Build.Image("PrimaryWeaponImage", primary.transform);
             loadout.primaryWeaponImage.gameObject.SetActive(false);
             loadout.noPrimaryWeapon = Build.Text("NoPrimaryWeaponText", primary.transform, "Choose a main weapon").gameObject;
-            Button secondary = HeistTap("SecondarySlotButton", screen, null, loadout.OnSelectedSecondaryButtonClick);
+            Button secondary = Build.Tap("SecondarySlotButton", screen, null, loadout.OnSelectedSecondaryButtonClick);
             loadout.secondaryWeaponImage = Build.Image("SecondaryWeaponImage", secondary.transform);
             loadout.secondaryWeaponImage.gameObject.SetActive(false);
             loadout.noSecondaryWeapon = Build.Text("NoSecondaryWeaponText", secondary.transform, "Choose a backup weapon").gameObject;
@@ -78,7 +73,7 @@ namespace Example
             loadout.recomndedLevelText = Build.Text("RecommendedLevelText", screen);
             loadout.energyDeduct = Build.Text("EnergyDeductText", screen);
             loadout.energyDeduct.gameObject.SetActive(false);
-            loadout.startButton = HeistTap("LoadoutStartButton", screen, "Start", loadout.StartButtonClick);
+            loadout.startButton = Build.Tap("LoadoutStartButton", screen, "Start", loadout.StartButtonClick);
             loadout.loading = Build.Go("LoadingPanel", screen, false);
             Build.Text("LoadingText", loadout.loading.transform, "Loading...");
 
@@ -100,7 +95,7 @@ namespace Example
                 ws.weaponLevelSlider = Build.Slider(n + "LevelSlider", card.transform);
                 ws.lockedImage = Build.Image(n + "LockedImage", card.transform).gameObject;
                 ws.sparkParticles = Build.Add<ParticleSystem>(n + "Sparks", card.transform);
-                Button up = HeistTap(n + "UpgradeButton", card.transform, null, ws.UpgradeButtonClick);
+                Button up = Build.Tap(n + "UpgradeButton", card.transform, null, ws.UpgradeButtonClick);
                 Build.Image(n + "UpgradeFill", up.transform).fillAmount = 0;
                 up.gameObject.SetActive(false);
                 ws.upgradeButton = up.gameObject;
@@ -125,13 +120,13 @@ namespace Example
             ftue.unSlecleSecondaryWeapon = secondary.GetComponent<RectTransform>();
             ftue.playButton = loadout.startButton.GetComponent<RectTransform>();
             ftue.grenadeButton = grenade.GetComponent<RectTransform>();
-            ftue.UpgradeBackpanel = HeistChild(upgrade.upgradeButton.transform.parent, "UpgradeBackButton").GetComponent<RectTransform>();
+            ftue.UpgradeBackpanel = Build.Find(upgrade.upgradeButton.transform.parent, "UpgradeBackButton").GetComponent<RectTransform>();
         }
 
         static void HeistShopScreen(Transform canvas)
         {
             InventoryDataManager inventory = Build.Add<InventoryDataManager>("InventoryDataManager");
-            Transform screen = HeistChild(canvas, "HeistShopScreen");
+            Transform screen = Build.Find(canvas, "HeistShopScreen");
             ShopManager shop = screen.gameObject.AddComponent<ShopManager>();
             ShopManager.UIItems ui = new ShopManager.UIItems();
             shop.uIItems = ui;
@@ -150,7 +145,7 @@ namespace Example
                 inventory.inventory.Add(category);
                 ui.itemsSprites.Add(sprites);
                 int tab = c;
-                HeistTap("Shop" + ShopTabs[c] + "Tab", screen, ShopTabs[c], () => shop.ChangeInventory(tab));
+                Build.Tap("Shop" + ShopTabs[c] + "Tab", screen, ShopTabs[c], () => shop.ChangeInventory(tab));
                 // The list: its first grandchild holds the item buttons.
                 GameObject list = Build.Go("Shop" + ShopTabs[c] + "List", screen);
                 Build.Go("Shop" + ShopTabs[c] + "Content", Build.Go("Shop" + ShopTabs[c] + "Viewport", list.transform).transform);
@@ -162,25 +157,25 @@ namespace Example
             ui.priceText = Build.Text("ShopPriceText", screen);
             ui.primaryWeaponImage = Build.Image("ShopPrimaryImage", screen);
             ui.seconadaryWeaponImage = Build.Image("ShopSecondaryImage", screen);
-            ui.buyButton = HeistTap("ShopBuyButton", screen, "Buy", shop.BuyWeapon).gameObject;
+            ui.buyButton = Build.Tap("ShopBuyButton", screen, "Buy", shop.BuyWeapon).gameObject;
             ui.buyButton.SetActive(false);
             ui.specsBarSlider = HeistBars("ShopBar", screen, out ui.specsBarsText);
 
             ui.upgradePanel = Build.Go("ShopUpgradePanel", screen, false);
-            HeistTap("ShopUpgradeButton", screen, "Upgrade", () => ui.upgradePanel.SetActive(true));
+            Build.Tap("ShopUpgradeButton", screen, "Upgrade", () => ui.upgradePanel.SetActive(true));
             ui.upGradePanelSpecsBars = HeistBars("ShopUpgradeBar", ui.upgradePanel.transform, out ui.upGradePanelSpecsBarsText);
             ui.upgradeTexts = new Text[0];
             for (int k = 0; k < 3; k++)
             {
                 int id = k;
-                HeistTap("ShopUpgrade" + (k + 1) + "Button", ui.upgradePanel.transform, "+", () => shop.UpGrade(id));
+                Build.Tap("ShopUpgrade" + (k + 1) + "Button", ui.upgradePanel.transform, "+", () => shop.UpGrade(id));
             }
-            HeistTap("ShopUpgradeCloseButton", ui.upgradePanel.transform, "X", () => ui.upgradePanel.SetActive(false));
+            Build.Tap("ShopUpgradeCloseButton", ui.upgradePanel.transform, "X", () => ui.upgradePanel.SetActive(false));
 
             ui.purchaseDialog = Build.Go("ShopPurchaseDialog", screen, false);
             Build.Text("ShopPurchaseText", ui.purchaseDialog.transform, "Buy this item?");
-            HeistTap("ShopBuyYesButton", ui.purchaseDialog.transform, "Yes", () => { shop.BuyButtonYesFun(); ui.purchaseDialog.SetActive(false); });
-            HeistTap("ShopBuyNoButton", ui.purchaseDialog.transform, "No", () => ui.purchaseDialog.SetActive(false));
+            Build.Tap("ShopBuyYesButton", ui.purchaseDialog.transform, "Yes", () => { shop.BuyButtonYesFun(); ui.purchaseDialog.SetActive(false); });
+            Build.Tap("ShopBuyNoButton", ui.purchaseDialog.transform, "No", () => ui.purchaseDialog.SetActive(false));
             ui.notEnoughCashDialog = HeistPanel("ShopNotEnoughCashDialog", screen, "Not enough coins");
 
             // The item button prefab (ButtonScript wires its own click).
@@ -190,15 +185,6 @@ namespace Example
             bs.itemText = Build.Text("ShopItemButtonText", prefab.transform);
             bs.lockedSprite = Build.Image("ShopItemLockedImage", prefab.transform);
             ui.buttonPrefab = Build.Prefab(prefab);
-        }
-
-        static Transform HeistChild(Transform parent, string name)
-        {
-            for (int i = 0; i < parent.childCount; i++)
-            {
-                if (parent.GetChild(i).name == name) return parent.GetChild(i);
-            }
-            return null;
         }
 
         // Three stat bars (0..10) with their labels.

@@ -24,13 +24,11 @@ namespace Example
             GameObject panel = menu.weaponShowCase;
             foreach (WeaponScript weapon in menu.GetComponentsInChildren<WeaponScript>(true))
             {
-                Build.Button(weapon.weaponData.weaponName + "ViewButton", weapon.transform, "View").onClick.AddListener(weapon.WeaponShowCaseWeaponButton);
+                Build.Tap(weapon.weaponData.weaponName + "ViewButton", weapon.transform, "View", weapon.WeaponShowCaseWeaponButton);
             }
 
-            GameObject model = new GameObject("ShowCaseModel");
-            model.transform.SetParent(panel.transform, false);
-            GameObject camera = new GameObject("ShowCaseCamera");
-            camera.transform.SetParent(panel.transform, false);
+            GameObject model = Build.Node("ShowCaseModel", panel.transform, Vector3.zero);
+            GameObject camera = Build.Node("ShowCaseCamera", panel.transform, Vector3.zero);
             Camera lens = camera.AddComponent<Camera>();
             MouseOrbitScript orbit = camera.AddComponent<MouseOrbitScript>();
             orbit.target = model.transform;
@@ -59,9 +57,9 @@ namespace Example
                 new HyperLinkDetails { hyperlinkName = "rate", hyperlinkURL = "https://play.google.com/store/apps/details?id=com.example.game" },
                 new HyperLinkDetails { hyperlinkName = "more", hyperlinkURL = "https://play.google.com/store/apps/dev?id=0000000000000000001" }
             };
-            Build.Button("ShowCaseInfoButton", panel.transform, "Info").onClick.AddListener(() => tweens.PlayTween(card));
-            Build.Button("ShowCaseInfoCloseButton", card.transform, "Close").onClick.AddListener(() => tweens.PlayBackwardTween(card));
-            Build.Button("ShowCaseCloseButton", panel.transform, "Back").onClick.AddListener(() => panel.SetActive(false));
+            Build.Tap("ShowCaseInfoButton", panel.transform, "Info", () => tweens.PlayTween(card));
+            Build.Tap("ShowCaseInfoCloseButton", card.transform, "Close", () => tweens.PlayBackwardTween(card));
+            Build.Tap("ShowCaseCloseButton", panel.transform, "Back", () => panel.SetActive(false));
         }
     }
 }

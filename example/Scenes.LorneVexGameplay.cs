@@ -33,21 +33,8 @@ namespace Example
                 PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE = 1;
             }
 
-            GameDataManager data = Build.Add<GameDataManager>("GameDataManager");
-            data.chapterObjectives = Build.Asset<ChapterScriptableObject>("Chapters");
-            data.objectiveIcons = Build.Asset<ObjectiveIconScriptableObject>("ObjectiveIcons");
-            foreach (LorneVex.ObjectiveIcon icon in data.objectiveIcons.objectiveIconArray) icon.objectiveImage = Build.Blank(icon.objectiveType.ToString());
-            AdsAnalyticsManager ads = Build.Add<AdsAnalyticsManager>("AdsAnalyticsManager");
-            ads.bundleIdentifier = Application.identifier;
-            Build.Add<VirtualCurrencyManager>("VirtualCurrencyManager");
-
-            // The sound asset (one a run, shared with the menu) holds a blank clip for each sound name.
-            SoundHandler sounds = Build.Asset<SoundHandler>("SoundHandler");
-            if (sounds.gameSoundsList.Count == 0) foreach (string clip in System.Enum.GetNames(typeof(SoundsEnum))) sounds.gameSoundsList.Add(Build.Clip(clip));
-            Host.RegisterResource("SoundHandler", sounds);
-            SoundManager sound = Build.Add<SoundManager>("SoundManager");
-            sound.backGroundAudioSource = Build.Add<AudioSource>("BackGroundAudio", sound.transform);
-            sound.soundEffectsAudioSource = Build.Add<AudioSource>("SoundEffectsAudio", sound.transform);
+            LorneVexKeptManagers();
+            LorneVexSound();
             RewardedVideoManger video = Build.Add<RewardedVideoManger>("RewardedVideoManger");
             Build.Add<ObjectiveUpdaterManager>("ObjectiveUpdaterManager");
             Npc("LvNpc1", new Vector3(0, 0, 10));
@@ -58,50 +45,49 @@ namespace Example
             GamePlayManager game = Build.Add<GamePlayManager>("GamePlayManager", canvas);
             game.gamePlayUIPanel = Build.Go("LvGamePlayUIPanel", canvas);
             Transform ui = game.gamePlayUIPanel.transform;
-            Build.Button("LvPauseButton", ui, "Pause").onClick.AddListener(game.Paused);
-            Build.Button("LvObjectivesButton", ui, "Objectives").onClick.AddListener(game.ShowObjectivePanel);
+            Build.Tap("LvPauseButton", ui, "Pause", game.Paused);
+            Build.Tap("LvObjectivesButton", ui, "Objectives", game.ShowObjectivePanel);
             PlayerHealthHandler player = Build.Add<PlayerHealthHandler>("LvPlayer");
             player.playerHealthImage = Build.Image("LvHealthBar", ui);
             player.playerArmorImage = Build.Image("LvArmourBar", ui);
             player.currentArmor = player.maxArmor;
 
             game.objectivePanel = Panel("LvObjectivePanel", canvas, "Objectives");
-            Build.Button("LvObjectivesCloseButton", game.objectivePanel.transform, "Play").onClick.AddListener(game.HideObjectivePanel);
+            Build.Tap("LvObjectivesCloseButton", game.objectivePanel.transform, "Play", game.HideObjectivePanel);
 
             game.pausePanel = Panel("LvPausePanel", canvas, "Paused");
             Transform pause = game.pausePanel.transform;
             PauseObjectiveManager pauseObjectives = game.pausePanel.AddComponent<PauseObjectiveManager>();
             pauseObjectives.objectiveContentPanel = Build.Go("LvPauseObjectives", pause);
             pauseObjectives.objectivePrefab = ObjectiveRow();
-            Build.Button("LvResumeButton", pause, "Resume").onClick.AddListener(game.Paused);
-            Build.Button("LvPauseRestartButton", pause, "Restart").onClick.AddListener(() => game.RestartGame(true));
-            Build.Button("LvPauseMenuButton", pause, "Main menu").onClick.AddListener(() => game.OpenMainMenuScene(true));
+            Build.Tap("LvResumeButton", pause, "Resume", game.Paused);
+            Build.Tap("LvPauseRestartButton", pause, "Restart", () => game.RestartGame(true));
+            Build.Tap("LvPauseMenuButton", pause, "Main menu", () => game.OpenMainMenuScene(true));
 
             game.levelCompletePanel = Panel("LvLevelCompletePanel", canvas, "Level complete");
             LevelCompleteResult(game.levelCompletePanel);
             Transform complete = game.levelCompletePanel.transform;
-            Build.Button("LvCompleteRestartButton", complete, "Restart").onClick.AddListener(() => game.RestartGame(false));
-            Build.Button("LvCompleteMenuButton", complete, "Main menu").onClick.AddListener(() => game.OpenMainMenuScene(false));
-            game.nextButton = Build.Button("LvNextButton", complete, "Next");
-            game.nextButton.onClick.AddListener(game.OpenNextLevel);
+            Build.Tap("LvCompleteRestartButton", complete, "Restart", () => game.RestartGame(false));
+            Build.Tap("LvCompleteMenuButton", complete, "Main menu", () => game.OpenMainMenuScene(false));
+            game.nextButton = Build.Tap("LvNextButton", complete, "Next", game.OpenNextLevel);
 
             game.levelFailPanel = Panel("LvLevelFailPanel", canvas, "Level failed");
-            Build.Button("LvFailRestartButton", game.levelFailPanel.transform, "Restart").onClick.AddListener(() => game.RestartGame(false));
-            Build.Button("LvFailMenuButton", game.levelFailPanel.transform, "Main menu").onClick.AddListener(() => game.OpenMainMenuScene(false));
+            Build.Tap("LvFailRestartButton", game.levelFailPanel.transform, "Restart", () => game.RestartGame(false));
+            Build.Tap("LvFailMenuButton", game.levelFailPanel.transform, "Main menu", () => game.OpenMainMenuScene(false));
 
             game.rateUSPanel01 = Panel("LvRateUs01Panel", canvas, "Enjoying the game?");
-            Build.Button("LvRateYesButton", game.rateUSPanel01.transform, "Yes").onClick.AddListener(game.OpenRateUs02Panel);
-            Build.Button("LvRateNoButton", game.rateUSPanel01.transform, "No").onClick.AddListener(game.OpenRateUs03Panel);
+            Build.Tap("LvRateYesButton", game.rateUSPanel01.transform, "Yes", game.OpenRateUs02Panel);
+            Build.Tap("LvRateNoButton", game.rateUSPanel01.transform, "No", game.OpenRateUs03Panel);
             game.rateUSPanel02 = Panel("LvRateUs02Panel", canvas, "Rate us?");
-            Build.Button("LvRateNowButton", game.rateUSPanel02.transform, "Rate").onClick.AddListener(game.OpenRateUsLink);
-            Build.Button("LvRateLaterButton", game.rateUSPanel02.transform, "Later").onClick.AddListener(game.CloseRateUsPanel);
+            Build.Tap("LvRateNowButton", game.rateUSPanel02.transform, "Rate", game.OpenRateUsLink);
+            Build.Tap("LvRateLaterButton", game.rateUSPanel02.transform, "Later", game.CloseRateUsPanel);
             game.rateUSPanel03 = Panel("LvRateUs03Panel", canvas, "Tell us why");
-            Build.Button("LvFeedbackButton", game.rateUSPanel03.transform, "Feedback").onClick.AddListener(game.SubmitFeedback);
-            Build.Button("LvFeedbackCloseButton", game.rateUSPanel03.transform, "Close").onClick.AddListener(game.CloseRateUsPanel);
+            Build.Tap("LvFeedbackButton", game.rateUSPanel03.transform, "Feedback", game.SubmitFeedback);
+            Build.Tap("LvFeedbackCloseButton", game.rateUSPanel03.transform, "Close", game.CloseRateUsPanel);
 
             game.revivePanel = Panel("LvRevivePanel", canvas, "Revive?");
-            Build.Button("LvReviveVideoButton", game.revivePanel.transform, "Watch video").onClick.AddListener(video.Show);
-            Build.Button("LvReviveCloseButton", game.revivePanel.transform, "No thanks").onClick.AddListener(game.CloseRevivePanel);
+            Build.Tap("LvReviveVideoButton", game.revivePanel.transform, "Watch video", video.Show);
+            Build.Tap("LvReviveCloseButton", game.revivePanel.transform, "No thanks", game.CloseRevivePanel);
 
             game.fadeInPanel = Build.Go("LvFadeInPanel", canvas, false);
             game.fadeOutPanel = Build.Go("LvFadeOutPanel", canvas, false);
@@ -146,22 +132,19 @@ namespace Example
             result.chapterNoText = Build.Tmp("LvChapterNo", t);
             result.stageNoText = Build.Tmp("LvStageNo", t);
             result.objective01CoinsText = Build.Tmp("LvSurviveCoins", t, "100");
-            Transform lizard = Build.Go("LvLizardObjective", t).transform;
-            result.objective02ProgressText = Build.Tmp("LvLizardProgress", lizard, "0/0");
-            result.objective02CoinsText = Build.Tmp("LvLizardCoins", lizard, "100");
-            result.objective02ProgressImage = Build.Image("LvLizardBar", lizard);
-            Transform drone = Build.Go("LvDroneObjective", t).transform;
-            result.objective03ProgressText = Build.Tmp("LvDroneProgress", drone, "0/0");
-            result.objective03CoinsText = Build.Tmp("LvDroneCoins", drone, "100");
-            result.objective03ProgressImage = Build.Image("LvDroneBar", drone);
-            Transform miniGun = Build.Go("LvMiniGunObjective", t).transform;
-            result.objective04ProgressText = Build.Tmp("LvMiniGunProgress", miniGun, "0/0");
-            result.objective04CoinsText = Build.Tmp("LvMiniGunCoins", miniGun, "100");
-            result.objective04ProgressImage = Build.Image("LvMiniGunBar", miniGun);
-            Transform rocket = Build.Go("LvRocketObjective", t).transform;
-            result.objective05ProgressText = Build.Tmp("LvRocketProgress", rocket, "0/0");
-            result.objective05CoinsText = Build.Tmp("LvRocketCoins", rocket, "100");
-            result.objective05ProgressImage = Build.Image("LvRocketBar", rocket);
+            LevelCompleteSlot("LvLizard", t, out result.objective02ProgressText, out result.objective02CoinsText, out result.objective02ProgressImage);
+            LevelCompleteSlot("LvDrone", t, out result.objective03ProgressText, out result.objective03CoinsText, out result.objective03ProgressImage);
+            LevelCompleteSlot("LvMiniGun", t, out result.objective04ProgressText, out result.objective04CoinsText, out result.objective04ProgressImage);
+            LevelCompleteSlot("LvRocket", t, out result.objective05ProgressText, out result.objective05CoinsText, out result.objective05ProgressImage);
+        }
+
+        // One objective kind's slot of the level result: <name>Objective with its progress, coins and bar.
+        static void LevelCompleteSlot(string name, Transform parent, out TextMeshProUGUI progress, out TextMeshProUGUI coins, out Image bar)
+        {
+            Transform slot = Build.Go(name + "Objective", parent).transform;
+            progress = Build.Tmp(name + "Progress", slot, "0/0");
+            coins = Build.Tmp(name + "Coins", slot, "100");
+            bar = Build.Image(name + "Bar", slot);
         }
     }
 }

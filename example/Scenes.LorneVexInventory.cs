@@ -24,7 +24,6 @@
 //   LootBagPanel > LootBag: LootBagOffer (LootPartNameText, LootPartCountText, LootBoostNameText,
 //     LootBoostQuantityText, LootSilverNameText, LootSilverAmountText, LootSilverNowText,
 //     OpenLootBagButton), LootBagReward (LootRewardNameText, LootRewardQuantityText, LootBagCloseButton)
-using System.Linq;
 using DG.Tweening;
 using LorneVex;
 using TMPro;
@@ -54,19 +53,14 @@ namespace Example
             inventory.boostsUI = Build.Asset<BoostsUIScriptableObject>("BoostsUI");
             foreach (BoostUI ui in inventory.boostsUI.boostsUIArray) ui.boostImage = Build.Blank("Boost" + ui.ID);
 
-            TextMeshProUGUI heading = Build.Tmp("WeaponsHeadingText", InvFind(canvas, "WeaponsTabs"));
-            InvWeapons(InvFind(canvas, "WeaponsTabPanel"), heading);
-            InvDetail(InvFind(canvas, "WeaponDetailPanel"), menu);
-            InvBoosts(InvFind(canvas, "BoostsPanel"), heading);
-            InvLoadout(canvas, InvFind(canvas, "WeaponSelectionPanel"));
-            InvSalvage(InvFind(canvas, "SalvagePanel"));
-            InvLockboxes(canvas, InvFind(canvas, "LockboxPanel"));
-            InvLootBag(InvFind(canvas, "LootBagPanel"), InvFind(canvas, "LockboxPanel"));
-        }
-
-        static Transform InvFind(Transform canvas, string name)
-        {
-            return canvas.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
+            TextMeshProUGUI heading = Build.Tmp("WeaponsHeadingText", Build.Find(canvas, "WeaponsTabs"));
+            InvWeapons(Build.Find(canvas, "WeaponsTabPanel"), heading);
+            InvDetail(Build.Find(canvas, "WeaponDetailPanel"), menu);
+            InvBoosts(Build.Find(canvas, "BoostsPanel"), heading);
+            InvLoadout(canvas, Build.Find(canvas, "WeaponSelectionPanel"));
+            InvSalvage(Build.Find(canvas, "SalvagePanel"));
+            InvLockboxes(canvas, Build.Find(canvas, "LockboxPanel"));
+            InvLootBag(Build.Find(canvas, "LootBagPanel"), Build.Find(canvas, "LockboxPanel"));
         }
 
         // The weapons screen: a heading and a card list per chapter; a card opens the detail.
@@ -117,13 +111,12 @@ namespace Example
             detail.upgradeProgressPanel = Build.Go("UpgradeProgress", t);
             detail.weaponPartsText = Build.Tmp("DetailPartsText", detail.upgradeProgressPanel.transform);
             detail.weaponPartsProgressImage = Build.Image("DetailPartsBar", detail.upgradeProgressPanel.transform);
-            detail.weaponBuildButton = LvmTap("BuildWeaponButton", t, "Build", detail.BuildSelectedWeapon);
-            detail.weaponUpgradeButton = Build.Button("UpgradeWeaponButton", t);
-            detail.weaponUpgradeButton.onClick.AddListener(detail.UpgradeSelectedWeapon);
+            detail.weaponBuildButton = Build.Tap("BuildWeaponButton", t, "Build", detail.BuildSelectedWeapon);
+            detail.weaponUpgradeButton = Build.Tap("UpgradeWeaponButton", t, null, detail.UpgradeSelectedWeapon);
             detail.weaponUpgradeCostText = Build.Tmp("UpgradeCostText", detail.weaponUpgradeButton.transform);
-            detail.weaponPartsButton = LvmTap("GetPartsButton", t, "Get parts", menu.OpenStoreSalvageTab);
+            detail.weaponPartsButton = Build.Tap("GetPartsButton", t, "Get parts", menu.OpenStoreSalvageTab);
             foreach (Button b in new[] { detail.weaponBuildButton, detail.weaponUpgradeButton, detail.weaponPartsButton }) b.gameObject.SetActive(false);
-            LvmTap("DetailBackButton", t, "Back", menu.OpenWeaponsTab);
+            Build.Tap("DetailBackButton", t, "Back", menu.OpenWeaponsTab);
         }
 
         // The boosts screen: a heading and a boost list per weapon that has boosts.
@@ -180,7 +173,7 @@ namespace Example
             selection.primaryWeaponPanel = Build.Go("PrimarySlot", panel);
             selection.secondaryWeaponPanel = Build.Go("SecondarySlot", panel);
             selection.weaponsText = Build.Tmp("SelectWeaponsText", panel, "Select two weapons");
-            selection.runButton = InvFind(panel, "RunButton").GetComponent<Button>();
+            selection.runButton = Build.Find(panel, "RunButton").GetComponent<Button>();
             selection.weaponSelectionItem = Build.Prefab(item);
             selection.weaponPreviewItem = Build.Prefab(slot);
         }
@@ -234,16 +227,16 @@ namespace Example
             itemBox.boxItemsQuantityText = Build.Tmp("ItemLockboxQuantityText", itemBox.transform, "x2");
             itemBox.boxItemsPriceText = Build.Tmp("ItemLockboxPriceText", itemBox.transform);
             itemBox.boxVideoTimerText = Build.Tmp("ItemLockboxTimerText", itemBox.transform);
-            LvmTap("BuyItemLockboxButton", itemBox.transform, "Open", itemBox.BuyLockBox);
+            Build.Tap("BuyItemLockboxButton", itemBox.transform, "Open", itemBox.BuyLockBox);
 
             NonConsumableLockboxUIManager partsBox = Build.Add<NonConsumableLockboxUIManager>("PartsLockbox", panel);
             Build.Text("PartsLockboxTitle", partsBox.transform, "Parts box");
             partsBox.boxItemsQuantityText = Build.Tmp("PartsLockboxQuantityText", partsBox.transform, "x1");
             partsBox.boxItemsPriceText = Build.Tmp("PartsLockboxPriceText", partsBox.transform);
             partsBox.boxVideoTimerText = Build.Tmp("PartsLockboxTimerText", partsBox.transform);
-            LvmTap("BuyPartsLockboxButton", partsBox.transform, "Open", partsBox.BuyLockBox);
+            Build.Tap("BuyPartsLockboxButton", partsBox.transform, "Open", partsBox.BuyLockBox);
 
-            Transform itemPanel = InvFind(canvas, "ItemLockboxRewardPanel");
+            Transform itemPanel = Build.Find(canvas, "ItemLockboxRewardPanel");
             ConsumablesLockboxManager itemReward = Build.Add<ConsumablesLockboxManager>("ItemReward", itemPanel);
             itemReward.rewardUIPanel = Build.Go("RewardItem", itemReward.transform);
             itemReward.boxItemsNameText = Build.Tmp("ItemRewardNameText", itemReward.rewardUIPanel.transform);
@@ -252,9 +245,9 @@ namespace Example
             itemReward.silverImageSprite = Build.Blank("Silver");
             itemReward.goldImageSprite = Build.Blank("Gold");
             itemReward.CoinsParticles = Build.Go("CoinsParticles", itemReward.transform, false);
-            itemReward.doneButton = InvFind(itemPanel, "ItemRewardCloseButton").GetComponent<Button>();
+            itemReward.doneButton = Build.Find(itemPanel, "ItemRewardCloseButton").GetComponent<Button>();
 
-            NonConsumableLockboxManager partsReward = Build.Add<NonConsumableLockboxManager>("PartsReward", InvFind(canvas, "PartsLockboxRewardPanel"));
+            NonConsumableLockboxManager partsReward = Build.Add<NonConsumableLockboxManager>("PartsReward", Build.Find(canvas, "PartsLockboxRewardPanel"));
             partsReward.boxItemsNameText = Build.Tmp("PartsRewardNameText", partsReward.transform);
             partsReward.boxItemsQuantityText = Build.Tmp("PartsRewardQuantityText", partsReward.transform);
             partsReward.boxItemImage = Build.Image("PartsRewardImage", partsReward.transform);
@@ -277,18 +270,18 @@ namespace Example
             bag.currencyAmountText = Build.Tmp("LootSilverAmountText", offer, "100");
             bag.currentCurrencyText = Build.Tmp("LootSilverNowText", offer);
             bag.currencyImage = Build.Image("LootSilverImage", offer);
-            LvmTap("OpenLootBagButton", offer, "Open", bag.GetReward);
+            Build.Tap("OpenLootBagButton", offer, "Open", bag.GetReward);
 
             bag.rewardPanel = Build.Go("LootBagReward", bag.transform, false);
             Transform reward = bag.rewardPanel.transform;
             bag.rewardImage = Build.Image("LootRewardImage", reward);
             bag.rewardNameText = Build.Tmp("LootRewardNameText", reward);
             bag.rewardQuantityText = Build.Tmp("LootRewardQuantityText", reward);
-            Button close = LvmTap("LootBagCloseButton", reward, "Close", () => panel.gameObject.SetActive(false));
+            Button close = Build.Tap("LootBagCloseButton", reward, "Close", () => panel.gameObject.SetActive(false));
             close.onClick.AddListener(() => bag.rewardPanel.SetActive(false));
             close.onClick.AddListener(() => bag.rewardTapPanel.SetActive(true));
 
-            LvmTap("LootBagButton", lockboxTab, "Loot bag", () => panel.gameObject.SetActive(true));
+            Build.Tap("LootBagButton", lockboxTab, "Loot bag", () => panel.gameObject.SetActive(true));
         }
     }
 }

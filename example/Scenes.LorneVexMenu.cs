@@ -37,9 +37,7 @@
 //   (lockboxes), ItemLockboxRewardPanel, PartsLockboxRewardPanel (lockbox rewards), LootBagPanel.
 //   SilverPanel and GoldPanel are MainMenuManager's currency panels.
 using LorneVex;
-using TMPro;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Example
@@ -50,22 +48,10 @@ namespace Example
 
         static partial void BuildLorneVexMenu()
         {
-            GameDataManager data = Build.Add<GameDataManager>("GameDataManager");
-            data.chapterObjectives = Build.Asset<ChapterScriptableObject>("Chapters");
-            data.objectiveIcons = Build.Asset<ObjectiveIconScriptableObject>("ObjectiveIcons");
-            foreach (LorneVex.ObjectiveIcon icon in data.objectiveIcons.objectiveIconArray) icon.objectiveImage = Build.Blank(icon.objectiveType.ToString());
-            AdsAnalyticsManager ads = Build.Add<AdsAnalyticsManager>("AdsAnalyticsManager");
-            ads.bundleIdentifier = Application.identifier;
+            AdsAnalyticsManager ads = LorneVexKeptManagers();
             ads.removeAdsInAppKey = "remove_ads";
-            Build.Add<VirtualCurrencyManager>("VirtualCurrencyManager");
             Build.Add<EventManager>("EventManager");
-
-            SoundHandler sounds = Build.Asset<SoundHandler>("SoundHandler");
-            foreach (string clip in System.Enum.GetNames(typeof(SoundsEnum))) sounds.gameSoundsList.Add(Build.Clip(clip));
-            Host.RegisterResource("SoundHandler", sounds);
-            SoundManager sound = Build.Add<SoundManager>("SoundManager");
-            sound.backGroundAudioSource = Build.Add<AudioSource>("BackGroundAudio", sound.transform);
-            sound.soundEffectsAudioSource = Build.Add<AudioSource>("SoundEffectsAudio", sound.transform);
+            LorneVexSound();
 
             Transform canvas = Build.Go("LvMenuCanvas").transform;
             MainMenuManager menu = canvas.gameObject.AddComponent<MainMenuManager>();
@@ -84,28 +70,28 @@ namespace Example
             energy.energyText = Build.Text("EnergyValueText", energy.energyValuePanel.transform);
             energy.energyTimePanel = Build.Go("EnergyTimePanel", energy.transform, false);
             energy.recoveryTimeText = Build.Text("RecoveryTimeText", energy.energyTimePanel.transform);
-            LvmTap("EnergyPlusButton", top, "+Energy", menu.OpenEnergyPanel);
-            LvmTap("SilverPlusButton", top, "+Silver", menu.OpenSilverCurrencyPanel);
-            LvmTap("GoldPlusButton", top, "+Gold", menu.OpenGoldCurrencyPanel);
+            Build.Tap("EnergyPlusButton", top, "+Energy", menu.OpenEnergyPanel);
+            Build.Tap("SilverPlusButton", top, "+Silver", menu.OpenSilverCurrencyPanel);
+            Build.Tap("GoldPlusButton", top, "+Gold", menu.OpenGoldCurrencyPanel);
 
             menu.mainMenuPanel = Build.Go("MainMenuPanel", canvas);
             Transform main = menu.mainMenuPanel.transform;
-            LvmTap("StoryModeButton", main, "Story", menu.OpenStoryPanel);
-            LvmTap("SettingsButton", main, "Settings", menu.OpenSettingsPanel);
-            menu.moreGamesButton = LvmTap("MoreAppsButton", main, "More games", menu.OpenMoreAppsLink);
-            menu.removeAdsButton = LvmTap("RemoveAdsButton", main, "Remove ads", menu.BuyItem);
+            Build.Tap("StoryModeButton", main, "Story", menu.OpenStoryPanel);
+            Build.Tap("SettingsButton", main, "Settings", menu.OpenSettingsPanel);
+            menu.moreGamesButton = Build.Tap("MoreAppsButton", main, "More games", menu.OpenMoreAppsLink);
+            menu.removeAdsButton = Build.Tap("RemoveAdsButton", main, "Remove ads", menu.BuyItem);
 
             menu.sideButtonsPanel = Build.Go("SideButtonsPanel", canvas, false);
             Transform side = menu.sideButtonsPanel.transform;
-            LvmTap("SideStoryButton", side, "Story", menu.OpenStoryPanel);
-            LvmTap("SideWeaponsButton", side, "Weapons", menu.OpenWeaponsTab);
-            LvmTap("SideBoostsButton", side, "Boosts", menu.OpenBoostsTab);
-            LvmTap("SideSalvageButton", side, "Salvage", menu.OpenStoreSalvageTab);
-            LvmTap("SideLockboxButton", side, "Lockbox", menu.OpenStoreLockboxTab);
-            LvmTap("SideBackButton", side, "Back", menu.BackGame);
+            Build.Tap("SideStoryButton", side, "Story", menu.OpenStoryPanel);
+            Build.Tap("SideWeaponsButton", side, "Weapons", menu.OpenWeaponsTab);
+            Build.Tap("SideBoostsButton", side, "Boosts", menu.OpenBoostsTab);
+            Build.Tap("SideSalvageButton", side, "Salvage", menu.OpenStoreSalvageTab);
+            Build.Tap("SideLockboxButton", side, "Lockbox", menu.OpenStoreLockboxTab);
+            Build.Tap("SideBackButton", side, "Back", menu.BackGame);
 
             menu.chaptersPanel = Build.Go("ChaptersPanel", canvas, false);
-            LvmStory(menu.chaptersPanel, data.chapterObjectives);
+            LvmStory(menu.chaptersPanel, Build.Asset<ChapterScriptableObject>("Chapters"));
             menu.stagePanel = Build.Go("StagePanel", canvas, false);
             LvmStage(menu, menu.stagePanel);
 
@@ -113,21 +99,21 @@ namespace Example
             Transform selection = menu.weaponSelectionPanel.transform;
             Build.Text("EnergyCostLabel", selection, "Energy cost");
             menu.energyToDeductText = Build.Tmp("EnergyCostText", selection);
-            LvmTap("RunButton", selection, "Run", menu.LoadScene).interactable = false;
-            LvmTap("WeaponSelectionBackButton", selection, "Back", menu.BackGame);
+            Build.Tap("RunButton", selection, "Run", menu.LoadScene).interactable = false;
+            Build.Tap("WeaponSelectionBackButton", selection, "Back", menu.BackGame);
 
             menu.storePanel = Build.Go("StorePanel", canvas, false);
             Transform storeTabs = Build.Go("StoreTabs", menu.storePanel.transform).transform;
             menu.storeTabHeadingText = Build.Tmp("StoreTabHeadingText", storeTabs);
-            LvmTap("SalvageTabButton", storeTabs, "Salvage", menu.OpenStoreSalvageTab);
-            LvmTap("LockboxTabButton", storeTabs, "Lockbox", menu.OpenStoreLockboxTab);
+            Build.Tap("SalvageTabButton", storeTabs, "Salvage", menu.OpenStoreSalvageTab);
+            Build.Tap("LockboxTabButton", storeTabs, "Lockbox", menu.OpenStoreLockboxTab);
             Build.Go("SalvagePanel", menu.storePanel.transform);
             Build.Go("LockboxPanel", menu.storePanel.transform, false);
 
             menu.weaponsPanel = Build.Go("WeaponsPanel", canvas, false);
             Transform weaponTabs = Build.Go("WeaponsTabs", menu.weaponsPanel.transform).transform;
-            LvmTap("WeaponsTabButton", weaponTabs, "Weapons", menu.OpenWeaponsTab);
-            LvmTap("BoostsTabButton", weaponTabs, "Boosts", menu.OpenBoostsTab);
+            Build.Tap("WeaponsTabButton", weaponTabs, "Weapons", menu.OpenWeaponsTab);
+            Build.Tap("BoostsTabButton", weaponTabs, "Boosts", menu.OpenBoostsTab);
             Build.Go("WeaponsTabPanel", menu.weaponsPanel.transform);
             menu.boostsPanel = Build.Go("BoostsPanel", menu.weaponsPanel.transform, false);
             menu.weaponDetailPanel = Build.Go("WeaponDetailPanel", canvas, false);
@@ -137,19 +123,19 @@ namespace Example
 
             menu.gameExitPanel = LvmPanel("GameExitPanel", canvas, "Quit the game?");
             Transform exit = menu.gameExitPanel.transform;
-            LvmTap("QuitYesButton", exit, "Yes", ads.SubmitExitYesAnalyticEvent).onClick.AddListener(menu.QuitApplication);
-            LvmTap("QuitNoButton", exit, "No", ads.SubmitExitNoAnalyticEvent).onClick.AddListener(menu.BackGame);
+            Build.Tap("QuitYesButton", exit, "Yes", ads.SubmitExitYesAnalyticEvent).onClick.AddListener(menu.QuitApplication);
+            Build.Tap("QuitNoButton", exit, "No", ads.SubmitExitNoAnalyticEvent).onClick.AddListener(menu.BackGame);
 
             menu.settingsPanel = LvmPanel("SettingsPanel", canvas, "Settings");
             Transform settings = menu.settingsPanel.transform;
-            LvmTap("FeedbackButton", settings, "Feedback", ads.SendEmail);
-            menu.restoreButton = LvmTap("RestorePurchasesButton", settings, "Restore", menu.RestorePurchases);
-            LvmTap("SettingsCloseButton", settings, "Close", menu.OpenMainMenuPanel);
+            Build.Tap("FeedbackButton", settings, "Feedback", ads.SendEmail);
+            menu.restoreButton = Build.Tap("RestorePurchasesButton", settings, "Restore", menu.RestorePurchases);
+            Build.Tap("SettingsCloseButton", settings, "Close", menu.OpenMainMenuPanel);
 
             menu.silverCurrencyPanel = LvmPanel("SilverPanel", canvas, "Silver");
-            LvmTap("SilverCloseButton", menu.silverCurrencyPanel.transform, "Close", menu.CloseSilverCurrencyPanel);
+            Build.Tap("SilverCloseButton", menu.silverCurrencyPanel.transform, "Close", menu.CloseSilverCurrencyPanel);
             menu.goldCurrencyPanel = LvmPanel("GoldPanel", canvas, "Gold");
-            LvmTap("GoldCloseButton", menu.goldCurrencyPanel.transform, "Close", menu.CloseGoldCurrencyPanel);
+            Build.Tap("GoldCloseButton", menu.goldCurrencyPanel.transform, "Close", menu.CloseGoldCurrencyPanel);
 
             menu.energyPanel = LvmPanel("EnergyPanel", canvas, "Energy");
             Transform energyPanel = menu.energyPanel.transform;
@@ -159,12 +145,12 @@ namespace Example
             energy.energyPanelPlayableEnergyText = Build.Tmp("EnergyPanelPlayableText", energyPanel);
             energy.energyPanelPlayableEnergyPriceText = Build.Tmp("EnergyPanelPlayablePriceText", energyPanel);
             energy.energyPanelFullEnergyPriceText = Build.Tmp("EnergyPanelFullPriceText", energyPanel);
-            LvmTap("EnergyCloseButton", energyPanel, "Close", menu.CloseEnergyPanel);
+            Build.Tap("EnergyCloseButton", energyPanel, "Close", menu.CloseEnergyPanel);
 
             menu.itemLockBoxRewardPanel = LvmPanel("ItemLockboxRewardPanel", canvas, "Lockbox reward");
-            LvmTap("ItemRewardCloseButton", menu.itemLockBoxRewardPanel.transform, "Close", menu.CloseItemLockboxPanel);
+            Build.Tap("ItemRewardCloseButton", menu.itemLockBoxRewardPanel.transform, "Close", menu.CloseItemLockboxPanel);
             menu.weaponPartsLockBoxRewardPanel = LvmPanel("PartsLockboxRewardPanel", canvas, "Lockbox reward");
-            LvmTap("PartsRewardCloseButton", menu.weaponPartsLockBoxRewardPanel.transform, "Close", menu.ClosWeaponPartsLockboxPanel);
+            Build.Tap("PartsRewardCloseButton", menu.weaponPartsLockBoxRewardPanel.transform, "Close", menu.ClosWeaponPartsLockboxPanel);
             Build.Go("LootBagPanel", canvas, false);
 
             BuildLorneVexInventory(canvas);
@@ -180,9 +166,9 @@ namespace Example
             story.chapterNameText = Build.Text("StoryChapterNameText", t);
             story.lockedStageSprite = Build.Blank("LockedStage");
             story.unlockedStageSprite = Build.Blank("UnlockedStage");
-            story.prevChapterButton = LvmTap("PrevChapterButton", t, "<", story.OpenPreviousChapter);
+            story.prevChapterButton = Build.Tap("PrevChapterButton", t, "<", story.OpenPreviousChapter);
             story.prevChapterButton.gameObject.SetActive(false);
-            story.nextChapterButton = LvmTap("NextChapterButton", t, ">", story.OpenNextChapter);
+            story.nextChapterButton = Build.Tap("NextChapterButton", t, ">", story.OpenNextChapter);
             story.chapterUIArray = new GameObject[chapters.chaptersArray.Length];
             for (int c = 0; c < story.chapterUIArray.Length; c++)
             {
@@ -191,8 +177,7 @@ namespace Example
                 {
                     string name = "C" + (c + 1) + "Stage" + stage.stageID;
                     int id = stage.stageID;
-                    Button b = Build.Button(name + "Button", story.chapterUIArray[c].transform);
-                    b.onClick.AddListener(() => story.OpenChapterStage(id));
+                    Button b = Build.Tap(name + "Button", story.chapterUIArray[c].transform, null, () => story.OpenChapterStage(id));
                     Build.Text(name + "Open", b.transform, "Stage " + id);
                     Build.Image(name + "Lock", b.transform);
                 }
@@ -225,8 +210,34 @@ namespace Example
             loader.objectiveImage = Build.Image("ObjectiveImage", row.transform);
             loader.unAchievedObjectiveColor = Color.grey;
             stage.objectivePrefab = Build.Prefab(row);
-            LvmTap("ChooseWeaponsButton", t, "Choose weapons", menu.OpenWeaponSectionPanel);
-            LvmTap("StageBackButton", t, "Back", menu.BackGame);
+            Build.Tap("ChooseWeaponsButton", t, "Choose weapons", menu.OpenWeaponSectionPanel);
+            Build.Tap("StageBackButton", t, "Back", menu.BackGame);
+        }
+
+        // The managers the menu and the gameplay both hold, kept on load: GameDataManager,
+        // AdsAnalyticsManager (returned) and VirtualCurrencyManager.
+        static AdsAnalyticsManager LorneVexKeptManagers()
+        {
+            GameDataManager data = Build.Add<GameDataManager>("GameDataManager");
+            data.chapterObjectives = Build.Asset<ChapterScriptableObject>("Chapters");
+            data.objectiveIcons = Build.Asset<ObjectiveIconScriptableObject>("ObjectiveIcons");
+            foreach (LorneVex.ObjectiveIcon icon in data.objectiveIcons.objectiveIconArray) icon.objectiveImage = Build.Blank(icon.objectiveType.ToString());
+            AdsAnalyticsManager ads = Build.Add<AdsAnalyticsManager>("AdsAnalyticsManager");
+            ads.bundleIdentifier = Application.identifier;
+            Build.Add<VirtualCurrencyManager>("VirtualCurrencyManager");
+            return ads;
+        }
+
+        // SoundManager, and the sound asset it plays from (one a run, shared by the menu and the
+        // gameplay), which holds a blank clip for each sound name.
+        static void LorneVexSound()
+        {
+            SoundHandler sounds = Build.Asset<SoundHandler>("SoundHandler");
+            if (sounds.gameSoundsList.Count == 0) foreach (string clip in System.Enum.GetNames(typeof(SoundsEnum))) sounds.gameSoundsList.Add(Build.Clip(clip));
+            Host.RegisterResource("SoundHandler", sounds);
+            SoundManager sound = Build.Add<SoundManager>("SoundManager");
+            sound.backGroundAudioSource = Build.Add<AudioSource>("BackGroundAudio", sound.transform);
+            sound.soundEffectsAudioSource = Build.Add<AudioSource>("SoundEffectsAudio", sound.transform);
         }
 
         static GameObject LvmPanel(string name, Transform parent, string title)
@@ -234,13 +245,6 @@ namespace Example
             GameObject panel = Build.Go(name, parent, false);
             Build.Text(name + "Title", panel.transform, title);
             return panel;
-        }
-
-        static Button LvmTap(string name, Transform parent, string label, UnityAction action)
-        {
-            Button b = Build.Button(name, parent, label);
-            b.onClick.AddListener(action);
-            return b;
         }
     }
 }

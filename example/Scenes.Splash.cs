@@ -22,7 +22,7 @@ namespace Example
             splash.mainMenuName = "MainMenuScene";
             splash.loading = Build.Go("LoadingScreen", screen.transform, false);
             Build.Text("LoadingText", splash.loading.transform, "Loading...");
-            Build.Button("SkipButton", screen.transform, "Skip").onClick.AddListener(splash.SkipButton);
+            Build.Tap("SkipButton", screen.transform, "Skip", splash.SkipButton);
         }
     }
 }

@@ -11,7 +11,6 @@ namespace DG.Tweening
     {
         public enum AnimationType
         {
-            None,
             Move,
             LocalMove,
             Rotate,

@@ -13,7 +13,6 @@ namespace Facebook.Unity
     {
         string Error { get; }
         bool Cancelled { get; }
-        string RawResult { get; }
     }
 
     public interface ILoginResult : IResult
@@ -28,7 +27,6 @@ namespace Facebook.Unity
     {
         public string Error { get { return null; } }
         public bool Cancelled { get { return true; } }
-        public string RawResult { get { return "{\"cancelled\":true}"; } }
     }
 
     public static class FB
@@ -44,10 +42,6 @@ namespace Facebook.Unity
         {
             IsInitialized = true;
             if (onInitComplete != null) onInitComplete();
-        }
-
-        public static void ActivateApp()
-        {
         }
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null,

@@ -7,14 +7,7 @@ namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        public float normalizedTime { get { return 0f; } }
-
         public bool IsName(string name)
-        {
-            return false;
-        }
-
-        public bool IsTag(string tag)
         {
             return false;
         }
@@ -97,10 +90,6 @@ namespace UnityEngine
     public abstract class StateMachineBehaviour : ScriptableObject
     {
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
         }
 

@@ -28,7 +28,6 @@ namespace UnityEngine
         {
             IEnumerator routine = (IEnumerator)Engine.Call(this, Engine.FindMethod(GetType(), methodName, null), null);
             Coroutine c = StartCoroutine(routine);
-            if (c != null) c.methodName = methodName;
             return c;
         }
 
@@ -42,11 +41,6 @@ namespace UnityEngine
             if (routine != null) routine.done = true;
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this && c.methodName == methodName)) c.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this)) c.done = true;
@@ -55,21 +49,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time });
-        }
-
-        public void CancelInvoke()
-        {
-            Engine.invokes.RemoveAll(i => i.owner == this);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.invokes.Any(i => i.owner == this && i.method == methodName);
         }
 
         public static void print(object message)
@@ -85,7 +64,6 @@ namespace UnityEngine
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal string methodName;
         internal bool done;
         object waitingFor;
         int yieldFrame;

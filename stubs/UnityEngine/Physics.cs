@@ -12,7 +12,6 @@ namespace UnityEngine
         public Vector3 normal;
         public float distance;
         public Collider collider;
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public struct LayerMask
@@ -23,18 +22,6 @@ namespace UnityEngine
             { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 },
             { "Player", 8 }
         };
-
-        public int value;
-
-        public static implicit operator int(LayerMask mask)
-        {
-            return mask.value;
-        }
-
-        public static implicit operator LayerMask(int value)
-        {
-            return new LayerMask { value = value };
-        }
 
         public static int NameToLayer(string layerName)
         {
@@ -158,13 +145,7 @@ namespace UnityEngine
     public class CharacterController : Collider
     {
         public float radius { get; set; } = 0.5f;
-        public bool isGrounded { get; set; } = true;
         internal override float BaseRadius { get { return radius; } }
-
-        public void Move(Vector3 motion)
-        {
-            transform.position += motion;
-        }
     }
 
     public class Rigidbody : Component
@@ -176,15 +157,6 @@ namespace UnityEngine
 
     public class Collision
     {
-        public Collision()
-        {
-        }
-
-        internal Collision(Collider collider)
-        {
-            this.collider = collider;
-        }
-
         public Collider collider { get; internal set; }
         public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
     }

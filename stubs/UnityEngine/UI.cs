@@ -2,7 +2,6 @@
 // Sprite: they keep their values and raise their events; nothing is drawn.
 using System;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
@@ -67,15 +66,6 @@ namespace UnityEngine.UI
             get { return m_OnClick; }
             set { m_OnClick = value; }
         }
-
-        // A tap: the click goes through only while the button is active, enabled and interactable.
-        public void OnPointerClick(PointerEventData eventData)
-        {
-            if (isActiveAndEnabled && interactable)
-            {
-                m_OnClick.Invoke();
-            }
-        }
     }
 
     public class Slider : Selectable
@@ -86,12 +76,6 @@ namespace UnityEngine.UI
         float m_MaxValue = 1f;
         [SerializeField]
         float m_Value = 0f;
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; this.value = m_Value; }
-        }
 
         public float maxValue
         {
