@@ -2,6 +2,7 @@
 // player's lines (tap, key, touch, wait) as the example takes them.
 using System;
 using System.IO;
+using System.Reflection;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -17,6 +18,7 @@ namespace Game.Tests
         protected GameTest()
         {
             Host.Reset();
+            ForgetSingletons();
             dataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataPath);
             Host.DataPath = dataPath;
@@ -27,6 +29,20 @@ namespace Game.Tests
         {
             Host.Reset();
             try { Directory.Delete(dataPath, true); } catch (IOException) { }
+        }
+
+        // As a fresh start of the program: the game's static references to objects of an earlier
+        // run (its singletons' instances) are gone.
+        static void ForgetSingletons()
+        {
+            foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+            {
+                if (type.ContainsGenericParameters) continue;
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (!field.IsInitOnly && typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType)) field.SetValue(null, null);
+                }
+            }
         }
 
         protected void Load(string scene)
