@@ -65,6 +65,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void J06_LockedOrThirdWeaponTakesNoSlot()
+        {
+            Menu(new PlayerData { goldenCoins = 500 });
+            Do("tap LoadOutButton");
+            // A locked card fills no slot.
+            Do("tap UziCard");
+            Assert.True(Shown("NoPrimaryWeaponText"));
+            Assert.False(Shown("PrimaryWeaponImage"));
+
+            // With both slots filled, a third weapon changes neither.
+            Do("tap PistolCard");
+            Do("tap RevolverCard");
+            Do("tap UziBuyButton");
+            Do("tap UziCard");
+            Assert.Equal(1, WeaponLoadOutManager.secondaryWeaponIndex);
+            Assert.True(Find<Button>("UziCard").interactable);
+        }
+
+        [Fact]
         public void J07_WeaponUpgrade()
         {
             Menu(new PlayerData { silverCoins = 5000, totalEnergy = 20 });
@@ -110,6 +129,37 @@ namespace Game.Tests
             Do("tap ShopBuyYesButton");
             Assert.False(magnum.transform.GetChild(1).gameObject.activeSelf);
             Assert.True(InventoryDataManager.Instance.inventory[1].inventoryItem[1].isItemUnlocked);
+        }
+
+        [Fact]
+        public void J08_ShopUpgradeCappedAndAbovePrice()
+        {
+            Menu(new PlayerData { totalCoins = 900 });
+            Do("tap ShopButton");
+            Do("tap ShopUpgradeButton");
+            // Three steps (100, 200, 300); the fourth is refused at the cap.
+            for (int i = 0; i < 4; i++) Do("tap ShopUpgrade1Button");
+            Assert.Equal(300, Saved().totalCoins);
+            // 200 coins do not pay a 200 step: more than the price is needed.
+            Do("tap ShopUpgrade2Button");
+            Do("tap ShopUpgrade2Button");
+            Assert.Equal(200, Saved().totalCoins);
+            InventoryItem rifle = InventoryDataManager.Instance.inventory[0].inventoryItem[0];
+            Assert.Equal(3, rifle.upgrades[0].currentUpgradeCount);
+            Assert.Equal(1, rifle.upgrades[1].currentUpgradeCount);
+        }
+
+        [Fact]
+        public void J08_ShopBuyShortOfCoins()
+        {
+            Menu(new PlayerData { totalCoins = 300 });
+            Do("tap ShopButton");
+            Do("tap Carbine");
+            Assert.Equal("400", Find<Text>("ShopPriceText").text);
+            Do("tap ShopBuyButton");
+            Assert.True(Shown("ShopNotEnoughCashDialog"));
+            Assert.False(Shown("ShopPurchaseDialog"));
+            Assert.False(InventoryDataManager.Instance.inventory[0].inventoryItem[1].isItemUnlocked);
         }
 
         [Fact]

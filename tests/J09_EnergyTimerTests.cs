@@ -40,5 +40,18 @@ namespace Game.Tests
             Assert.Equal("20", Find<Text>("EnergyText").text);
             Assert.False(Shown("EnergyTimeText"));
         }
+
+        [Fact]
+        public void J09_TimeAwayCappedAt20()
+        {
+            // 5 energy and 2 hours away (40 points): 20, with no timer, saved.
+            string file = Path.Combine(dataPath, Application.identifier + ".txt");
+            File.WriteAllText(file, "{\"totalEnergy\":5}");
+            SaveGame.Save("PreviousTime", DateTime.Now.AddHours(-2));
+            Load("MainMenuScene");
+            Assert.Equal("20", Find<Text>("EnergyText").text);
+            Assert.False(Shown("EnergyTimeText"));
+            Assert.Contains("\"totalEnergy\":20", File.ReadAllText(file));
+        }
     }
 }

@@ -1,5 +1,6 @@
 // J13 Heist level: door, safe and drill, the defend countdown with its waves, the safe opening,
 // loot, van, level complete with rewards and unlocks; pause and resume; restart spends energy.
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -55,6 +56,54 @@ namespace Game.Tests
             Do("tap CompleteRestartButton");
             Assert.Equal(19, DataManager.Instance.Load().totalEnergy); // a cleared stage costs 1
             Assert.False(Shown("LevelCompleteDialog"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void J13_DeathFailsAndRestartRefusedWithoutEnergy()
+        {
+            ChaptersManager.chapterIndex = 0;
+            ChaptersManager.stageindex = 0;
+            File.WriteAllText(Path.Combine(dataPath, Application.identifier + ".txt"), "{\"totalEnergy\":2}");
+            Load("GamePlayScene");
+            Dismiss(HeistManager.instance.currentLevel.currentLevelString);
+            PlayerHealthScript player = GameObject.FindWithTag("Player").GetComponent<PlayerHealthScript>();
+            float health = player.playerHealth, armor = player.Armor;
+            player.TakeDamage(100); // armour takes the hit first
+            Assert.Equal(new[] { health, armor - 100 }, new[] { player.playerHealth, player.Armor });
+            player.TakeDamage(1000);
+            Host.RunFrames(1);
+
+            // A stage not yet cleared costs 3 to retry: with 2, nothing is spent and the level stays.
+            Do("tap FailedRestartButton");
+            Assert.Equal(2, DataManager.Instance.Load().totalEnergy);
+            Assert.True(Shown("LevelFailedDialog") && !Shown("LoadingScreen"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void J13_LastStageOpensNoFurtherStage()
+        {
+            ChaptersManager.chapterIndex = 0;
+            ChaptersManager.stageindex = 4;
+            Load("GamePlayScene");
+            Dismiss(HeistManager.instance.currentLevel.currentLevelString);
+            Do("touch Door");
+            Dismiss("Find the Safe and start the Drill");
+            Do("touch Safe");
+            Do("wait 64");
+            Dismiss("Safe is Opened You Have 40 Seconds To Loot the Safe and Escape");
+            Do("touch Loot");
+            Dismiss("Reach The Van and RunAway");
+            Do("touch Van");
+
+            // No stage after the last; the next chapter needs three chapter objectives.
+            ChaptersScriptable[] chapters = GameManager.instance.chapterData;
+            Assert.True(chapters[0].chapterStages[4].isStageCompleted && !chapters[1].isChpaterUnlocked);
+            // An even stage past the first asks for a rating until Rate Us is tapped.
+            Assert.True(Shown("EnjoyingPanel"));
+            Do("tap RateUsButton");
+            Assert.True(!Shown("EnjoyingPanel") && PlayerPrefs.GetInt("RateUs") == 1);
             Assert.Empty(Host.Errors);
         }
     }

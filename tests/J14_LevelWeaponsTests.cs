@@ -1,4 +1,5 @@
 using System.Linq;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -60,6 +61,21 @@ namespace Game.Tests
                 WeaponLoadOutManager.primaryWeaponIndex = 0;
                 WeaponLoadOutManager.secondaryWeaponIndex = 0;
             }
+        }
+
+        [Fact]
+        public void J14_AmmoRefillRefusedWithoutSilver()
+        {
+            File.WriteAllText(Path.Combine(dataPath, Application.identifier + ".txt"), "{\"silverCoins\":300,\"totalEnergy\":20,\"totalGrandes\":3}");
+            Load("GamePlayScene");
+            Do("tap AmmoButton");
+            Do("tap RefillSilverButton");
+            // Short of the 500 silver: the not-enough panel opens, nothing is spent or refilled.
+            Assert.True(Shown("NotEnoughCoinsPanel") && Shown("RefillAmmoPanel"));
+            PlayerData saved = DataManager.Instance.Load();
+            Assert.Equal(new[] { 300, 3 }, new[] { saved.silverCoins, saved.totalGrandes });
+            Assert.Equal("300", Find<UnityEngine.UI.Text>("SilverCoinsText").text);
+            Assert.Empty(Host.Errors);
         }
     }
 }

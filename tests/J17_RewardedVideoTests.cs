@@ -52,5 +52,22 @@ namespace Game.Tests
             Assert.True(DataManager.Instance.Load().goldenCoins >= gold + 2 * reward);
             Assert.Empty(Host.Errors);
         }
+
+        [Fact]
+        public void J17_ReviveWithoutLoadedVideoLoadsOne()
+        {
+            Load("GamePlayScene");
+            Do("wait 2");
+            Do("tap InformationPanel");
+            GameObject.FindWithTag("Player").GetComponent<PlayerHealthScript>().TakeDamage(1000);
+            Assert.True(Shown("LevelFailedDialog"));
+            Assert.False(ConsoliAds.Instance.IsRewardedVideoAvailable(6));
+
+            // No video is ready yet: the tap asks for one and the player stays down.
+            Do("tap ReviveButton");
+            Assert.True(Shown("LevelFailedDialog"));
+            Assert.True(ConsoliAds.Instance.IsRewardedVideoAvailable(6));
+            Assert.Empty(Host.Errors);
+        }
     }
 }

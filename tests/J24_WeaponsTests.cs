@@ -49,5 +49,25 @@ namespace Game.Tests
             Assert.True(WeaponsInventoryManager.instance.GetNonConsumableWeaponByID(2).isBuild);
             Assert.Empty(Host.Errors);
         }
+
+        [Fact]
+        public void J24_WeaponAtMaxLevelOffersNothingMore()
+        {
+            // Gatling Gun up to its last level: no action button, no progress; its store card
+            // refuses parts before the silver check (150 is short of 225).
+            PlayerPrefs.SetInt("SilverCurrency", 1000);
+            Load("MainMenuScene");
+            foreach (string name in new[] { "StoryModeButton", "SideWeaponsButton", "Gatling Gun", "UpgradeWeaponButton",
+                "GetPartsButton", "Gatling Gun", "Gatling Gun", "SideWeaponsButton", "Gatling Gun", "UpgradeWeaponButton" }) Do("tap " + name);
+            Assert.Equal("LVL 3", Text("DetailLevelText"));
+            Assert.False(Shown("UpgradeWeaponButton") || Shown("GetPartsButton") || Shown("BuildWeaponButton") || Shown("UpgradeProgress"));
+
+            Do("tap SideSalvageButton");
+            Do("tap Gatling Gun");
+            Assert.Equal("Max Level", Find("SalvageList").GetComponentInChildren<WeaponsPartsUIManager>().weaponPartsPriceText.text);
+            Assert.Equal(150, VirtualCurrencyManager.instance.currentSilver);
+            Assert.False(Shown("SilverPanel"));
+            Assert.Empty(Host.Errors);
+        }
     }
 }

@@ -33,5 +33,29 @@ namespace Game.Tests
             Assert.Equal(1, Find("PrimarySlot").transform.childCount);
             Assert.Empty(Host.Errors);
         }
+
+        [Fact]
+        public void J25_FullLoadoutIgnoresAThirdWeapon()
+        {
+            // Rocket Launcher built from rewarded parts; in a slot it offers no boost.
+            Load("MainMenuScene");
+            WeaponsInventoryManager.instance.UpgradeWeaponParts(2, 10, true);
+            WeaponsInventoryManager.instance.BuildWeapon(2);
+            Do("tap StoryModeButton");
+            Do("tap C1Stage1Button");
+            Do("tap ChooseWeaponsButton");
+            Do("tap Gatling Gun");
+            Do("tap Rocket Launcher");
+            WeaponsPreviewItemManager rocket = Find("SecondarySlot").GetComponentInChildren<WeaponsPreviewItemManager>();
+            Assert.Equal("", rocket.boostCountText.text);
+            Assert.False(rocket.boostButton.interactable);
+
+            // Both slots full: a third weapon changes nothing.
+            Do("tap Assault Rifle");
+            Assert.True(Find<Button>("RunButton").interactable);
+            Assert.Equal(1, Find("SecondarySlot").transform.childCount);
+            Assert.Equal(2, Find("SecondarySlot").GetComponentInChildren<WeaponsPreviewItemManager>().GetWeaponID());
+            Assert.Empty(Host.Errors);
+        }
     }
 }

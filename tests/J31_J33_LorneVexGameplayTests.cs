@@ -94,5 +94,43 @@ namespace Game.Tests
             Do("tap LvNextButton");
             Assert.Equal("MainMenuScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         }
+
+        [Fact]
+        public void J33_FailResetsTheRatePromptStreak()
+        {
+            // Win, fail, win: the fail restarts the count, so the second win shows the result.
+            Load("GamePlayScene");
+            Play();
+            EventHandler.OnLevelComplete.Send();
+            Host.RunSeconds(2.1f);
+            Do("tap LvCompleteRestartButton");
+            Play();
+            PlayerHealthHandler.instance.TakeDamage(new DevDamage { value = 300, hitPosition = Vector3.forward }, false);
+            Host.RunSeconds(2.1f);
+            Do("tap LvFailRestartButton");
+            Play();
+            EventHandler.OnLevelComplete.Send();
+            Host.RunSeconds(2.1f);
+            Assert.True(Shown("LvLevelCompletePanel") && !Shown("LvRateUs01Panel"));
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public void J33_NextLevelReturnsToChapterSelection()
+        {
+            // Next: the menu opens in chapter selection, so Escape steps back to the main menu
+            // instead of asking to quit; the flag is spent.
+            Load("GamePlayScene");
+            Play();
+            EventHandler.OnLevelComplete.Send();
+            Host.RunSeconds(2.1f);
+            Do("tap LvNextButton");
+            Assert.False(GameConstants.TO_NEXT_LEVEL);
+            Do("key Escape");
+            Assert.True(Shown("MainMenuPanel") && !Shown("GameExitPanel"));
+            Do("key Escape");
+            Assert.True(Shown("GameExitPanel"));
+            Assert.Empty(Host.Errors);
+        }
     }
 }
