@@ -45,6 +45,21 @@ namespace Game.Tests
             }
         }
 
+        // The heist player's save file (DataManager's).
+        protected string PlayerFile
+        {
+            get { return Path.Combine(dataPath, Application.identifier + ".txt"); }
+        }
+
+        // Closes the heist level's information panel showing this text, once it takes taps (2 s).
+        protected void Dismiss(string text)
+        {
+            Assert.Equal(text, Find<UnityEngine.UI.Text>("InformationText").text);
+            Do("wait 2");
+            Do("tap InformationPanel");
+            Assert.False(Shown("InformationPanel"));
+        }
+
         protected void Load(string scene)
         {
             Host.LoadScene(scene);

@@ -11,7 +11,7 @@ namespace Game.Tests
         [Fact]
         public void J03_MainMenu()
         {
-            File.WriteAllText(Path.Combine(dataPath, Application.identifier + ".txt"), "{\"goldenCoins\":7,\"silverCoins\":250,\"totalEnergy\":20}");
+            File.WriteAllText(PlayerFile, "{\"goldenCoins\":7,\"silverCoins\":250,\"totalEnergy\":20}");
             Load("MainMenuScene");
             Assert.Equal("7", Find<Text>("GoldText").text);
             Assert.Equal("250", Find<Text>("SilverText").text);

@@ -11,12 +11,11 @@ namespace Game.Tests
     // The heist menu's loadout, weapon upgrade panel, shop and grenades.
     public class J06_J11_LoadoutShopTests : GameTest
     {
-        string SaveFile => Path.Combine(dataPath, Application.identifier + ".txt");
 
         // The player file as a save holds it, the menu tutorial done, no time away.
         void Menu(PlayerData data)
         {
-            File.WriteAllText(SaveFile, JsonUtility.ToJson(data));
+            File.WriteAllText(PlayerFile, JsonUtility.ToJson(data));
             PlayerPrefs.SetInt("MainMenuFTUCompleted", 1);
             SaveGame.Save("PreviousTime", DateTime.Now);
             Load("MainMenuScene");
@@ -25,7 +24,7 @@ namespace Game.Tests
 
         PlayerData Saved()
         {
-            return JsonUtility.FromJson<PlayerData>(File.ReadAllText(SaveFile));
+            return JsonUtility.FromJson<PlayerData>(File.ReadAllText(PlayerFile));
         }
 
         [Fact]

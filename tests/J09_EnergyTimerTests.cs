@@ -13,7 +13,7 @@ namespace Game.Tests
         public void J09_EnergyTimer()
         {
             // Empty energy saved, 4 minutes away: one whole 3-minute block.
-            string file = Path.Combine(dataPath, Application.identifier + ".txt");
+            string file = PlayerFile;
             File.WriteAllText(file, "{\"totalEnergy\":0}");
             SaveGame.Save("PreviousTime", DateTime.Now.AddMinutes(-4));
             Load("MainMenuScene");
@@ -45,7 +45,7 @@ namespace Game.Tests
         public void J09_TimeAwayCappedAt20()
         {
             // 5 energy and 2 hours away (40 points): 20, with no timer, saved.
-            string file = Path.Combine(dataPath, Application.identifier + ".txt");
+            string file = PlayerFile;
             File.WriteAllText(file, "{\"totalEnergy\":5}");
             SaveGame.Save("PreviousTime", DateTime.Now.AddHours(-2));
             Load("MainMenuScene");

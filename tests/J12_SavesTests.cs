@@ -22,7 +22,7 @@ namespace Game.Tests
             PlayerPrefs.SetInt("ftue", 1);
             PlayerPrefs.SetInt("FTUEComplete", 1);
             Launch();
-            string file = Path.Combine(dataPath, Application.identifier + ".txt");
+            string file = PlayerFile;
             Assert.Contains("\"goldenCoins\":100", File.ReadAllText(file));
             InAppConsoli billing = Find<InAppConsoli>("InAppConsoli");
             billing.onSuccess("Gold", "com.polygon.goldcoins1", 1);

@@ -9,14 +9,6 @@ namespace Game.Tests
 {
     public class J13_HeistLevelTests : GameTest
     {
-        void Dismiss(string text)
-        {
-            Assert.Equal(text, Find<Text>("InformationText").text);
-            Do("wait 2");
-            Do("tap InformationPanel");
-            Assert.False(Shown("InformationPanel"));
-        }
-
         [Fact]
         public void J13_HeistLevel()
         {
@@ -64,7 +56,7 @@ namespace Game.Tests
         {
             ChaptersManager.chapterIndex = 0;
             ChaptersManager.stageindex = 0;
-            File.WriteAllText(Path.Combine(dataPath, Application.identifier + ".txt"), "{\"totalEnergy\":2}");
+            File.WriteAllText(PlayerFile, "{\"totalEnergy\":2}");
             Load("GamePlayScene");
             Dismiss(HeistManager.instance.currentLevel.currentLevelString);
             PlayerHealthScript player = GameObject.FindWithTag("Player").GetComponent<PlayerHealthScript>();

@@ -66,7 +66,7 @@ namespace Game.Tests
         [Fact]
         public void J14_AmmoRefillRefusedWithoutSilver()
         {
-            File.WriteAllText(Path.Combine(dataPath, Application.identifier + ".txt"), "{\"silverCoins\":300,\"totalEnergy\":20,\"totalGrandes\":3}");
+            File.WriteAllText(PlayerFile, "{\"silverCoins\":300,\"totalEnergy\":20,\"totalGrandes\":3}");
             Load("GamePlayScene");
             Do("tap AmmoButton");
             Do("tap RefillSilverButton");

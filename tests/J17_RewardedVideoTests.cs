@@ -7,13 +7,6 @@ namespace Game.Tests
 {
     public class J17_RewardedVideoTests : GameTest
     {
-        void Dismiss(string text)
-        {
-            Assert.Equal(text, Find<Text>("InformationText").text);
-            Do("wait 2");
-            Do("tap InformationPanel");
-        }
-
         [Fact]
         public void J17_RewardedVideos()
         {
