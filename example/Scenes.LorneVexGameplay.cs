@@ -25,14 +25,6 @@ namespace Example
     {
         static partial void BuildLorneVexGameplay()
         {
-            // Started without the menu (no stage picked yet: chapter IDs start at 1), the scene plays
-            // chapter 1, stage 1, as the menu's stage tap would have set.
-            if (PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER == 0)
-            {
-                PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER = 1;
-                PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE = 1;
-            }
-
             LorneVexKeptManagers();
             LorneVexSound();
             RewardedVideoManger video = Build.Add<RewardedVideoManger>("RewardedVideoManger");

@@ -60,6 +60,16 @@ namespace Game.Tests
             Assert.False(Shown("InformationPanel"));
         }
 
+        // The LorneVex menu's first stage, then two weapons for it, as a player taps them.
+        protected void ChooseStageAndWeapons()
+        {
+            Do("tap StoryModeButton");
+            Do("tap C1Stage1Button");
+            Do("tap ChooseWeaponsButton");
+            Do("tap Gatling Gun");
+            Do("tap Assault Rifle");
+        }
+
         protected void Load(string scene)
         {
             Host.LoadScene(scene);

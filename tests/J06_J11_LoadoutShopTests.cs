@@ -61,6 +61,7 @@ namespace Game.Tests
             Assert.Equal(1, Saved().totalEnergy);
             Host.RunSeconds(1.2f);
             Assert.Equal("GamePlayScene", SceneManager.GetActiveScene().name);
+            Assert.Empty(Host.Errors);
         }
 
         [Fact]

@@ -9,15 +9,6 @@ namespace Game.Tests
 {
     public class J22_PlayStageTests : GameTest
     {
-        void ChooseStageAndWeapons()
-        {
-            Do("tap StoryModeButton");
-            Do("tap C1Stage1Button");
-            Do("tap ChooseWeaponsButton");
-            Do("tap Gatling Gun");
-            Do("tap Assault Rifle");
-        }
-
         [Fact]
         public void J22_PlayStage()
         {

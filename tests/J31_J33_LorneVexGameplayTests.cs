@@ -13,6 +13,15 @@ namespace Game.Tests
             Find<NPCHealthHandler>(npc).TakeDamage(new DevDamage { value = value, hitPosition = Vector3.zero }, weapon);
         }
 
+        // Chapter 1, stage 1, from the LorneVex menu's stage tap.
+        void PlayStage()
+        {
+            Load("MainMenuScene");
+            ChooseStageAndWeapons();
+            Do("tap RunButton");
+            Play();
+        }
+
         // The level opens on the heist's information panel, which holds time until it is tapped away.
         void Play()
         {
@@ -23,8 +32,7 @@ namespace Game.Tests
         [Fact]
         public void J31_PauseAndObjectives()
         {
-            Load("GamePlayScene");
-            Play();
+            PlayStage();
             Hit("LvNpc1", 100, eWeaponTypes.MiniGun);
             Do("tap LvPauseButton");
             Assert.True(Shown("LvPausePanel"));
@@ -44,8 +52,7 @@ namespace Game.Tests
         [Fact]
         public void J32_KillsAndHealth()
         {
-            Load("GamePlayScene");
-            Play();
+            PlayStage();
             Hit("LvNpc1", 40, eWeaponTypes.MiniGun);
             Assert.Equal(0.6f, Find("LvNpc1HealthFill").transform.localScale.x, 3);
             Hit("LvNpc1", 60, eWeaponTypes.MiniGun);
@@ -68,8 +75,7 @@ namespace Game.Tests
         [Fact]
         public void J33_LevelResult()
         {
-            Load("GamePlayScene");
-            Play();
+            PlayStage();
             Hit("LvNpc1", 100, eWeaponTypes.MiniGun);
             Hit("LvNpc2", 100, eWeaponTypes.MiniGun);
             Hit("LvNpc3", 100, eWeaponTypes.RocketLauncher);
@@ -99,8 +105,7 @@ namespace Game.Tests
         public void J33_FailResetsTheRatePromptStreak()
         {
             // Win, fail, win: the fail restarts the count, so the second win shows the result.
-            Load("GamePlayScene");
-            Play();
+            PlayStage();
             EventHandler.OnLevelComplete.Send();
             Host.RunSeconds(2.1f);
             Do("tap LvCompleteRestartButton");
@@ -120,8 +125,7 @@ namespace Game.Tests
         {
             // Next: the menu opens in chapter selection, so Escape steps back to the main menu
             // instead of asking to quit; the flag is spent.
-            Load("GamePlayScene");
-            Play();
+            PlayStage();
             EventHandler.OnLevelComplete.Send();
             Host.RunSeconds(2.1f);
             Do("tap LvNextButton");

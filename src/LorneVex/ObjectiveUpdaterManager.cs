@@ -32,7 +32,7 @@ namespace LorneVex
             // The chapter is read once on enable, so CURRENT_PLAYING_CHAPTER must be set before
             // this object is enabled.
             currentChapter = GameDataManager.instance.GetChapterByID(PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER);
-            currentStage = GameDataManager.instance.GetStageByChapterID(currentChapter.chapterID, PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE);
+            currentStage = currentChapter == null ? null : GameDataManager.instance.GetStageByChapterID(currentChapter.chapterID, PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE);
         }
 
         private void OnDisable()
