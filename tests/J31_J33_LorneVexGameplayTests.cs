@@ -34,13 +34,15 @@ namespace Game.Tests
         {
             PlayStage();
             Hit("LvNpc1", 100, eWeaponTypes.MiniGun);
+            Hit("LvNpc2", 100, eWeaponTypes.MiniGun);
+            Hit("LvNpc3", 100, eWeaponTypes.RocketLauncher);
             Do("tap LvPauseButton");
             Assert.True(Shown("LvPausePanel"));
             Assert.Equal(0f, Time.timeScale);
             Assert.All(Object.FindObjectsOfType<AudioSource>(), a => Assert.False(a.enabled));
             PauseObjectiveDataHandler[] rows = Find("LvPauseObjectives").GetComponentsInChildren<PauseObjectiveDataHandler>();
             Assert.Equal(new[] { "Minigun kills", "Rocket kills" }, rows.Select(r => r.objectiveNameText.text));
-            Assert.Equal("1/2", rows[0].objectiveStatsText.text);
+            Assert.Equal(new[] { "2/2", "1/1" }, rows.Select(r => r.objectiveStatsText.text));
 
             Do("tap LvPauseButton");
             Assert.False(Shown("LvPausePanel"));

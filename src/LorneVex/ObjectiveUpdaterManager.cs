@@ -182,13 +182,15 @@ namespace LorneVex
         }
 
         /// <summary>
-        /// Returns the counter for the first stage objective whose type is one of the four kill
-        /// types, or 0 if none match.
+        /// Returns the counter of the stage objective of this type when it is one of the four kill
+        /// types, or 0 otherwise.
         /// </summary>
         public int GetCurrentProgress(ObjectiveType objectiveType)
         {
             for (int i = 0; i < currentStage.stageObjectives.Length; i++)
             {
+                if (currentStage.stageObjectives[i].objectiveType != objectiveType)
+                    continue;
                 if (currentStage.stageObjectives[i].objectiveType == ObjectiveType.DroneKills)
                 {
                     return droneModeKillsCounter;
