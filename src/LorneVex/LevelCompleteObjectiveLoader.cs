@@ -122,6 +122,7 @@ namespace LorneVex
 
             if (ObjectiveUpdaterManager.instance.lizardModeKillsCounter >= stageObjective.objectiveTarget)
             {             
+                totalReward += Convert.ToInt32(objective02CoinsText.text);
             }
             else
             {
@@ -136,7 +137,7 @@ namespace LorneVex
 
             if (ObjectiveUpdaterManager.instance.droneModeKillsCounter >= stageObjective.objectiveTarget)
             {
-           
+                totalReward += Convert.ToInt32(objective03CoinsText.text);
             }
             else
             {
@@ -150,7 +151,7 @@ namespace LorneVex
 
             if (ObjectiveUpdaterManager.instance.miniGunKillsCounter >= stageObjective.objectiveTarget)
             {
-
+                totalReward += Convert.ToInt32(objective04CoinsText.text);
             }
             else
             {
@@ -164,7 +165,7 @@ namespace LorneVex
 
             if (ObjectiveUpdaterManager.instance.rocketKillsCounter >= stageObjective.objectiveTarget)
             {
-
+                totalReward += Convert.ToInt32(objective05CoinsText.text);
             }
             else
             {
