@@ -99,7 +99,8 @@ namespace Example
                 Build.Image(n + "UpgradeFill", up.transform).fillAmount = 0;
                 up.gameObject.SetActive(false);
                 ws.upgradeButton = up.gameObject;
-                Button buy = Build.Button(n + "BuyButton", card.transform);
+                // The buy button sits on the lock, which the card hides once the weapon is bought.
+                Button buy = Build.Button(n + "BuyButton", ws.lockedImage.transform);
                 ws.priceText = Build.Text(n + "PriceText", buy.transform);
                 buy.gameObject.SetActive(false);
                 ws.buyButton = buy.gameObject;

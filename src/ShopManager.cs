@@ -176,7 +176,7 @@ public class ShopManager : MonoBehaviour
         // is not enough. The price is picked by the count before it increments, so UpgradePrices
         // needs maxUpgrades entries.
         if(inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].upgrades[upgradeId].currentUpgradeCount < inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].upgrades[upgradeId].maxUpgrades &&
-            data.totalCoins > inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].UpgradePrices[inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].upgrades[upgradeId].currentUpgradeCount])
+            data.silverCoins > inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].UpgradePrices[inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].upgrades[upgradeId].currentUpgradeCount])
         {
 			print ("Called");
             // Read before the count increments below, so reordering would charge the next step's
@@ -186,7 +186,7 @@ public class ShopManager : MonoBehaviour
             inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].upgrades[upgradeId].currentValue += inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].upgrades[upgradeId].upgradeValue;
             inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].specsBarValue[upgradeId]++;
 
-            data.totalCoins -= upgradePrice;
+            data.silverCoins -= upgradePrice;
             DataManager.Instance.Save(data);
         }
         // The bars replay even when the upgrade was refused.
@@ -196,7 +196,7 @@ public class ShopManager : MonoBehaviour
     public void BuyWeapon()
     {
         // Only opens a dialog; BuyButtonYesFun does the unlock.
-        if (data.totalCoins >= inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].itemPrice)
+        if (data.silverCoins >= inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].itemPrice)
         {
             uIItems.purchaseDialog.SetActive(true);
         }
@@ -209,7 +209,7 @@ public class ShopManager : MonoBehaviour
     {
         // Coins are checked again on confirmation before the item and its button are marked
         // unlocked.
-        if(data.totalCoins >= inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].itemPrice)
+        if(data.silverCoins >= inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].itemPrice)
         {
             inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].isItemUnlocked = true;
             inventoryButton[inventoryIndex].inventoryButtonScript[inventoryItemIndex].SetButtonState(true,inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].itemName);

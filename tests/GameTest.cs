@@ -51,6 +51,12 @@ namespace Game.Tests
             get { return Path.Combine(dataPath, Application.identifier + ".txt"); }
         }
 
+        // That file as the game reads it.
+        protected PlayerData Saved()
+        {
+            return JsonUtility.FromJson<PlayerData>(File.ReadAllText(PlayerFile));
+        }
+
         // Closes the heist level's information panel showing this text, once it takes taps (2 s).
         protected void Dismiss(string text)
         {

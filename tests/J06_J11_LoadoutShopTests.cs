@@ -22,11 +22,6 @@ namespace Game.Tests
             Do("tap StartButton");
         }
 
-        PlayerData Saved()
-        {
-            return JsonUtility.FromJson<PlayerData>(File.ReadAllText(PlayerFile));
-        }
-
         [Fact]
         public void J06_Loadout()
         {
@@ -41,6 +36,7 @@ namespace Game.Tests
             Do("tap UziBuyButton");
             Assert.Equal(400, Saved().goldenCoins);
             Assert.Equal("400", Find<Text>("GoldText").text);
+            Assert.False(Example.Program.Run("tap UziBuyButton"));
             Do("tap UziCard");
             Assert.True(Shown("PrimaryWeaponImage") && Shown("SecondaryWeaponImage"));
             Do("tap PrimarySlotButton");
@@ -105,7 +101,7 @@ namespace Game.Tests
         [Fact]
         public void J08_Shop()
         {
-            Menu(new PlayerData { totalCoins = 1000 });
+            Menu(new PlayerData { silverCoins = 1000 });
             Do("tap ShopButton");
             Host.RunSeconds(1.5f);
             Assert.Equal("Rifle", Find<Text>("ShopItemNameText").text);
@@ -115,13 +111,12 @@ namespace Game.Tests
             Assert.Equal("Pistol", Find<Text>("ShopItemNameText").text);
             GameObject magnum = Find("ShopSecondaryContent").transform.GetChild(1).gameObject;
             Assert.True(magnum.transform.GetChild(1).gameObject.activeSelf);
-            magnum.GetComponent<Button>().onClick.Invoke();
-            Host.RunFrames(2);
+            Do("tap Magnum");
             Assert.Equal("400", Find<Text>("ShopPriceText").text);
 
             Do("tap ShopUpgradeButton");
             Do("tap ShopUpgrade1Button");
-            Assert.Equal(900, Saved().totalCoins);
+            Assert.Equal(900, Saved().silverCoins);
 
             Do("tap ShopBuyButton");
             Assert.True(Shown("ShopPurchaseDialog"));
@@ -133,16 +128,16 @@ namespace Game.Tests
         [Fact]
         public void J08_ShopUpgradeCappedAndAbovePrice()
         {
-            Menu(new PlayerData { totalCoins = 900 });
+            Menu(new PlayerData { silverCoins = 900 });
             Do("tap ShopButton");
             Do("tap ShopUpgradeButton");
             // Three steps (100, 200, 300); the fourth is refused at the cap.
             for (int i = 0; i < 4; i++) Do("tap ShopUpgrade1Button");
-            Assert.Equal(300, Saved().totalCoins);
+            Assert.Equal(300, Saved().silverCoins);
             // 200 coins do not pay a 200 step: more than the price is needed.
             Do("tap ShopUpgrade2Button");
             Do("tap ShopUpgrade2Button");
-            Assert.Equal(200, Saved().totalCoins);
+            Assert.Equal(200, Saved().silverCoins);
             InventoryItem rifle = InventoryDataManager.Instance.inventory[0].inventoryItem[0];
             Assert.Equal(3, rifle.upgrades[0].currentUpgradeCount);
             Assert.Equal(1, rifle.upgrades[1].currentUpgradeCount);
@@ -151,7 +146,7 @@ namespace Game.Tests
         [Fact]
         public void J08_ShopBuyShortOfCoins()
         {
-            Menu(new PlayerData { totalCoins = 300 });
+            Menu(new PlayerData { silverCoins = 300 });
             Do("tap ShopButton");
             Do("tap Carbine");
             Assert.Equal("400", Find<Text>("ShopPriceText").text);
