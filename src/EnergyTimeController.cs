@@ -56,16 +56,22 @@ public class EnergyTimeController : MonoBehaviour
     {
         data.totalEnergy = 20;
         notEnoughEnergyDialog.SetActive(false);
-        // Copies the value into whichever scene holder is present so its copy does not overwrite
-        // the refill later.
+        SaveEnergy();
+    }
+
+    /// <summary>
+    /// Copies the energy into whichever scene holder is present so its copy does not overwrite
+    /// it later, and saves.
+    /// </summary>
+    void SaveEnergy()
+    {
         if (MainMenuScript.instacne != null)
         {
-            MainMenuScript.data.totalEnergy = 20;
+            MainMenuScript.data.totalEnergy = data.totalEnergy;
         }
         else if (GameManager.instance != null)
         {
             GameManager.instance.data = data;
-            DataManager.Instance.Save(GameManager.instance.data);
         }
         DataManager.Instance.Save(data);
     }
@@ -150,8 +156,10 @@ public class EnergyTimeController : MonoBehaviour
             t--;
             if (t <= 0)
             {
+                // Reloaded first, so the point goes onto what the game saved since.
+                data = DataManager.Instance.Load();
                 data.totalEnergy++;
-                DataManager.Instance.Save(data);
+                SaveEnergy();
                 t = 180;
             }
             energyRefillTImeText.text = TimeCalculations(t);    

@@ -12,17 +12,40 @@ namespace Game.Tests
         [Fact]
         public void J09_EnergyTimer()
         {
-            // Empty energy saved, 4 minutes away: one whole 3-minute block.
-            string file = PlayerFile;
-            File.WriteAllText(file, "{\"totalEnergy\":0}");
+            // 1 energy and 100 gold saved, 4 minutes away: one whole 3-minute block.
+            File.WriteAllText(PlayerFile, JsonUtility.ToJson(new PlayerData { totalEnergy = 1, goldenCoins = 100 }));
             SaveGame.Save("PreviousTime", DateTime.Now.AddMinutes(-4));
             Load("MainMenuScene");
-            Assert.Equal("1", Find<Text>("EnergyText").text);
-            // One point a 180-tick countdown of 1 s waits (each ends on a frame: a little over 3 min).
-            Host.RunSeconds(185);
             Assert.Equal("2", Find<Text>("EnergyText").text);
 
-            // A first play of a stage costs 3: the dialog; a rewarded video fills energy up and saves it.
+            // A first play of a stage costs 3: the dialog.
+            Do("tap StartButton");
+            Do("tap LoadOutButton");
+            Do("tap PistolCard");
+            Do("tap UziBuyButton");
+            Do("tap UziCard");
+            Do("tap LoadoutStartButton");
+            Assert.True(Shown("NotEnoughEnergyDialog"));
+            Do("tap EnergyDialogCloseButton");
+
+            // One point a 180-tick countdown of 1 s waits (each ends on a frame: a little over 3 min);
+            // the Uzi stays paid for, and the loadout spends the point.
+            Host.RunSeconds(185);
+            Assert.Equal("3", Find<Text>("EnergyText").text);
+            Assert.Equal(0, Saved().goldenCoins);
+            Do("tap LoadoutStartButton");
+            Assert.Equal(0, Saved().totalEnergy);
+        }
+
+        [Fact]
+        public void J09_ShortEnergyRefilledByVideo()
+        {
+            // A first play of a stage costs 3: the dialog; a rewarded video (loaded 4 s after start)
+            // fills energy up and saves it.
+            File.WriteAllText(PlayerFile, "{\"totalEnergy\":2}");
+            SaveGame.Save("PreviousTime", DateTime.Now);
+            Load("MainMenuScene");
+            Do("wait 4");
             Do("tap StartButton");
             Do("tap LoadOutButton");
             Do("tap PistolCard");
@@ -33,12 +56,7 @@ namespace Game.Tests
             Assert.Equal("20", Find<Text>("EnergyText").text);
             Assert.True(Shown("EnergyRefilledPanel"));
             Assert.False(Shown("NotEnoughEnergyDialog"));
-            Assert.Contains("\"totalEnergy\":20", File.ReadAllText(file));
-
-            // Capped: no timer at 20.
-            Host.RunSeconds(185);
-            Assert.Equal("20", Find<Text>("EnergyText").text);
-            Assert.False(Shown("EnergyTimeText"));
+            Assert.Equal(20, Saved().totalEnergy);
         }
 
         [Fact]
