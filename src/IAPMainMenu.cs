@@ -117,7 +117,7 @@ public class IAPMainMenu : MonoBehaviour
         EventManager.TriggerEvent("ShowWeaponLevel");
 
         //* Assign These values (direclty optional)
-        WeaponLoadOutManager.instance.AssignValues(weaponsData[index], WeaponLoadOutManager.instance.ws);
+        WeaponLoadOutManager.instance.AssignValues(weaponsData[index], System.Array.Find(MainMenuScript.instacne.GetComponentsInChildren<WeaponScript>(true), card => card.weaponData == weaponsData[index]));
         
         successfullyUpdateWeapon.SetActive(true);
         succefullyUpdatedText.text = "Congratulation You have updated " + weaponsData[index].weaponName;

@@ -62,7 +62,6 @@ public class InAppConsoli : MonoBehaviour
 
             case "com.polygon.unlockallgame":
             case "android.test.purchased":
-                EventManager.TriggerEvent("InappStatus");
                 IAPMainMenu.instance.UnlockEveryThing();
                 Debug.Log("******Removing Ads********");
                 PlayerPrefs.SetInt("RemoveAds", 1);
@@ -70,6 +69,7 @@ public class InAppConsoli : MonoBehaviour
                 ConsoliAds.Instance.HideBanner();
                 PlayerPrefs.SetInt("UnlockAll", 1);
                 PlayerPrefs.Save();
+                EventManager.TriggerEvent("InappStatus");
                 break;
 
             case "com.polygon.upgradefullgun1":

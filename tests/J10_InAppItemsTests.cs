@@ -61,14 +61,22 @@ namespace Game.Tests
             billing.onSuccess("Gold", "com.polygon.goldcoins1", 1);
             Host.RunFrames(2);
             Assert.Equal("1100", Find<Text>("GoldText").text);
+        }
 
-            billing.onSuccess("All", "com.polygon.unlockallgame", 1);
+        [Fact]
+        public void J10_UnlockEverythingFromFreshMenu()
+        {
+            // Bought in the store with no upgrade panel opened yet: every weapon unlocked and fully
+            // upgraded, and the open store's rows follow the flags at once.
+            Load("MainMenuScene");
+            IAPMainMenu iap = Find<IAPMainMenu>("HeistIAP");
+            Do("tap StoreButton");
+            Do("tap BuyUnlockAllButton");
+            Find<InAppConsoli>("InAppConsoli").onSuccess("All", "com.polygon.unlockallgame", 1);
             Assert.Equal(1, PlayerPrefs.GetInt("UnlockAll"));
+            Assert.True(iap.weaponsData.All(w => w.isWeaponUnlocked));
             Assert.True(iap.weaponsData.Take(9).All(w => w.weaponLevel == 9 && w.currentUpgrades == 10));
             Assert.True(Shown("UnlockEverythingPanel"));
-            // "InappStatus" is sent before these flags are set: the rows follow when the store reopens.
-            Do("tap StoreCloseButton");
-            Do("tap StoreButton");
             Assert.False(Shown("BuyRemoveAdsButton"));
             Assert.False(Shown("BuyUnlockAllButton"));
         }
