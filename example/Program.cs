@@ -1,6 +1,7 @@
 // The host's part of the engine: registers the scenes, loads the first one, runs the frame loop and
 // takes the player's taps from standard input, one line at a time:
 //   tap NAME | key Escape | touch NAME | wait SECONDS | quit
+// At quit, at the end of input, or when the game quits, the run ends as the app's quit (Host.Quit).
 // After each line it prints what the screen shows: the active panels and their texts.
 using System;
 using System.IO;
@@ -20,7 +21,7 @@ namespace Example
             Host.RunFrames(2);
             Screen.Print(Console.Out);
             string line;
-            while ((line = Console.ReadLine()) != null)
+            while (!Host.HasQuit && (line = Console.ReadLine()) != null)
             {
                 line = line.Trim();
                 if (line.Length == 0) continue;
@@ -29,6 +30,7 @@ namespace Example
                 if (!Run(line)) Console.WriteLine("? " + line);
                 Screen.Print(Console.Out);
             }
+            Host.Quit();
             return 0;
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the engine's Application, Screen, SystemInfo, Debug, WWW (URL escaping) and
-// Resources: links and quitting are printed, paths and ids come from the host, logs go to the console.
+// Resources: links are printed, quitting is printed and ends the run (Host.Quit), paths and ids come
+// from the host, logs go to the console.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -26,6 +27,7 @@ namespace UnityEngine
         public static void Quit()
         {
             Console.WriteLine("Application.Quit");
+            Host.Quit();
         }
 
         public static void LoadLevel(string name)

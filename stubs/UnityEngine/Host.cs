@@ -20,6 +20,9 @@ namespace UnityEngine
         public static string BundleId { get; set; } = "com.example.game";
         public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;
 
+        // Set once the run has ended (Quit): the host takes no more input.
+        public static bool HasQuit { get; private set; }
+
         public static void RegisterScene(string name, int buildIndex, Action build)
         {
             SceneManager.scenes.RemoveAll(s => s.name == name);
@@ -82,11 +85,19 @@ namespace UnityEngine
             return Engine.objects.ToArray();
         }
 
+        // Ends the run as the engine does when the app quits: every object, kept ones too, is
+        // destroyed (OnDisable, then OnDestroy), so what the game saves on exit is written.
+        public static void Quit()
+        {
+            HasQuit = true;
+            foreach (GameObject go in Engine.objects.FindAll(g => g.transform.parent == null)) Engine.DestroyNow(go);
+        }
+
         // Forgets all that a run kept in memory (objects, timers, saved prefs cache, time scale).
         public static void Reset()
         {
-            foreach (GameObject go in Engine.objects.ToArray()) go.keptOnLoad = false;
-            foreach (GameObject go in Engine.objects.FindAll(g => g.transform.parent == null)) Engine.DestroyNow(go);
+            Quit();
+            HasQuit = false;
             Engine.coroutines.Clear();
             Engine.invokes.Clear();
             Engine.destroys.Clear();
