@@ -30,7 +30,15 @@ namespace Example
                 .Select(go => go.GetComponent<Button>())
                 .FirstOrDefault(b => b != null && b.enabled && b.interactable && Shows(b.gameObject, name));
             if (button == null) return false;
-            button.onClick.Invoke();
+            // A handler's exception is logged, as the engine logs it, and the run goes on.
+            try
+            {
+                button.onClick.Invoke();
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogError(e);
+            }
             return true;
         }
 
