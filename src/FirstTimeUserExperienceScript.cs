@@ -81,7 +81,6 @@ public class FirstTimeUserExperienceScript : MonoBehaviour
             videoPanel.SetActive(false);
             MakeRunFoxMan();
             HeistManager.instance.currentHeistState = HeistState.DefendState;
-            HeistManager.instance.SetDefendStateForFTUE();
         }
         else
         {

@@ -20,6 +20,7 @@ namespace Game.Tests
             Do("tap FtueStartButton");
             Do("wait 2");
             Assert.True(Shown("Controls"));
+            Assert.Equal("00 : 58 ", Find<Text>("TimeText").text); // one countdown, 1 a second
             Assert.Equal("Use JoyStick to Run", Find<Text>("GuidedText").text);
 
             Do("tap Joystick");
@@ -36,10 +37,8 @@ namespace Game.Tests
             Do("tap SwitchGunButton");
             Assert.True(!guns.GetChild(0).gameObject.activeSelf && guns.GetChild(1).gameObject.activeSelf);
 
-            Do("wait 20");
-            Assert.Equal("Go to Vault and Collect the Money", Find<Text>("InformationText").text);
-            Do("wait 2");
-            Do("tap InformationPanel");
+            Do("wait 50");
+            Dismiss("Go to Vault and Collect the Money");
             Do("touch Loot");
             Do("wait 4");
             Assert.Equal(1, PlayerPrefs.GetInt("FTUEComplete"));
