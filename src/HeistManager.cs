@@ -327,6 +327,8 @@ public class HeistManager : MonoBehaviour
                     offScreenIndicator.AddIndicator(currentLevel.loot.transform, 0);
                     gameManager.informationText.text = "Go to Vault and Collect the Money";
                     gameManager.ShowInformation();
+                    if (currentLevel.isVanTimer)
+                        cr = StartCoroutine(TimeToExplosionCoROutine());
                 }
 
                 currentLevel.loot.transform.SetParent(null);

@@ -1,5 +1,6 @@
 // J02 First-play tutorial: intro video, dialog, reload into the guided run; each control tap dismisses
-// its prompt and advances a step (police, shoot, reload, switch gun); the loot completes the FTUE.
+// its prompt and advances a step (police, shoot, reload, switch gun); the loot completes the FTUE,
+// time running out fails it.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -44,6 +45,24 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("FTUEComplete"));
             Do("wait 4");
             Assert.Equal("MainMenuScene", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void J02_TimeRunningOutFailsTheTutorial()
+        {
+            FirstTimeUserExperienceScript.isFtue = false;
+            Load("GamePlaySceneFTUE");
+            Do("wait 4");
+            Do("tap FtueStartButton");
+            Do("wait 64");
+            Dismiss("Go to Vault and Collect the Money");
+            // The loot left alone: the van timer runs out, the bomb ticks, then it blows.
+            Do("wait 20");
+            Assert.True(FirstTimeUserExperienceScript.instance.bombTickSound.isPlaying);
+            Assert.False(Shown("FtueLevelFailedPanel"));
+            Do("wait 5");
+            Assert.True(Shown("FtueLevelFailedPanel"));
+            Assert.Empty(Host.Errors);
         }
     }
 }
