@@ -348,6 +348,7 @@ public class HeistManager : MonoBehaviour
     {
         PlayerHealthScript playerHealthScript = player.GetComponent<PlayerHealthScript>();
         playerHealthScript.gameObject.GetComponent<CharacterController>().enabled = true;
+        playerHealthScript.isDead = false;
 
         gameManager.levelFailedDialog.SetActive(false);
 

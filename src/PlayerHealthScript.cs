@@ -197,6 +197,8 @@ public class PlayerHealthScript : MonoBehaviour
 
     void MakeEnemiesStopAttacking()
     {
+        isDead = true;
+        EventManager.TriggerEvent("StopChasing");
     }
 
 }

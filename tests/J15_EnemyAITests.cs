@@ -64,11 +64,13 @@ namespace Game.Tests
             Assert.True(rope == null);
             Assert.Contains(heist.enemiesList, e => e.isSwat && Vector3.Distance(e.transform.position, top.position) < 1);
 
-            // Stop chasing (the level's end) and start again (revive).
-            EventManager.TriggerEvent("StopChasing");
+            // The player's death stops the chase; a revive starts it again, and the player can be hurt.
+            player.TakeDamage(100000);
             Assert.All(heist.enemiesList, e => Assert.Equal(e.runningState, e.currentState));
-            EventManager.TriggerEvent("StartChasing");
+            Do("tap ReviveButton");
             Assert.All(heist.enemiesList, e => Assert.False(e.rb.isKinematic));
+            player.TakeDamage(10);
+            Assert.True(player.Armor < 200);
             Assert.Empty(Host.Errors);
         }
     }
