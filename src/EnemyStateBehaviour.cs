@@ -316,7 +316,7 @@ public class EnemyStateBehaviour : MonoBehaviour
     {
         isdead = true;
         // Releases the cover so another enemy can use it after this one dies.
-        if (currentState==coverState)
+        if (coverState.isInCover)
         {
             coverState.coverScript.hasEnemy = false;
         }

@@ -51,6 +51,7 @@ namespace Game.Tests
             // Killed: ragdoll, kill counted, body gone after 5 s.
             enemy.ApplyDamage(enemy.health);
             Assert.Equal(enemy.deathState, enemy.currentState);
+            Assert.False(cover.hasEnemy);
             Assert.All(enemy.GetComponentsInChildren<Rigidbody>().Skip(1), r => Assert.False(r.isKinematic));
             Assert.Equal(1, GameManager.instance.totalKills);
             Do("wait 5");
