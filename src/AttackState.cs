@@ -119,6 +119,7 @@ public class AttackState : IEnemyState
                             {
                                 enemyStateBehaviour.Shoot();
                                 hit.collider.gameObject.GetComponent<PlayerHealthScript>().TakeDamage((int)enemyStateBehaviour.gunSpecs.damgePerHit);
+                                DamageIndicator.instance.ShowDamageIndicator(enemyStateBehaviour.transform);
                                 timer = 0f;
                                 // Returns so the line renderer is not updated on the frame a shot
                                 // is fired.

@@ -1,5 +1,5 @@
-// J18 Damage feedback: the blood screen fades in and out, the hit marker turns toward the attacker;
-// the older armour-and-health bars (nothing in the game calls these: direct calls).
+// J18 Damage feedback: an enemy's hit fades the blood screen in and out and turns a hit marker toward
+// that enemy; the older armour-and-health bars (nothing in the game calls these: direct calls).
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,18 +11,24 @@ namespace Game.Tests
         [Fact]
         public void J18_DamageFeedback()
         {
+            Random.InitState(18);
             ChaptersManager.chapterIndex = 0;
             ChaptersManager.stageindex = 0;
             Load("GamePlayScene");
-            Do("wait 2");
-            Do("tap InformationPanel");
+            Dismiss(HeistManager.instance.currentLevel.currentLevelString);
             Do("wait 5");
-            Transform attacker = new GameObject("Attacker").transform;
-            attacker.position = GameObject.FindWithTag("Player").transform.position + new Vector3(10, 0, 0);
-            DamageIndicator.instance.ShowDamageIndicator(attacker);
+            Do("touch Safe");
+            // The police run in; the first shot that hits shows a marker turned toward the shooter
+            // (ahead points up, a hit from the right turns it clockwise).
+            for (int i = 0; i < 2000 && !Shown("Indicator"); i++) Host.RunFrames(1);
+            Transform eye = Camera.main.transform;
+            Quaternion marker = Find("Indicator").transform.localRotation;
+            float Bearing(Vector3 v) => Mathf.Atan2(v.x, v.z) * Mathf.Rad2Deg;
+            Assert.Contains(HeistManager.instance.enemiesList, e => Quaternion.Angle(marker, Quaternion.Euler(0, 0, Bearing(eye.forward) - Bearing(e.transform.position - eye.position))) < 2);
             Do("wait 0.1");
             Assert.Equal(0.4f, Find<Image>("BloodOverlay").color.a, 2);
-            Assert.Equal(270f, Find("Indicator").transform.localRotation.eulerAngles.z, 1);
+            // Shot down, they hit no more: the blood fades out.
+            foreach (EnemyStateBehaviour e in HeistManager.instance.enemiesList.ToArray()) e.ApplyDamage(1000);
             Do("wait 2");
             Assert.Equal(0f, Find<Image>("BloodOverlay").color.a);
 
