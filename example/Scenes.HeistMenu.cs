@@ -51,7 +51,7 @@ namespace Example
             return weapons;
         }
 
-        // The kept singletons: the player file, rewarded videos and ads; the asset saves (PersistableSO)
+        // The kept singletons: the player file and rewarded videos; the asset saves (PersistableSO)
         // only in the first scene, which a run loads once.
         static void HeistServices(bool withSaves)
         {
@@ -70,7 +70,6 @@ namespace Example
             videos.doubleCoinsRewardpanel = HeistPanel("DoubleCoinsRewardPanel", videos.transform, "Coins doubled!");
             videos.doubleCoinsPanel = HeistPanel("DoubleCoinsPanel", videos.transform, "Ammo refilled!");
             videos.energyRefillPanel = HeistPanel("EnergyRefilledPanel", videos.transform, "Energy refilled!");
-            Build.Add<AdsManager>("AdsManager");
         }
 
         // An inactive panel with its message and an OK button that closes it.

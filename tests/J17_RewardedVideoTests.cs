@@ -42,7 +42,7 @@ namespace Game.Tests
             Do("tap DoubleCoinsButton");
             Assert.True(Shown("DoubleCoinsRewardPanel"));
             Assert.False(Shown("DoubleCoinsButton"));
-            Assert.True(DataManager.Instance.Load().goldenCoins >= gold + 2 * reward);
+            Assert.Equal(gold + 2 * reward, DataManager.Instance.Load().goldenCoins);
             Assert.Empty(Host.Errors);
         }
 
