@@ -46,7 +46,7 @@ namespace Example
 
         static WeaponScriptable[] HeistWeapons()
         {
-            WeaponScriptable[] weapons = new WeaponScriptable[10];
+            WeaponScriptable[] weapons = new WeaponScriptable[9];
             for (int i = 0; i < weapons.Length; i++) weapons[i] = Build.Asset<WeaponScriptable>("HeistWeapon" + i);
             return weapons;
         }

@@ -3,8 +3,8 @@
 // button (GrenadePurchaseScript), ShopManager with its InventoryDataManager and ButtonScript prefab.
 //
 // Names (tap the buttons, panels print):
-//   HeistLoadoutScreen: <Weapon>Card (Pistol, Revolver, Uzi, Shotgun, MP5, AK47, M4, Scar, Sniper,
-//     Minigun), <Weapon>UpgradeButton, <Weapon>BuyButton, PrimarySlotButton, SecondarySlotButton
+//   HeistLoadoutScreen: <Weapon>Card (Pistol, Revolver, Uzi, Shotgun, MP5, AK47, M4, Scar, Sniper),
+//     <Weapon>UpgradeButton, <Weapon>BuyButton, PrimarySlotButton, SecondarySlotButton
 //     (deselect), GrenadeButton, LoadoutStartButton, RecommendedWeaponText, RecommendedLevelText,
 //     EnergyDeductText; LoadingPanel
 //   WeaponUpgradePanel: WeaponUpgradeButton, FullUpgradeButton, UpgradeBackButton, UpgradePriceText,

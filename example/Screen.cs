@@ -18,7 +18,7 @@ namespace Example
         }
 
         // A player's tap: the active, interactable button so named, or else the one that shows
-        // that text (rows made from a prefab share their names: "tap Minigun" taps its card).
+        // that text (rows made from a prefab share their names: "tap Sniper" taps its card).
         public static bool Tap(string name)
         {
             Button button = Host.AllObjects()

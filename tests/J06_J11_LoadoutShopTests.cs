@@ -33,6 +33,7 @@ namespace Game.Tests
             Menu(new PlayerData { goldenCoins = 500, totalEnergy = 2 });
             Do("tap Chapter1Stage1Button");
             Do("tap LockAndLoadButton");
+            Assert.Equal(9, Find("WeaponCards").transform.childCount); // nine guns; the grenade is apart
             Assert.Equal("Pistol", Find<Text>("RecommendedWeaponText").text);
             Assert.Equal("Weapon Level 1+", Find<Text>("RecommendedLevelText").text);
             Assert.False(Example.Program.Run("tap LoadoutStartButton"));

@@ -64,7 +64,7 @@ namespace Game.Tests
 
             billing.onSuccess("All", "com.polygon.unlockallgame", 1);
             Assert.Equal(1, PlayerPrefs.GetInt("UnlockAll"));
-            Assert.True(iap.weaponsData.Take(9).All(w => w.weaponLevel == 9 && w.currentUpgrades == 10));
+            Assert.True(iap.weaponsData.All(w => w.weaponLevel == 9 && w.currentUpgrades == 10));
             Assert.True(Shown("UnlockEverythingPanel"));
             // "InappStatus" is sent before these flags are set: the rows follow when the store reopens.
             Do("tap StoreCloseButton");

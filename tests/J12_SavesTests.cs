@@ -33,13 +33,13 @@ namespace Game.Tests
             // and the player file is not written again.
             Host.Reset();
             Assert.True(File.Exists(Path.Combine(dataPath, "HeistChapter_0.pso")));
-            Assert.True(File.Exists(Path.Combine(dataPath, "HeistWeapon_9.pso")));
+            Assert.True(File.Exists(Path.Combine(dataPath, "HeistWeapon_8.pso")));
             Scenes.Register();
             Launch();
             Assert.Equal("1100", Find<Text>("GoldText").text);
             Do("tap StartButton");
             Assert.True(Shown("Chapter1Stage5Button"));
-            Assert.True(Find<IAPMainMenu>("HeistIAP").weaponsData[9].isWeaponUnlocked);
+            Assert.True(Find<IAPMainMenu>("HeistIAP").weaponsData[8].isWeaponUnlocked);
         }
     }
 }
