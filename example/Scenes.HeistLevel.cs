@@ -2,12 +2,14 @@
 // GamePlaySceneFTUE (build index 1): the heist level as its scene file holds it.
 // HeistManager with the level prefabs (LevelManager: spawn points, waypoints, door, safe, drill,
 // loot, van, safe camera, AI settings) and the actors of HeistActors; GameManager with its HUD and
-// dialogs; DamageIndicator and the older armour-and-health bars; the event bus; rewarded videos.
+// dialogs; DamageIndicator and the older armour-and-health bars; the event bus; rewarded videos;
+// in GamePlayScene the energy timer (EnergyTimeController).
 // The FTUE scene holds chapter 0's first level and FirstTimeUserExperienceScript with its panels.
 // Names: InformationPanel (tap to close, 2 s after it opens), TimerPanel, HealthPanel,
 // SafeOpenDialog (SafeOkButton), LevelCompleteDialog (CompleteNextButton, CompleteRestartButton,
 // CompleteMenuButton, DoubleCoinsButton), LevelFailedDialog (ReviveButton, FailedRestartButton,
-// FailedMenuButton), PausePanel/PauseDialog (PauseButton, PauseResumeButton,
+// FailedMenuButton), NotEnoughEnergyDialog (EnergyVideoButton, EnergyDialogCloseButton),
+// PausePanel/PauseDialog (PauseButton, PauseResumeButton,
 // PauseRestartButton, PauseMenuButton), RefillAmmoPanel (AmmoButton, RefillSilverButton,
 // RefillVideoButton, RefillCloseButton), NotEnoughCoinsPanel, EnjoyingPanel (RateUsButton),
 // TestRewardedButton, controls Joystick, FireButton, ReloadButton, AimButton, SwitchGunButton,
@@ -61,6 +63,18 @@ namespace Example
 
             HeistDamageFeedback(canvas);
             if (ftue) HeistFtue(canvas, gm, controls);
+            else HeistLevelEnergy(canvas, gm);
+        }
+
+        // The energy timer on the failed dialog's energy texts, and its not-enough-energy dialog
+        // for a restart the energy does not pay.
+        static void HeistLevelEnergy(Transform canvas, GameManager gm)
+        {
+            EnergyTimeController energy = Build.Add<EnergyTimeController>("EnergyTimeController", canvas);
+            energy.energyText = gm.energyText;
+            energy.energyRefillTImeText = gm.energyTimeText;
+            energy.energySLider = Build.Slider("EnergySlider", gm.energyTimeText.transform.parent);
+            HeistEnergyDialog(energy, canvas);
         }
 
         static GameObject HeistLevelPanel(string name, Transform parent)

@@ -81,6 +81,15 @@ namespace Example
             return panel;
         }
 
+        // The energy timer's not-enough-energy dialog: a video refills, X closes.
+        static void HeistEnergyDialog(EnergyTimeController energy, Transform canvas)
+        {
+            GameObject energyDialog = HeistPanel("NotEnoughEnergyDialog", canvas, "Not enough energy");
+            Build.Tap("EnergyVideoButton", energyDialog.transform, "Watch a video to refill", energy.WatchRewardedVideo);
+            Build.Tap("EnergyDialogCloseButton", energyDialog.transform, "X", () => energyDialog.SetActive(false));
+            energy.notEnoughEnergyDialog = energyDialog;
+        }
+
         static void HeistShow(GameObject on, GameObject off)
         {
             if (off != null) off.SetActive(false);
@@ -243,10 +252,7 @@ namespace Example
 
             // Dialogs and messages.
             menu.notEnoughCoinPanel = HeistPanel("NotEnoughCoinsPanel", canvas, "Not enough coins");
-            GameObject energyDialog = HeistPanel("NotEnoughEnergyDialog", canvas, "Not enough energy");
-            Build.Tap("EnergyVideoButton", energyDialog.transform, "Watch a video to refill", energy.WatchRewardedVideo);
-            Build.Tap("EnergyDialogCloseButton", energyDialog.transform, "X", () => energyDialog.SetActive(false));
-            energy.notEnoughEnergyDialog = energyDialog;
+            HeistEnergyDialog(energy, canvas);
             menu.dailyRewardpanel = HeistPanel("DailyRewardPanel", canvas, "Daily reward");
             menu.mainMenuMusic = Build.Go("MenuMusic", canvas, false);
             menu.mainMenuMusic.AddComponent<AudioSource>().clip = Build.Clip("MenuMusic");

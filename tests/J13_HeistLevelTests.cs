@@ -1,6 +1,7 @@
 // J13 Heist level: door, safe and drill, the defend countdown with its waves, the safe opening,
 // loot, van, level complete with rewards and unlocks; pause and resume; restart spends energy.
 using System.IO;
+using BayatGames.SaveGamePro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -57,6 +58,7 @@ namespace Game.Tests
             ChaptersManager.chapterIndex = 0;
             ChaptersManager.stageindex = 0;
             File.WriteAllText(PlayerFile, "{\"totalEnergy\":2}");
+            SaveGame.Save("PreviousTime", System.DateTime.Now);
             Load("GamePlayScene");
             Dismiss(HeistManager.instance.currentLevel.currentLevelString);
             PlayerHealthScript player = GameObject.FindWithTag("Player").GetComponent<PlayerHealthScript>();
@@ -70,6 +72,9 @@ namespace Game.Tests
             Do("tap FailedRestartButton");
             Assert.Equal(2, DataManager.Instance.Load().totalEnergy);
             Assert.True(Shown("LevelFailedDialog") && !Shown("LoadingScreen"));
+            Assert.True(Shown("NotEnoughEnergyDialog"));
+            Assert.Equal("2", Find<Text>("EnergyText").text);
+            Assert.StartsWith("Time For 1 Energy Point", Find<Text>("EnergyTimeText").text);
             Assert.Empty(Host.Errors);
         }
 
