@@ -46,12 +46,12 @@ namespace Example
 
         static WeaponScriptable[] HeistWeapons()
         {
-            WeaponScriptable[] weapons = new WeaponScriptable[10];
+            WeaponScriptable[] weapons = new WeaponScriptable[9];
             for (int i = 0; i < weapons.Length; i++) weapons[i] = Build.Asset<WeaponScriptable>("HeistWeapon" + i);
             return weapons;
         }
 
-        // The kept singletons: the player file, rewarded videos and ads; the asset saves (PersistableSO)
+        // The kept singletons: the player file and rewarded videos; the asset saves (PersistableSO)
         // only in the first scene, which a run loads once.
         static void HeistServices(bool withSaves)
         {
@@ -70,7 +70,6 @@ namespace Example
             videos.doubleCoinsRewardpanel = HeistPanel("DoubleCoinsRewardPanel", videos.transform, "Coins doubled!");
             videos.doubleCoinsPanel = HeistPanel("DoubleCoinsPanel", videos.transform, "Ammo refilled!");
             videos.energyRefillPanel = HeistPanel("EnergyRefilledPanel", videos.transform, "Energy refilled!");
-            Build.Add<AdsManager>("AdsManager");
         }
 
         // An inactive panel with its message and an OK button that closes it.
@@ -80,6 +79,15 @@ namespace Example
             Build.Text(name + "Text", panel.transform, message);
             Build.Tap(name + "OkButton", panel.transform, "OK", () => panel.SetActive(false));
             return panel;
+        }
+
+        // The energy timer's not-enough-energy dialog: a video refills, X closes.
+        static void HeistEnergyDialog(EnergyTimeController energy, Transform canvas)
+        {
+            GameObject energyDialog = HeistPanel("NotEnoughEnergyDialog", canvas, "Not enough energy");
+            Build.Tap("EnergyVideoButton", energyDialog.transform, "Watch a video to refill", energy.WatchRewardedVideo);
+            Build.Tap("EnergyDialogCloseButton", energyDialog.transform, "X", () => energyDialog.SetActive(false));
+            energy.notEnoughEnergyDialog = energyDialog;
         }
 
         static void HeistShow(GameObject on, GameObject off)
@@ -244,10 +252,7 @@ namespace Example
 
             // Dialogs and messages.
             menu.notEnoughCoinPanel = HeistPanel("NotEnoughCoinsPanel", canvas, "Not enough coins");
-            GameObject energyDialog = HeistPanel("NotEnoughEnergyDialog", canvas, "Not enough energy");
-            Build.Tap("EnergyVideoButton", energyDialog.transform, "Watch a video to refill", energy.WatchRewardedVideo);
-            Build.Tap("EnergyDialogCloseButton", energyDialog.transform, "X", () => energyDialog.SetActive(false));
-            energy.notEnoughEnergyDialog = energyDialog;
+            HeistEnergyDialog(energy, canvas);
             menu.dailyRewardpanel = HeistPanel("DailyRewardPanel", canvas, "Daily reward");
             menu.mainMenuMusic = Build.Go("MenuMusic", canvas, false);
             menu.mainMenuMusic.AddComponent<AudioSource>().clip = Build.Clip("MenuMusic");

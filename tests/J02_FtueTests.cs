@@ -1,5 +1,6 @@
 // J02 First-play tutorial: intro video, dialog, reload into the guided run; each control tap dismisses
-// its prompt and advances a step (police, shoot, reload, switch gun); the loot completes the FTUE.
+// its prompt and advances a step (police, shoot, reload, switch gun); the loot completes the FTUE,
+// time running out fails it.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -20,6 +21,7 @@ namespace Game.Tests
             Do("tap FtueStartButton");
             Do("wait 2");
             Assert.True(Shown("Controls"));
+            Assert.Equal("00 : 58 ", Find<Text>("TimeText").text); // one countdown, 1 a second
             Assert.Equal("Use JoyStick to Run", Find<Text>("GuidedText").text);
 
             Do("tap Joystick");
@@ -36,15 +38,31 @@ namespace Game.Tests
             Do("tap SwitchGunButton");
             Assert.True(!guns.GetChild(0).gameObject.activeSelf && guns.GetChild(1).gameObject.activeSelf);
 
-            Do("wait 20");
-            Assert.Equal("Go to Vault and Collect the Money", Find<Text>("InformationText").text);
-            Do("wait 2");
-            Do("tap InformationPanel");
+            Do("wait 50");
+            Dismiss("Go to Vault and Collect the Money");
             Do("touch Loot");
             Do("wait 4");
             Assert.Equal(1, PlayerPrefs.GetInt("FTUEComplete"));
             Do("wait 4");
             Assert.Equal("MainMenuScene", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void J02_TimeRunningOutFailsTheTutorial()
+        {
+            FirstTimeUserExperienceScript.isFtue = false;
+            Load("GamePlaySceneFTUE");
+            Do("wait 4");
+            Do("tap FtueStartButton");
+            Do("wait 64");
+            Dismiss("Go to Vault and Collect the Money");
+            // The loot left alone: the van timer runs out, the bomb ticks, then it blows.
+            Do("wait 20");
+            Assert.True(FirstTimeUserExperienceScript.instance.bombTickSound.isPlaying);
+            Assert.False(Shown("FtueLevelFailedPanel"));
+            Do("wait 5");
+            Assert.True(Shown("FtueLevelFailedPanel"));
+            Assert.Empty(Host.Errors);
         }
     }
 }

@@ -75,7 +75,7 @@ namespace Game.Tests
             Find<InAppConsoli>("InAppConsoli").onSuccess("All", "com.polygon.unlockallgame", 1);
             Assert.Equal(1, PlayerPrefs.GetInt("UnlockAll"));
             Assert.True(iap.weaponsData.All(w => w.isWeaponUnlocked));
-            Assert.True(iap.weaponsData.Take(9).All(w => w.weaponLevel == 9 && w.currentUpgrades == 10));
+            Assert.True(iap.weaponsData.All(w => w.weaponLevel == 9 && w.currentUpgrades == 10));
             Assert.True(Shown("UnlockEverythingPanel"));
             Assert.False(Shown("BuyRemoveAdsButton"));
             Assert.False(Shown("BuyUnlockAllButton"));

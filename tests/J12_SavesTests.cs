@@ -24,7 +24,7 @@ namespace Game.Tests
             // Quitting disables PersistableSO, which writes the assets; the next run reads them back,
             // and the player file is not written again.
             Assert.True(File.Exists(Path.Combine(dataPath, "HeistChapter_0.pso")));
-            Assert.True(File.Exists(Path.Combine(dataPath, "HeistWeapon_9.pso")));
+            Assert.True(File.Exists(Path.Combine(dataPath, "HeistWeapon_8.pso")));
             Scenes.Register();
             Load("Splash");
             Host.RunSeconds(4.5f);

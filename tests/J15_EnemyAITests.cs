@@ -51,6 +51,7 @@ namespace Game.Tests
             // Killed: ragdoll, kill counted, body gone after 5 s.
             enemy.ApplyDamage(enemy.health);
             Assert.Equal(enemy.deathState, enemy.currentState);
+            Assert.False(cover.hasEnemy);
             Assert.All(enemy.GetComponentsInChildren<Rigidbody>().Skip(1), r => Assert.False(r.isKinematic));
             Assert.Equal(1, GameManager.instance.totalKills);
             Do("wait 5");
@@ -64,11 +65,13 @@ namespace Game.Tests
             Assert.True(rope == null);
             Assert.Contains(heist.enemiesList, e => e.isSwat && Vector3.Distance(e.transform.position, top.position) < 1);
 
-            // Stop chasing (the level's end) and start again (revive).
-            EventManager.TriggerEvent("StopChasing");
+            // The player's death stops the chase; a revive starts it again, and the player can be hurt.
+            player.TakeDamage(100000);
             Assert.All(heist.enemiesList, e => Assert.Equal(e.runningState, e.currentState));
-            EventManager.TriggerEvent("StartChasing");
+            Do("tap ReviveButton");
             Assert.All(heist.enemiesList, e => Assert.False(e.rb.isKinematic));
+            player.TakeDamage(10);
+            Assert.True(player.Armor < 200);
             Assert.Empty(Host.Errors);
         }
     }
