@@ -49,7 +49,7 @@ namespace Example
         static partial void BuildLorneVexMenu()
         {
             AdsAnalyticsManager ads = LorneVexKeptManagers();
-            ads.removeAdsInAppKey = "remove_ads";
+            ads.removeAdsInAppKey = "com.polygon.removeads";
             Build.Add<EventManager>("EventManager");
             LorneVexSound();
 

@@ -1,4 +1,5 @@
-using LorneVex;
+using System;
+using System.IO;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -48,7 +49,7 @@ namespace Game.Tests
             Do("key Escape");
             Assert.True(Shown("MainMenuPanel") && !Shown("SideButtonsPanel"));
 
-            // Overlays open over the menu; settings replaces it.
+            // Overlays open over the menu.
             Do("tap SilverPlusButton");
             Do("tap GoldPlusButton");
             Do("tap EnergyPlusButton");
@@ -57,14 +58,23 @@ namespace Game.Tests
             Do("tap GoldCloseButton");
             Do("tap EnergyCloseButton");
             Assert.False(Shown("SilverPanel") || Shown("GoldPanel") || Shown("EnergyPanel"));
+
+            // Settings replaces the menu; Restore and Remove ads ask billing, which answers unpaid.
+            TextWriter console = Console.Out;
+            StringWriter billing = new StringWriter();
+            Console.SetOut(billing);
             Do("tap SettingsButton");
             Assert.True(Shown("SettingsPanel") && !Shown("MainMenuPanel"));
+            Do("tap RestorePurchasesButton");
             Do("tap SettingsCloseButton");
-            Assert.True(Shown("MainMenuPanel"));
+            Do("tap RemoveAdsButton");
+            Console.SetOut(console);
+            Assert.Contains("restore purchases asked", billing.ToString());
+            Assert.Contains("purchase of com.polygon.removeads asked; not paid", billing.ToString());
+            Assert.True(Shown("MainMenuPanel") && Shown("RemoveAdsButton"));
 
-            // Remove-ads bought: the button is hidden from the next visit on.
-            Assert.True(Shown("RemoveAdsButton"));
-            AdsAnalyticsManager.instance.InAppPurchased();
+            // Remove ads bought (only billing calls this): the button is hidden from the next visit on.
+            Find<InAppConsoli>("InAppConsoli").onSuccess("Remove ads", "com.polygon.removeads", 1);
             Load("MainMenuScene");
             Assert.False(Shown("RemoveAdsButton"));
             Assert.Empty(Host.Errors);

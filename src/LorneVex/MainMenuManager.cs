@@ -426,10 +426,12 @@ namespace LorneVex
 
         public void RestorePurchases()
         {
+            IAPPlugin.RestorePurchases();
         }
 
         public void BuyItem()
         {
+            IAPPlugin.BuyProduct(AdsAnalyticsManager.instance.removeAdsInAppKey);
         }
 
         public void PlayButtonSFX()
