@@ -1,5 +1,6 @@
 using System;
 using BayatGames.SaveGamePro;
+using HarmonyLib;
 using LorneVex;
 using TMPro;
 using UnityEngine;
@@ -41,7 +42,30 @@ namespace Game.Tests
             Load("MainMenuScene");
             Host.RunFrames(5);
             Assert.Equal(20, EnergyHandler.instance.currentEnergy);
+
+            // Seven minutes away across a month's end, the clock at 1 Dec 00:02: one unit, not the pool.
+            Host.Reset();
+            Harmony clock = new Harmony("J23");
+            clock.Patch(AccessTools.PropertyGetter(typeof(DateTime), "Now"), new HarmonyMethod(typeof(J23_EnergyRefillTests), nameof(MonthStart)));
+            try
+            {
+                Away(7, 10);
+                Load("MainMenuScene");
+                Host.RunFrames(10);
+                Assert.Equal(11, EnergyHandler.instance.currentEnergy);
+            }
+            finally
+            {
+                clock.UnpatchAll("J23");
+            }
             Assert.Empty(Host.Errors);
+        }
+
+        // The machine's clock, stopped at the first minutes of a month.
+        static bool MonthStart(ref DateTime __result)
+        {
+            __result = new DateTime(2026, 12, 1, 0, 2, 0, DateTimeKind.Local);
+            return false;
         }
     }
 }

@@ -228,8 +228,8 @@ namespace LorneVex{
 			previousTime = presentTime;
 			presentTime = DateTime.Now;
 
-			prevTimeTemp = presentTime.Year * 30 * 12 * 24 * 3600 + presentTime.Month * 30 * 24 * 3600 + previousTime.Day * 24 * 3600 + previousTime.Hour * 3600 + previousTime.Minute * 60 + previousTime.Second;
-			currTimeTemp = previousTime.Year * 30 * 12 * 24 * 3600 + previousTime.Month * 30 * 24 * 3600 + presentTime.Day * 24 * 3600 + presentTime.Hour * 3600 + presentTime.Minute * 60 + presentTime.Second;
+			prevTimeTemp = previousTime.Year * 30 * 12 * 24 * 3600 + previousTime.Month * 30 * 24 * 3600 + previousTime.Day * 24 * 3600 + previousTime.Hour * 3600 + previousTime.Minute * 60 + previousTime.Second;
+			currTimeTemp = presentTime.Year * 30 * 12 * 24 * 3600 + presentTime.Month * 30 * 24 * 3600 + presentTime.Day * 24 * 3600 + presentTime.Hour * 3600 + presentTime.Minute * 60 + presentTime.Second;
 
 			// Cap example: a 5 minute interval with 3 units missing caps at 900 seconds.
 			if (Mathf.Abs(prevTimeTemp - currTimeTemp) > (energyRefillTime * 60 * (maxEnergy - currentEnergy)))
