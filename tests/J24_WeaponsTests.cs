@@ -29,6 +29,13 @@ namespace Game.Tests
             Assert.True(Shown("SilverPanel"));
             Assert.Equal("LVL 1", Text("DetailLevelText"));
             Do("tap SilverCloseButton");
+
+            // An unbuilt weapon short of parts shows no button, not the last weapon's Upgrade.
+            Do("tap SideWeaponsButton");
+            Do("tap Rocket Launcher");
+            Assert.False(Shown("UpgradeWeaponButton") || Shown("BuildWeaponButton") || Shown("GetPartsButton"));
+            Do("tap SideWeaponsButton");
+            Do("tap Gatling Gun");
             VirtualCurrencyManager.instance.AddSilverCurrency(400);
             Do("tap UpgradeWeaponButton");
             Assert.Equal("LVL 2", Text("DetailLevelText"));

@@ -152,6 +152,7 @@ namespace LorneVex
             {
                 weaponImage.sprite = weaponUI.weaponBluePrint;
                 // An unbuilt weapon without enough parts shows no button at all.
+                DisableButton();
                 if (weaponLevel.currentParts >= weaponLevel.partsRequired)
                 {
                     EnableButton(weaponBuildButton);
