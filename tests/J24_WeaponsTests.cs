@@ -1,7 +1,9 @@
+using System.IO;
 using System.Linq;
 using LorneVex;
 using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -13,7 +15,7 @@ namespace Game.Tests
         [Fact]
         public void J24_WeaponsScreenAndDetail()
         {
-            PlayerPrefs.SetInt("SilverCurrency", 100);
+            File.WriteAllText(PlayerFile, "{\"silverCoins\":100,\"totalEnergy\":20}");
             Load("MainMenuScene");
             Do("tap StoryModeButton");
             Do("tap SideWeaponsButton");
@@ -34,13 +36,16 @@ namespace Game.Tests
             Do("tap SideWeaponsButton");
             Do("tap Rocket Launcher");
             Assert.False(Shown("UpgradeWeaponButton") || Shown("BuildWeaponButton") || Shown("GetPartsButton"));
+
+            // Silver bought in the heist store (only billing calls this) pays; both menus show the rest.
+            Find<InAppConsoli>("InAppConsoli").onSuccess("Silver", "com.polygon.silvercoins1", 1);
             Do("tap SideWeaponsButton");
             Do("tap Gatling Gun");
-            VirtualCurrencyManager.instance.AddSilverCurrency(400);
             Do("tap UpgradeWeaponButton");
             Assert.Equal("LVL 2", Text("DetailLevelText"));
             Assert.Equal("20/30", Text("DetailDamageText"));
-            Assert.Equal(300, VirtualCurrencyManager.instance.currentSilver);
+            Assert.Equal(900, VirtualCurrencyManager.instance.currentSilver);
+            Assert.Equal("900", Find<Text>("SilverText").text);
             Assert.True(Shown("GetPartsButton") && !Shown("UpgradeWeaponButton"));
 
             // An unbuilt weapon: parts from the store, then build.
@@ -62,7 +67,7 @@ namespace Game.Tests
         {
             // Gatling Gun up to its last level: no action button, no progress; its store card
             // refuses parts before the silver check (150 is short of 225).
-            PlayerPrefs.SetInt("SilverCurrency", 1000);
+            File.WriteAllText(PlayerFile, "{\"silverCoins\":1000,\"totalEnergy\":20}");
             Load("MainMenuScene");
             foreach (string name in new[] { "StoryModeButton", "SideWeaponsButton", "Gatling Gun", "UpgradeWeaponButton",
                 "GetPartsButton", "Gatling Gun", "Gatling Gun", "SideWeaponsButton", "Gatling Gun", "UpgradeWeaponButton" }) Do("tap " + name);

@@ -1,3 +1,4 @@
+using System.IO;
 using LorneVex;
 using TMPro;
 using UnityEngine;
@@ -10,7 +11,7 @@ namespace Game.Tests
         [Fact]
         public void J27_SalvageStore()
         {
-            PlayerPrefs.SetInt("SilverCurrency", 1000);
+            File.WriteAllText(PlayerFile, "{\"silverCoins\":1000,\"totalEnergy\":20}");
             Load("MainMenuScene");
             Do("tap StoryModeButton");
             Do("tap SideSalvageButton");

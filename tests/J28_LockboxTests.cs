@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using LorneVex;
 using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -13,7 +15,7 @@ namespace Game.Tests
         [Fact]
         public void J28_Lockboxes()
         {
-            PlayerPrefs.SetInt("GoldCurrency", 60);
+            File.WriteAllText(PlayerFile, "{\"goldenCoins\":60,\"totalEnergy\":20}");
             Load("MainMenuScene");
             Do("tap StoryModeButton");
             Do("tap SideLockboxButton");
@@ -24,6 +26,7 @@ namespace Game.Tests
             Do("tap BuyItemLockboxButton");
             Assert.True(Shown("ItemLockboxRewardPanel"));
             Assert.Equal(10, currency.currentGold);
+            Assert.Equal("10", Find<Text>("GoldText").text);
             Assert.Equal(3, inventory.GetBoostsCount(1) + inventory.GetBoostsCount(3));
             Assert.False(Shown("ItemRewardCloseButton"));
             Do("wait 3");
@@ -31,14 +34,15 @@ namespace Game.Tests
             Assert.Equal(Convert.ToInt32(Text("ItemRewardQuantityText")), currency.currentSilver);
             Do("tap ItemRewardCloseButton");
 
-            // The parts box: short of gold opens the gold panel; with gold, one part.
+            // The parts box: short of gold opens the gold panel; with gold bought in the heist
+            // store (only billing calls this), one part.
             Do("tap BuyPartsLockboxButton");
             Assert.True(Shown("GoldPanel") && !Shown("PartsLockboxRewardPanel"));
             Do("tap GoldCloseButton");
-            currency.currentGold += 50;
+            Find<InAppConsoli>("InAppConsoli").onSuccess("Gold", "com.polygon.goldcoins1", 1);
             Do("tap BuyPartsLockboxButton");
             Assert.True(Shown("PartsLockboxRewardPanel"));
-            Assert.Equal(10, currency.currentGold);
+            Assert.Equal(960, currency.currentGold);
             Weapon weapon = inventory.GetNonConsumableWeaponByName(Text("PartsRewardNameText"));
             Assert.Equal(weapon.ID == 1 ? 6 : 1, weapon.weaponLevelsArray[0].currentParts);
             Assert.Empty(Host.Errors);

@@ -1,3 +1,4 @@
+using System.IO;
 using LorneVex;
 using TMPro;
 using UnityEngine;
@@ -12,6 +13,7 @@ namespace Game.Tests
         [Fact]
         public void J29_LootBag()
         {
+            File.WriteAllText(PlayerFile, "{\"silverCoins\":250,\"totalEnergy\":20}");
             Load("MainMenuScene");
             Do("tap StoryModeButton");
             Do("tap SideLockboxButton");
@@ -21,16 +23,16 @@ namespace Game.Tests
             int parts = weapon.weaponLevelsArray[0].currentParts;
             Assert.Equal("5", Text("LootPartCountText"));
             Assert.Contains(Text("LootBoostNameText"), new[] { "Damage Boost", "Reload Boost" });
-            Assert.Equal("0", Text("LootSilverNowText"));
+            Assert.Equal("250", Text("LootSilverNowText"));
 
             Do("tap OpenLootBagButton");
             Assert.True(Shown("LootBagReward") && !Shown("LootBagOffer"));
             string reward = Text("LootRewardNameText");
             int silver = VirtualCurrencyManager.instance.currentSilver;
-            if (reward == "Silver") Assert.Equal(100, silver);
+            if (reward == "Silver") Assert.Equal(350, silver);
             else if (reward == weapon.weaponName) Assert.Equal(parts + 5, weapon.weaponLevelsArray[0].currentParts);
             else Assert.Equal(Text("LootBoostNameText"), reward);
-            Assert.Equal(reward == "Silver" ? 100 : 0, silver);
+            Assert.Equal(reward == "Silver" ? 350 : 250, silver);
             Assert.Empty(Host.Errors);
         }
     }

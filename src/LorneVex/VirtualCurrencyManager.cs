@@ -2,17 +2,16 @@ using UnityEngine;
 
 namespace LorneVex{
 	/// <summary>
-	/// The player's silver and gold, kept in PlayerPrefs so they last across runs. Every change
-	/// saves at once and sends EventHandler.OnCurrencyUpdate. Spending does not check the balance;
-	/// callers compare currentSilver or currentGold with the price first.
+	/// The player's silver and gold: the heist player's save (PlayerData.silverCoins and goldenCoins
+	/// through DataManager), one wallet for both menus. A change is made on the copy the scene holds
+	/// (MainMenuScript.data, GameManager's data), so that its later saves keep it, is saved at once
+	/// and sends "ShowCurrency" and EventHandler.OnCurrencyUpdate. Spending does not check the
+	/// balance; callers compare currentSilver or currentGold with the price first.
 	/// </summary>
 	[DevClassHeader("Virtual Currency Manager")]
 	public class VirtualCurrencyManager : DevMonoBehaviour{
 
 		public static VirtualCurrencyManager instance;
-
-		string silverCurrency = "SilverCurrency";
-		string goldCurrency = "GoldCurrency";
 
 		private void Awake(){
 			MakeSingleton ();
@@ -33,31 +32,51 @@ namespace LorneVex{
 			name = "[MANAGER]- VIRTUAL_CURRENCY_MANAGER";
 		}
 
+		/// <summary>
+		/// The scene's copy of the player's save, found as EnergyTimeController finds it; a fresh
+		/// load where the scene holds none.
+		/// </summary>
+		PlayerData data {
+
+			get {
+				if (MainMenuScript.instacne != null) {
+					return MainMenuScript.data;
+				} else if (GameManager.instance != null) {
+					return GameManager.instance.data;
+				}
+				return DataManager.Instance.Load ();
+			}
+		}
+
+		void Save(PlayerData changed){
+			DataManager.Instance.Save (changed);
+			EventManager.TriggerEvent ("ShowCurrency");
+			EventHandler.OnCurrencyUpdate.Send ();
+		}
+
 		public int currentSilver { 
 
 			get {
-				// A fresh install starts with no silver.
-				return PlayerPrefs.GetInt (silverCurrency, 0);
+				return data.silverCoins;
 			}
 
 			set {
-				PlayerPrefs.SetInt (silverCurrency, value);
-				PlayerPrefs.Save ();
-				EventHandler.OnCurrencyUpdate.Send ();
+				PlayerData changed = data;
+				changed.silverCoins = value;
+				Save (changed);
 			}
 		}
 
 		public int currentGold { 
 
 			get {
-				// A fresh install starts with no gold.
-				return PlayerPrefs.GetInt (goldCurrency, 0);
+				return data.goldenCoins;
 			}
 
 			set {
-				PlayerPrefs.SetInt (goldCurrency, value);
-				PlayerPrefs.Save ();
-				EventHandler.OnCurrencyUpdate.Send ();
+				PlayerData changed = data;
+				changed.goldenCoins = value;
+				Save (changed);
 			}
 		}
 
