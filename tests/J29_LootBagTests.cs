@@ -19,20 +19,18 @@ namespace Game.Tests
             Do("tap SideLockboxButton");
             Do("tap LootBagButton");
             Assert.True(Shown("LootBagOffer") && !Shown("LootBagReward"));
-            Weapon weapon = WeaponsInventoryManager.instance.GetNonConsumableWeaponByName(Text("LootPartNameText"));
-            int parts = weapon.weaponLevelsArray[0].currentParts;
             Assert.Equal("5", Text("LootPartCountText"));
             Assert.Contains(Text("LootBoostNameText"), new[] { "Damage Boost", "Reload Boost" });
             Assert.Equal("250", Text("LootSilverNowText"));
 
+            // The draw (seeded) falls on the boost: it is in the inventory, nothing else is granted.
+            WeaponsInventoryManager inventory = WeaponsInventoryManager.instance;
+            Random.InitState(5);
             Do("tap OpenLootBagButton");
             Assert.True(Shown("LootBagReward") && !Shown("LootBagOffer"));
-            string reward = Text("LootRewardNameText");
-            int silver = VirtualCurrencyManager.instance.currentSilver;
-            if (reward == "Silver") Assert.Equal(350, silver);
-            else if (reward == weapon.weaponName) Assert.Equal(parts + 5, weapon.weaponLevelsArray[0].currentParts);
-            else Assert.Equal(Text("LootBoostNameText"), reward);
-            Assert.Equal(reward == "Silver" ? 350 : 250, silver);
+            Assert.Equal(Text("LootBoostNameText"), Text("LootRewardNameText"));
+            Assert.Equal(3, inventory.GetBoostsCount(1) + inventory.GetBoostsCount(3));
+            Assert.Equal(250, VirtualCurrencyManager.instance.currentSilver);
             Assert.Empty(Host.Errors);
         }
     }

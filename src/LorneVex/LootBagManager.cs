@@ -83,9 +83,6 @@ namespace LorneVex
             // plain integer.
             WeaponsInventoryManager.instance.UpgradeWeaponParts(weaponParts.ID, Convert.ToInt32(weaponPartsText.text), true);
         }
-        /// <summary>
-        /// Boost choice only updates the display; no inventory grant happens on this path.
-        /// </summary>
         void OpenBoostsRewardPanel()
         {
             rewardTapPanel.SetActive(false);
@@ -93,6 +90,7 @@ namespace LorneVex
             rewardImage.sprite = boostImage.sprite;
             rewardNameText.text = boostNameText.text;
             rewardQuantityText.text = boostQuantityText.text;
+            WeaponsInventoryManager.instance.UpdateWeaponBoostsInventory(weaponBoost.weaponID, weaponBoost.ID, true);
         }
         void OpenCurrencyRewardPanel()
         {
