@@ -1,3 +1,4 @@
+using System.IO;
 using LorneVex;
 using TMPro;
 using UnityEngine;
@@ -12,25 +13,24 @@ namespace Game.Tests
         [Fact]
         public void J29_LootBag()
         {
+            File.WriteAllText(PlayerFile, "{\"silverCoins\":250,\"totalEnergy\":20}");
             Load("MainMenuScene");
             Do("tap StoryModeButton");
             Do("tap SideLockboxButton");
             Do("tap LootBagButton");
             Assert.True(Shown("LootBagOffer") && !Shown("LootBagReward"));
-            Weapon weapon = WeaponsInventoryManager.instance.GetNonConsumableWeaponByName(Text("LootPartNameText"));
-            int parts = weapon.weaponLevelsArray[0].currentParts;
             Assert.Equal("5", Text("LootPartCountText"));
             Assert.Contains(Text("LootBoostNameText"), new[] { "Damage Boost", "Reload Boost" });
-            Assert.Equal("0", Text("LootSilverNowText"));
+            Assert.Equal("250", Text("LootSilverNowText"));
 
+            // The draw (seeded) falls on the boost: it is in the inventory, nothing else is granted.
+            WeaponsInventoryManager inventory = WeaponsInventoryManager.instance;
+            Random.InitState(5);
             Do("tap OpenLootBagButton");
             Assert.True(Shown("LootBagReward") && !Shown("LootBagOffer"));
-            string reward = Text("LootRewardNameText");
-            int silver = VirtualCurrencyManager.instance.currentSilver;
-            if (reward == "Silver") Assert.Equal(100, silver);
-            else if (reward == weapon.weaponName) Assert.Equal(parts + 5, weapon.weaponLevelsArray[0].currentParts);
-            else Assert.Equal(Text("LootBoostNameText"), reward);
-            Assert.Equal(reward == "Silver" ? 100 : 0, silver);
+            Assert.Equal(Text("LootBoostNameText"), Text("LootRewardNameText"));
+            Assert.Equal(3, inventory.GetBoostsCount(1) + inventory.GetBoostsCount(3));
+            Assert.Equal(250, VirtualCurrencyManager.instance.currentSilver);
             Assert.Empty(Host.Errors);
         }
     }
