@@ -81,11 +81,12 @@ namespace Game.Tests
             Hit("LvNpc1", 100, eWeaponTypes.MiniGun);
             Hit("LvNpc2", 100, eWeaponTypes.MiniGun);
             Hit("LvNpc3", 100, eWeaponTypes.RocketLauncher);
+            int silver = VirtualCurrencyManager.instance.currentSilver;
             EventHandler.OnLevelComplete.Send();
             Host.RunSeconds(2.1f);
             Assert.True(Shown("LvLevelCompletePanel"));
             // Both stage objectives met: the silver paid is their two rows' coins.
-            Assert.Equal(200, VirtualCurrencyManager.instance.currentSilver);
+            Assert.Equal(silver + 200, VirtualCurrencyManager.instance.currentSilver);
             Assert.Equal("2/2", Find<TextMeshProUGUI>("LvMiniGunProgress").text);
             Assert.Equal("1/1", Find<TextMeshProUGUI>("LvRocketProgress").text);
             LorneVex.Chapter saved = BayatGames.SaveGamePro.SaveGame.Load<LorneVex.Chapter[]>("Chapters")[0];
