@@ -54,6 +54,7 @@ public class EnergyTimeController : MonoBehaviour
     /// </summary>
     private void RefillEnergyOnRewardComplete()
     {
+        data = DataManager.Instance.Load();
         data.totalEnergy = 20;
         notEnoughEnergyDialog.SetActive(false);
         SaveEnergy();

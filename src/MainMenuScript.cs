@@ -147,11 +147,11 @@ public class MainMenuScript : MonoBehaviour
 
     public void SetCurrency()
     {
-        // Reloads from the save, so the text shows saved balances rather than unsaved changes to
-        // data.
-        data = DataManager.Instance.Load();
-        goldCurrencyText.text =string.Empty+data.goldenCoins;
-        silverCurrencyText.text =string.Empty+ data.silverCoins;
+        // Reads the save, so the text shows saved balances rather than unsaved changes to data;
+        // data stays the object the panels share.
+        PlayerData saved = DataManager.Instance.Load();
+        goldCurrencyText.text =string.Empty+saved.goldenCoins;
+        silverCurrencyText.text =string.Empty+ saved.silverCoins;
     }
     #endregion
     public void InAppButton(string skuId)

@@ -59,7 +59,7 @@ public class ShopManager : MonoBehaviour
     /// </summary>
     void Start ()
     {
-        data = DataManager.Instance.Load();
+        data = MainMenuScript.data;
         inventoryData = InventoryDataManager.Instance;
         inventoryIndex = 0;
         inventoryItemIndex = 0;
@@ -188,6 +188,7 @@ public class ShopManager : MonoBehaviour
 
             data.silverCoins -= upgradePrice;
             DataManager.Instance.Save(data);
+            EventManager.TriggerEvent("ShowCurrency");
         }
         // The bars replay even when the upgrade was refused.
         StartCoroutine(SpecsBarCoroutine());

@@ -116,9 +116,15 @@ namespace Game.Tests
             Do("tap Magnum");
             Assert.Equal("400", Find<Text>("ShopPriceText").text);
 
+            // A grenade bought meanwhile stays: the shop spends the save the menu shares.
+            Do("tap LoadOutButton");
+            Do("tap GrenadeButton");
+            Do("tap ShopButton");
             Do("tap ShopUpgradeButton");
             Do("tap ShopUpgrade1Button");
-            Assert.Equal(900, Saved().silverCoins);
+            Assert.Equal(1200, Saved().silverCoins);
+            Assert.Equal(1, Saved().totalGrandes);
+            Assert.Equal("1200", Find<Text>("SilverText").text);
 
             Do("tap ShopBuyButton");
             Assert.True(Shown("ShopPurchaseDialog"));

@@ -48,11 +48,13 @@ namespace Game.Tests
             Do("wait 4");
             Do("tap StartButton");
             Do("tap LoadOutButton");
+            Do("tap GrenadeButton");
             Do("tap PistolCard");
             Do("tap RevolverCard");
             Do("tap LoadoutStartButton");
             Assert.True(Shown("NotEnoughEnergyDialog"));
             Do("tap EnergyVideoButton");
+            Assert.Equal(1, Saved().totalGrandes);
             Assert.Equal("20", Find<Text>("EnergyText").text);
             Assert.True(Shown("EnergyRefilledPanel"));
             Assert.False(Shown("NotEnoughEnergyDialog"));

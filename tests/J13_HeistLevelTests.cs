@@ -18,6 +18,7 @@ namespace Game.Tests
             Load("GamePlayScene");
             Assert.Equal(5, Object.FindObjectsOfType<CivilianAI>().Length);
             Dismiss(HeistManager.instance.currentLevel.currentLevelString);
+            Assert.False(Shown("LvPauseButton")); // the LorneVex pause is its stages' alone
             Do("tap PauseButton");
             Assert.True(Shown("PausePanel") && Time.timeScale == 0);
             Do("tap PauseResumeButton");

@@ -20,8 +20,13 @@ namespace Game.Tests
             Assert.Equal("GamePlayScene", SceneManager.GetActiveScene().name);
             Assert.Equal(15, SaveGame.Load<int>("CurrentEnergy"));
 
-            // A survived stage costs 3; short of it, the energy panel opens and nothing is spent.
-            GameDataManager.instance.GetStageByChapterID(1, 1).survived = true;
+            // Won, the stage is saved as survived: from the save it costs 3; short of it, the
+            // energy panel opens and nothing is spent.
+            Host.RunSeconds(2);
+            Do("tap InformationPanel");
+            EventHandler.OnLevelComplete.Send();
+            Host.RunSeconds(2.1f);
+            Host.Reset();
             Load("MainMenuScene");
             ChooseStageAndWeapons();
             Assert.Equal("3", Find<TextMeshProUGUI>("EnergyCostText").text);

@@ -85,12 +85,12 @@ namespace Game.Tests
             EventHandler.OnLevelComplete.Send();
             Host.RunSeconds(2.1f);
             Assert.True(Shown("LvLevelCompletePanel"));
-            // Both stage objectives met: the silver paid is their two rows' coins.
-            Assert.Equal(silver + 200, VirtualCurrencyManager.instance.currentSilver);
+            // Survived, both stage objectives met: the silver paid is the three rows' coins.
+            Assert.Equal(silver + 300, VirtualCurrencyManager.instance.currentSilver);
             Assert.Equal("2/2", Find<TextMeshProUGUI>("LvMiniGunProgress").text);
             Assert.Equal("1/1", Find<TextMeshProUGUI>("LvRocketProgress").text);
             LorneVex.Chapter saved = BayatGames.SaveGamePro.SaveGame.Load<LorneVex.Chapter[]>("Chapters")[0];
-            Assert.True(saved.chapterStages[1].stageUnlocked);
+            Assert.True(saved.chapterStages[0].survived && saved.chapterStages[1].stageUnlocked);
             Assert.Equal(3, saved.chapterObjectives[0].objectiveProgress);
 
             // The second win of an unrated player asks for a rating first.

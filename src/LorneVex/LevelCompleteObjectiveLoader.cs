@@ -112,6 +112,8 @@ namespace LorneVex
         }
         private void ShowSurvivalObjective()
         {
+            currentStage.survived = true;
+            totalReward += Convert.ToInt32(objective01CoinsText.text);
         }
         private void ShowLizardObjective(Objective stageObjective)
         {
