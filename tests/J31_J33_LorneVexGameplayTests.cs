@@ -66,6 +66,11 @@ namespace Game.Tests
             PlayerHealthHandler player = PlayerHealthHandler.instance;
             player.TakeDamage(new DevDamage { value = 20, hitPosition = Vector3.forward }, false);
             Assert.Equal(new[] { 90f, 60f }, new[] { player.currentHealth, player.currentArmor });
+            // Set to 50 in the inspector, the handler enabled again: health follows the bar, 45 of 50.
+            player.enabled = false;
+            player.maxHealth = 50;
+            player.enabled = true;
+            Assert.Equal(45f, player.currentHealth);
             player.TakeDamage(new DevDamage { value = 200, hitPosition = Vector3.forward }, false);
             Assert.True(player.isDead);
             Assert.True(Shown("LvFadeInPanel") && !Shown("LvLevelFailPanel"));

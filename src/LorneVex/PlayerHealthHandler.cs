@@ -36,20 +36,19 @@ namespace LorneVex
 
         public void SetCurrentHealth()
         {
-            // Health is read from the bar fill on a 0–100 scale. Example: fill 0.6 gives 60.
-            currentHealth = playerHealthImage.fillAmount * 100;
-            playerHealthImage.DOFillAmount(currentHealth / 100, 1f);
+            // Health is read from the bar fill on a 0–maxHealth scale. Example: fill 0.6 of 50 gives 30.
+            currentHealth = playerHealthImage.fillAmount * maxHealth;
+            playerHealthImage.DOFillAmount(currentHealth / maxHealth, 1f);
             isDead = false;
         }
 
         public void ReviveHealth()
         {
-            // The bar jumps to full and then tweens to currentHealth/100, which stays full when
-            // maxHealth is 100.
+            // The bar jumps to full and then tweens to currentHealth/maxHealth, which stays full.
             playerHealthImage.fillAmount = 1;
             currentHealth = maxHealth;
             currentArmor = maxArmor;
-            playerHealthImage.DOFillAmount(currentHealth / 100, 1f);
+            playerHealthImage.DOFillAmount(currentHealth / maxHealth, 1f);
             playerArmorImage.DOFillAmount(1, 1f);
             isDead = false;
         }
