@@ -36,6 +36,11 @@ namespace Game.Tests
             Assert.Equal(12, SaveGame.Load<int>("CurrentEnergy"));
             Assert.Equal(12, EnergyHandler.instance.currentEnergy);
 
+            // Deleted: the next visit starts full, though the handler saves again on exit.
+            EnergyHandler.instance.Delete();
+            Load("MainMenuScene");
+            Assert.Equal(20, EnergyHandler.instance.currentEnergy);
+
             // A day away fills up to the maximum and no further.
             Host.Reset();
             Away(24 * 60, 18);

@@ -273,7 +273,8 @@ namespace LorneVex{
 		}
 
 		/// <summary>
-		/// After deletion the next load uses defaults: full energy and no refill pending.
+		/// After deletion the next load uses defaults: full energy and no refill pending. The
+		/// handler takes them at once, so its save on disable keeps them.
 		/// </summary>
 		public void Delete()
 		{
@@ -281,6 +282,7 @@ namespace LorneVex{
 			SaveGame.Delete(CURRENT_ENERGY_KEY);
 			SaveGame.Delete(NEED_TO_REFILL_KEY);
 			SaveGame.Delete(SECONDS_TO_REFILL_KEY);
+			LoadEnergyData();
 		}
 		#endregion Save_Methods
 	}
