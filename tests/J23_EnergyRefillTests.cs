@@ -54,6 +54,15 @@ namespace Game.Tests
             clock.Patch(AccessTools.PropertyGetter(typeof(DateTime), "Now"), new HarmonyMethod(typeof(J23_EnergyRefillTests), nameof(MonthStart)));
             try
             {
+                now = new DateTime(2026, 12, 1, 0, 2, 0, DateTimeKind.Local);
+                Away(7, 10);
+                Load("MainMenuScene");
+                Host.RunFrames(10);
+                Assert.Equal(11, EnergyHandler.instance.currentEnergy);
+
+                // The same from 31 Dec 23:55: a 31-day month, and the year's end.
+                Host.Reset();
+                now = new DateTime(2027, 1, 1, 0, 2, 0, DateTimeKind.Local);
                 Away(7, 10);
                 Load("MainMenuScene");
                 Host.RunFrames(10);
@@ -67,9 +76,10 @@ namespace Game.Tests
         }
 
         // The machine's clock, stopped at the first minutes of a month.
+        static DateTime now;
         static bool MonthStart(ref DateTime __result)
         {
-            __result = new DateTime(2026, 12, 1, 0, 2, 0, DateTimeKind.Local);
+            __result = now;
             return false;
         }
     }

@@ -228,8 +228,9 @@ namespace LorneVex{
 			previousTime = presentTime;
 			presentTime = DateTime.Now;
 
-			prevTimeTemp = previousTime.Year * 30 * 12 * 24 * 3600 + previousTime.Month * 30 * 24 * 3600 + previousTime.Day * 24 * 3600 + previousTime.Hour * 3600 + previousTime.Minute * 60 + previousTime.Second;
-			currTimeTemp = presentTime.Year * 30 * 12 * 24 * 3600 + presentTime.Month * 30 * 24 * 3600 + presentTime.Day * 24 * 3600 + presentTime.Hour * 3600 + presentTime.Minute * 60 + presentTime.Second;
+			// Both in seconds from the start of the present day, so a month of any length counts right.
+			prevTimeTemp = (int)(previousTime - presentTime.Date).TotalSeconds;
+			currTimeTemp = (int)(presentTime - presentTime.Date).TotalSeconds;
 
 			// Cap example: a 5 minute interval with 3 units missing caps at 900 seconds.
 			if (Mathf.Abs(prevTimeTemp - currTimeTemp) > (energyRefillTime * 60 * (maxEnergy - currentEnergy)))
