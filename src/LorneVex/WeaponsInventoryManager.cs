@@ -18,6 +18,8 @@ namespace LorneVex
         [DevEditorToolbar("Weapons")]public Weapon[] weaponsArray;    
         public WeaponParts[] weaponPartsArray;
         public Boost[] boostsArray;
+        // One generator for every reward draw: new ones made in the same clock tick repeat a seed.
+        static System.Random random = new System.Random();
 
         /// <summary>
         /// PlayerPrefs flag: 0 or missing means the saved inventory has not been seeded yet.
@@ -346,7 +348,6 @@ namespace LorneVex
         /// </summary>
         public WeaponParts GetWeaponPartForReward()
         {
-            System.Random random = new System.Random();
             double randomDouble = random.NextDouble();
             double total = 0;
             for(int i = 0;i < weaponPartsArray.Length;i ++)
@@ -368,7 +369,6 @@ namespace LorneVex
         /// </summary>
         public Boost GetBoostForReward()
         {
-            System.Random random = new System.Random();
             double randomDouble = random.NextDouble();
             double total = 0;
             for (int i = 0; i < boostsArray.Length; i++)
