@@ -101,7 +101,7 @@ public class AttackState : IEnemyState
             enemyStateBehaviour.gunSpecs.shootOrigin.localRotation = Quaternion.Euler(enemyStateBehaviour.gunSpecs.shootOrigin.eulerAngles.x, 0, 0);
 
             // see if there is a player in our enemy's shooting direction
-            if (Physics.Raycast(enemyStateBehaviour.gunSpecs.shootOrigin.position-new Vector3(0,0,0.2f), enemyStateBehaviour.gunSpecs.shootOrigin.forward, out hit, LayerMask.GetMask(new string[] { "Player" })))
+            if (Physics.Raycast(enemyStateBehaviour.gunSpecs.shootOrigin.position-new Vector3(0,0,0.2f), enemyStateBehaviour.gunSpecs.shootOrigin.forward, out hit, Mathf.Infinity, LayerMask.GetMask(new string[] { "Player" })))
             {
                 if (hit.collider.gameObject.CompareTag("Player"))
                 {

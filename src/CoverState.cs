@@ -168,11 +168,13 @@ public class CoverState : IEnemyState
 
                 timeInCoverState = UnityEngine.Random.Range(5, 10);
                 ToAttackState();
+                return;
             }
         // A player within 3 units forces the attack state whether or not the enemy is in cover.
         if (Vector3.Distance(agent.transform.position,enemyStateBehaviour.player.transform.position)<3)
         {
             ToAttackState();
+            return;
         }
 
         if (!isInCover)
@@ -218,6 +220,7 @@ public class CoverState : IEnemyState
         agent.isStopped = true;
         // Defaults to cover 0, so the array must not be empty or this throws.
         Transform freeCover = enemyStateBehaviour.covers[0].coverTransform;
+        hasDestinaion = false;
         for (int i = 0; i < enemyStateBehaviour.covers.Length; i++)
         {
             if (!enemyStateBehaviour.covers[i].hasEnemy)
@@ -229,8 +232,6 @@ public class CoverState : IEnemyState
                 break;
             }
         }
-        // hasDestinaion is never reset to false here, so once any free cover has been found it
-        // stays true on later calls.
         if (hasDestinaion)
         {
             agent.isStopped = true;

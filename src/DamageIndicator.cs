@@ -76,7 +76,7 @@ public class ImageIndicatorFader
         // Ends once alpha is at or below 0.01, then alpha is snapped to exactly zero.
         while (i_Image.color.a > 0.01f)
         {
-            i_Image.color = Color.Lerp(i_Image.color, new Color(i_Image.color.r, i_Image.color.g, i_Image.color.b, 0.0f), i_FadeInSpeed * Time.deltaTime);
+            i_Image.color = Color.Lerp(i_Image.color, new Color(i_Image.color.r, i_Image.color.g, i_Image.color.b, 0.0f), i_FadeOutSpeed * Time.deltaTime);
             yield return null;
         }
         i_Image.color = new Color(i_Image.color.r, i_Image.color.g, i_Image.color.b, 0.0f);

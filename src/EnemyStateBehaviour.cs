@@ -282,6 +282,9 @@ public class EnemyStateBehaviour : MonoBehaviour
     }
     public void ApplyDamage(float damage)
     {
+        // A dead body takes no more hits, so its kill is counted once.
+        if (isdead)
+            return;
         animator.SetTrigger("Hit");
         health -= damage;
         // At 30 health or less, each hit has a 50% chance to switch to cover by direct assignment,
@@ -300,8 +303,7 @@ public class EnemyStateBehaviour : MonoBehaviour
             gunSpecs.gunObject.SetActive(false);
             animator.enabled = false;
             EventManager.TriggerEvent("KillCounter");
-            // The guard keeps repeated lethal hits from re-entering the death transition; the
-            // ragdoll, kill event and destroy still run on each hit.
+            // The guard keeps the death transition from being entered twice.
             if (currentState!=deathState)
             {
                 currentState.ToDeathState();
@@ -357,9 +359,9 @@ public class EnemyStateBehaviour : MonoBehaviour
     /// </summary>
     void SetAISettings()
     {
-        // Adds to the inspector health; healthSlider.maxValue was set in Awake and is not raised,
-        // so the slider clamps until health falls below it.
+        // Adds to the inspector health, and raises the slider's maximum set in Awake to match.
         health += heistManager.recomndedEnemyHealth;
+        healthSlider.maxValue = health;
         if (isSwat)
         {
             gunSpecs.fireRate = heistManager.currentLevel.levelAISettingForAssaultRiflle.fireRate;

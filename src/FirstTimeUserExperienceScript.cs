@@ -28,6 +28,7 @@ public class FirstTimeUserExperienceScript : MonoBehaviour
     [HideInInspector]
     public string textToShow;
     private int indicatorIndex = 0;
+    private Sequence indicatorSequence;
     public VideoPlayer vid;
     public VideoPlayer ftueCompleteVideo;
     public GameObject videoPanel;
@@ -130,9 +131,9 @@ public class FirstTimeUserExperienceScript : MonoBehaviour
 
     private void CreateSequenceTween(Transform t, Transform toMoveTransform, float timeToComplete)
     {
-        Sequence s = DOTween.Sequence();
+        Sequence s = indicatorSequence = DOTween.Sequence();
         // Move to the control, shrink, show the guide text, then pulse repeatedly until
-        // DisableftuePanel hides it.
+        // DisableftuePanel kills it.
         s.Append(t.DOMove(toMoveTransform.position, timeToComplete))
        .Append(t.DOScale(new Vector3(1, 1, 0), 0.3f))
         .AppendCallback(Handle_OnComplete)
@@ -152,6 +153,8 @@ public class FirstTimeUserExperienceScript : MonoBehaviour
         Time.timeScale = 1;
        
         guidedText.gameObject.SetActive(false);
+        if (indicatorSequence != null)
+            indicatorSequence.Kill();
         // Resets to the oversized start scale, and Handle_OnComplete shrinks it to 1 when the next
         // prompt arrives.
         ftueIndicator.transform.localScale = new Vector3(10, 10, 0);

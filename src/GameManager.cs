@@ -168,10 +168,8 @@ public class GameManager : MonoBehaviour
         previousTime = BayatGames.SaveGamePro.SaveGame.Load<System.DateTime>("PreviousTime");
         currentTime = System.DateTime.Now;
         timedelta = currentTime - previousTime;
-        // TimeSpan.Minutes is only the minutes part (0–59), not the whole span, and the integer
-        // division floors it. For example, 7 minutes gives 2 points, and 65 minutes reads as 5
-        // minutes and gives 1 point.
-        float energy = timedelta.Minutes / 3;
+        // Whole 3-minute blocks of the whole span: 7 minutes gives 2 points, 65 minutes gives 21.
+        float energy = (int)timedelta.TotalMinutes / 3;
         data.totalEnergy += energy;
         if (data.totalEnergy >= 20)
         {
@@ -235,7 +233,7 @@ public class GameManager : MonoBehaviour
     IEnumerator RefillEnergyCoroutine()
     {
         float timer = 180;
-        while (data.totalEnergy <= 20)
+        while (data.totalEnergy < 20)
         {
             timer -= 1;
             if (timer <= 0)
@@ -413,6 +411,10 @@ public class GameManager : MonoBehaviour
         data.silverCoins += silverCoins;
         DataManager.Instance.Save(data);
         ShowLevelCompleteText();
+        // This runs on every completion, repeat plays too, so kill and headshot counts from each
+        // run keep adding to objective progress. It runs before the unlocks, so a chapter
+        // objective this run completes counts toward the next chapter.
+        CheckStageAndChapterProgress();
         // Unlocks and first-clear objectives run only the first time a stage is completed. Coins
         // are paid on every completion.
         if (!chapterData[currentChapterIndex].chapterStages[currentStageindex].isStageCompleted)
@@ -447,10 +449,6 @@ public class GameManager : MonoBehaviour
                 chapterData[currentChapterIndex + 1].chapterStages[0].stageUnlocked = true;
             }
         }
-
-       // This runs on every completion, repeat plays too, so kill and headshot counts from each
-       // run keep adding to objective progress.
-       CheckStageAndChapterProgress();
 
     }
 
@@ -629,12 +627,11 @@ public class GameManager : MonoBehaviour
     }
     public void OnDoubleYourCoinsCOmplete()
     {
-        // The already doubled values are added to the saved totals on top of the amounts
-        // LevelComplete has already credited.
-        goldCoins *= 2;
-        silverCoins *= 2;
+        // LevelComplete has already credited the reward once, so adding it again doubles it.
         data.goldenCoins += goldCoins;
         data.silverCoins += silverCoins;
+        goldCoins *= 2;
+        silverCoins *= 2;
         DataManager.Instance.Save(data);
         ShowLevelCompleteText();
     }

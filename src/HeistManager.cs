@@ -535,9 +535,8 @@ public class HeistManager : MonoBehaviour
     }
     void SpawnEnemies(int enemyToSpwanIndex)
     {
-        // This reads ChaptersManager.chapterIndex, not the local chapterIndex, so it follows the
-        // static value even in the FTUE scene.
-        if (ChaptersManager.chapterIndex == 1)
+        // Chapter 1 spawns only prefab 2; the local chapterIndex is 0 in the FTUE scene.
+        if (chapterIndex == 1)
         {
             enemyToSpwanIndex = 2;
         }

@@ -25,9 +25,8 @@ public class SMBAICoverShoot : StateMachineBehaviour
         Vector3 direction = playerTransform.position - enemyStateBehaviour.transform.position;
         direction.Normalize();
         Quaternion targetRotation = Quaternion.LookRotation(direction);
-        // This runs once on entry, so the Lerp moves only a small fraction of the way toward the
-        // player.
-        enemyStateBehaviour.transform.rotation = Quaternion.Lerp(enemyStateBehaviour.transform.rotation, targetRotation, Time.deltaTime * 15f);
+        // This runs once on entry, so the enemy is turned all the way toward the player.
+        enemyStateBehaviour.transform.rotation = targetRotation;
         // Keeps only the yaw change; the starting pitch and roll are restored so the enemy turns
         // without tilting.
         enemyStateBehaviour.transform.rotation = Quaternion.Euler(new Vector3(initialEularAngles.x,enemyStateBehaviour.transform.eulerAngles.y,initialEularAngles.z));

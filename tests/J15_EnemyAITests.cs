@@ -48,8 +48,9 @@ namespace Game.Tests
             coverShoot.OnStateEnter(enemy.animator, new AnimatorStateInfo(), 1);
             Assert.True(Off() < off);
 
-            // Killed: ragdoll, kill counted, body gone after 5 s.
+            // Killed: ragdoll, kill counted once (a shot body counts no more), body gone after 5 s.
             enemy.ApplyDamage(enemy.health);
+            enemy.ApplyDamage(10);
             Assert.Equal(enemy.deathState, enemy.currentState);
             Assert.False(cover.hasEnemy);
             Assert.All(enemy.GetComponentsInChildren<Rigidbody>().Skip(1), r => Assert.False(r.isKinematic));
@@ -72,6 +73,12 @@ namespace Game.Tests
             Assert.All(heist.enemiesList, e => Assert.False(e.rb.isKinematic));
             player.TakeDamage(10);
             Assert.True(player.Armor < 200);
+
+            // Sent to cover, it leaves for the attack when its 10 s run out, and heads no more for a cover.
+            enemy = heist.enemiesList.First(e => e.currentState != e.coverState);
+            for (int i = 0; i < 20 && enemy.currentState != enemy.coverState; i++) enemy.ApplyDamage(i == 0 ? enemy.health - 25 : 1);
+            for (int i = 0; i < 2000 && enemy.currentState == enemy.coverState; i++) Host.RunFrames(1);
+            Assert.True(enemy.currentState == enemy.attackState && !enemy.agent.isStopped);
             Assert.Empty(Host.Errors);
         }
     }

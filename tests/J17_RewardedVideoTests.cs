@@ -42,7 +42,7 @@ namespace Game.Tests
             Do("tap DoubleCoinsButton");
             Assert.True(Shown("DoubleCoinsRewardPanel"));
             Assert.False(Shown("DoubleCoinsButton"));
-            Assert.Equal(gold + 2 * reward, DataManager.Instance.Load().goldenCoins);
+            Assert.Equal(gold + reward, DataManager.Instance.Load().goldenCoins); // paid once more: twice in all
             Assert.Empty(Host.Errors);
         }
 

@@ -27,10 +27,13 @@ namespace Game.Tests
             Assert.Contains(HeistManager.instance.enemiesList, e => Quaternion.Angle(marker, Quaternion.Euler(0, 0, Bearing(eye.forward) - Bearing(e.transform.position - eye.position))) < 2);
             Do("wait 0.1");
             Assert.Equal(0.4f, Find<Image>("BloodOverlay").color.a, 2);
-            // Shot down, they hit no more: the blood fades out.
+            // Shot down, they hit no more: the blood fades out, at its own slower fade-out speed.
             foreach (EnemyStateBehaviour e in HeistManager.instance.enemiesList.ToArray()) e.ApplyDamage(1000);
             Do("wait 2");
-            Assert.Equal(0f, Find<Image>("BloodOverlay").color.a);
+            float alpha = Find<Image>("BloodOverlay").color.a;
+            Assert.InRange(alpha, 0.1f, 0.35f);
+            Do("wait 4");
+            Assert.InRange(Find<Image>("BloodOverlay").color.a, 0.01f, alpha);
 
             PlayerHealth bars = Find<PlayerHealth>("ArmourHealthBars");
             bars.TakeDamage(20);

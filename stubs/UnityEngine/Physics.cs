@@ -51,6 +51,11 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
+            return Raycast(origin, direction, out hitInfo, maxDistance, DefaultLayers);
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
             hitInfo = new RaycastHit();
             float length = direction.magnitude;
             if (length <= 0f)
@@ -59,7 +64,7 @@ namespace UnityEngine
             }
             Vector3 dir = direction / length;
             bool found = false;
-            foreach (Collider c in Candidates(DefaultLayers))
+            foreach (Collider c in Candidates(layerMask))
             {
                 Vector3 center = c.transform.position;
                 float r = c.SphereRadius;
