@@ -110,6 +110,7 @@ public class EnergyTimeController : MonoBehaviour
     public void ShowEnergy()
     {
         energyText.text = "" + data.totalEnergy;
+        energySLider.value = data.totalEnergy;
         if(data.totalEnergy >= 20)
         {
             energyRefillTImeText.gameObject.SetActive(false);

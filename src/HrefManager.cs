@@ -11,8 +11,8 @@ public class HyperLinkDetails
 public class HrefManager : MonoBehaviour
 {
     public List<HyperLinkDetails> hyperLinkDetails = new List<HyperLinkDetails>();
-    // Use this for initialization
-    void Start()
+    // Added on each enable, as OnDisable removes it.
+    void OnEnable()
     {
         // Needs a TextPic on the same object.
         gameObject.GetComponent<TextPic>().onHrefClick.AddListener(OnHrefClick);

@@ -36,6 +36,8 @@ public class MainMenuFTUE : MonoBehaviour
 
     private bool isClicked;
 
+    Sequence highlightSequence;
+
     void Start()
     {
         // GetInt returns 0 for a missing key, so a first launch starts the tutorial.
@@ -65,7 +67,9 @@ public class MainMenuFTUE : MonoBehaviour
         if (targetTransform.name != "StoryButton")
         {
             targetTransform.GetComponent<Button>().interactable = false;
-            tutorialImage.GetComponent<Button>().onClick = targetTransform.GetComponent<Button>().onClick;
+            // A fresh event that passes the tap on, so the listener added below stays off the target.
+            tutorialImage.GetComponent<Button>().onClick = new Button.ButtonClickedEvent();
+            tutorialImage.GetComponent<Button>().onClick.AddListener(targetTransform.GetComponent<Button>().onClick.Invoke);
             targetTransform.GetComponent<Button>().interactable = true;
             tutorialImage.sprite = targetTransform.GetComponent<Image>().sprite;
         }
@@ -90,7 +94,10 @@ public class MainMenuFTUE : MonoBehaviour
 
     void CreateSequenceTween(Transform t, Transform  toMoveTransform, float timeToComplete)
     {
+        // The last step's looping pulse stops, so only this step's sequence scales the highlight.
+        if (highlightSequence != null) highlightSequence.Kill();
         Sequence s = DOTween.Sequence();
+        highlightSequence = s;
 
         Vector3 scalevalue = Vector3.zero;
 

@@ -35,7 +35,7 @@ public class MouseOrbitScript : MonoBehaviour
 
 	float x = 0.0f;
 	float y = 0.0f;
-	bool canRotate;
+	bool canRotate = true;
 
 	Camera cam;
 	Event mouseEvent;
@@ -82,7 +82,8 @@ public class MouseOrbitScript : MonoBehaviour
 
 
 
-		if (isDrag)
+		// SetTarget with canDrag false fixes the view: drags turn nothing.
+		if (isDrag && canRotate)
 		{
 			// With xSpeed 250, one unit of Mouse X turns the yaw by 5 degrees.
 			x += Input.GetAxis("Mouse X") * xSpeed * 0.02f;

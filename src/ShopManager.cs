@@ -93,10 +93,14 @@ public class ShopManager : MonoBehaviour
             uIItems.inventoryContainers[i].SetActive(false);
         uIItems.inventoryContainers[index].SetActive(true);
         inventoryIndex = index;
+        // A new category shows its first item: the old item index may be past its end.
+        inventoryItemIndex = 0;
         SetUIForInvetory();
     }
     void SetUIForInvetory()
     {
+        // One fill at a time: a new one replaces a fill still running.
+        StopAllCoroutines();
         StartCoroutine(SpecsBarCoroutine());
         uIItems.weponName.text = inventoryData.inventory[inventoryIndex].inventoryItem[inventoryItemIndex].itemName;
         // inventoryItemIndex is also applied to categories 0 and 1 here, so both need at least
@@ -191,6 +195,7 @@ public class ShopManager : MonoBehaviour
             EventManager.TriggerEvent("ShowCurrency");
         }
         // The bars replay even when the upgrade was refused.
+        StopAllCoroutines();
         StartCoroutine(SpecsBarCoroutine());
     }
 

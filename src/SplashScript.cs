@@ -82,6 +82,11 @@ public class SplashScript : MonoBehaviour
     IEnumerator LoadScene()
     {
         yield return new WaitForSeconds(4f);
+        // The other coroutine starts the load after the same wait; this one may resume first.
+        while (aSync == null)
+        {
+            yield return null;
+        }
         aSync.allowSceneActivation = true;
     }
 

@@ -74,6 +74,8 @@ public class WeaponLoadOutManager : MonoBehaviour
 
         weaponData.clipSize = weaponData.clipsizes[index];
 
+        weaponData.fireRate = weaponData.fireRates[index];
+
         this.ws = ws;
 
         this.weaponData = weaponData;
@@ -130,6 +132,13 @@ public class WeaponLoadOutManager : MonoBehaviour
         // Stats and price come from the entry for the level before it is raised. AssignValues
         // below then shows the new level.
         int weaponIndex = weaponData.weaponLevel > 0 ? weaponData.weaponLevel - 1 : 0;
+
+        // Too little silver is refused with the menu's not-enough-coins panel.
+        if (data.silverCoins < weaponData.upgradePrices[weaponIndex])
+        {
+            EventManager.TriggerEvent("ShowNotEnoughCoins");
+            return;
+        }
 
         weaponData.currentDamage = weaponData.damageValues[weaponIndex];
 

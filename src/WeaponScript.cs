@@ -88,10 +88,11 @@ public class WeaponScript : MonoBehaviour {
 
 
 		// The && stops early, so upgradePrices is read only while weaponLevel is below
-		// totalUpgrades. The table therefore needs totalUpgrades entries.
-		if (weaponData.isWeaponUnlocked && weaponData.weaponLevel < weaponData.totalUpgrades && data.silverCoins >= weaponData.upgradePrices[weaponData.weaponLevel])
+		// totalUpgrades. The price is the entry Upgrade charges: level - 1, and 0 at level 0.
+		if (weaponData.isWeaponUnlocked && weaponData.weaponLevel < weaponData.totalUpgrades && data.silverCoins >= weaponData.upgradePrices[weaponData.weaponLevel > 0 ? weaponData.weaponLevel - 1 : 0])
 		{
 
+			upgradeButton.transform.GetChild(0).GetComponent<Image>().DOKill();
 			upgradeButton.transform.GetChild(0).GetComponent<Image>().DOFillAmount(1, 1).SetEase(Ease.Linear).SetLoops(10000).Restart(false);
 
 			upgradeButton.SetActive(true);
@@ -103,6 +104,13 @@ public class WeaponScript : MonoBehaviour {
 	public void BuyButton(){
 
 		Debug.Log("Purchasing " + weaponData.weaponName);
+
+		// Too little gold is refused with the menu's not-enough-coins panel.
+		if (data.goldenCoins < (int)weaponData.unlockPrice)
+		{
+			EventManager.TriggerEvent("ShowNotEnoughCoins");
+			return;
+		}
 
 		weaponData.isWeaponUnlocked=true;
 
@@ -127,7 +135,7 @@ public class WeaponScript : MonoBehaviour {
     {
         // This runs every frame, so by the next frame it overrides the upgrade button state set in
         // ShowWeaponLevel, OnWeaponButtonClick and OnWeaponDeselect.
-        if (weaponData.isWeaponUnlocked && weaponData.weaponLevel < weaponData.totalUpgrades && data.silverCoins >= weaponData.upgradePrices[weaponData.weaponLevel])
+        if (weaponData.isWeaponUnlocked && weaponData.weaponLevel < weaponData.totalUpgrades && data.silverCoins >= weaponData.upgradePrices[weaponData.weaponLevel > 0 ? weaponData.weaponLevel - 1 : 0])
 		{
 
 			upgradeButton.SetActive(true);

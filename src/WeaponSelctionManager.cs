@@ -40,6 +40,8 @@ public class WeaponSelctionManager : MonoBehaviour
 
     int energyRequired;
 
+    bool isLoadingLevel;
+
     PlayerData data;
 
     UnityAction showUnlockedWeaponListener;
@@ -109,6 +111,8 @@ public class WeaponSelctionManager : MonoBehaviour
     private void OnDisable()
     {
         EventManager.StopListening("UnLockedWeapon", showUnlockedWeaponListener);
+        // Leaving the screen stops the load coroutine, so Start can be pressed again.
+        isLoadingLevel = false;
     }
 
     public void OnSelectedPrimaryButtonClick()
@@ -130,7 +134,8 @@ public class WeaponSelctionManager : MonoBehaviour
 
     private void Update()
     {
-        if (hasPrimaryWeapon && hasSecondaryWeapon)
+        // Once started, the button stays off until the scene loads.
+        if (hasPrimaryWeapon && hasSecondaryWeapon && !isLoadingLevel)
         {
             startButton.interactable = true;
         }
@@ -170,6 +175,7 @@ public class WeaponSelctionManager : MonoBehaviour
         {
             // Energy is taken and saved before the one-second wait and the scene load.
             data.totalEnergy -= energyRequired;
+            isLoadingLevel = true;
 
             EnergyDeductEffect(energyRequired);
             DataManager.Instance.Save(data);

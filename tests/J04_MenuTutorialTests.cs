@@ -23,6 +23,11 @@ namespace Game.Tests
             Assert.Equal("Tap to see Chapter Progress", Find<Text>("TutorialText").text);
             Do("tap TutorialHighlight");
             Assert.True(Shown("ChapterProgressPanel"));
+            // The last step's pulse stops: the highlight's scale holds while it moves on.
+            Host.RunSeconds(0.55f);
+            Vector3 scale = Find("TutorialHighlight").transform.localScale;
+            Host.RunSeconds(0.1f);
+            Assert.Equal(scale, Find("TutorialHighlight").transform.localScale);
             Host.RunSeconds(1);
             Assert.Equal("Press this to See Stage Objectives", Find<Text>("TutorialText").text);
             Do("tap TutorialHighlight");

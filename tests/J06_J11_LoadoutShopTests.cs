@@ -38,6 +38,11 @@ namespace Game.Tests
             Assert.Equal(400, Saved().goldenCoins);
             Assert.Equal("400", Find<Text>("GoldText").text);
             Assert.False(Example.Program.Run("tap UziBuyButton"));
+            // 400 gold buys the Sniper; the Scar (350) is then refused.
+            Do("tap SniperBuyButton");
+            Do("tap ScarBuyButton");
+            Assert.True(Shown("NotEnoughCoinsPanel"));
+            Assert.Equal(0, Saved().goldenCoins);
             Do("tap UziCard");
             Assert.True(Shown("PrimaryWeaponImage") && Shown("SecondaryWeaponImage"));
             Do("tap PrimarySlotButton");
@@ -55,6 +60,7 @@ namespace Game.Tests
             Find<ChaptersManager>("Chapter1").chapterData.chapterStages[0].isStageCompleted = true;
             Host.RunFrames(1);
             Do("tap LoadoutStartButton");
+            Assert.False(Example.Program.Run("tap LoadoutStartButton")); // not again in the wait
             Assert.Equal(1, Saved().totalEnergy);
             Host.RunSeconds(1.2f);
             Assert.Equal("GamePlayScene", SceneManager.GetActiveScene().name);
@@ -83,7 +89,7 @@ namespace Game.Tests
         [Fact]
         public void J07_WeaponUpgrade()
         {
-            Menu(new PlayerData { silverCoins = 5000, totalEnergy = 20 });
+            Menu(new PlayerData { silverCoins = 2360, totalEnergy = 20 });
             Do("tap LoadOutButton");
             Do("tap PistolUpgradeButton");
             Host.RunSeconds(1);
@@ -96,8 +102,16 @@ namespace Game.Tests
             Assert.Equal("10 / 10", Find<Text>("UpgradeProgressText").text);
             Assert.Equal(38, Find<Slider>("DamageSlider").value);
             Assert.Equal("Level 10 / 10", Find<Text>("PistolLevelText").text);
-            Assert.Equal(5000 - 2300, Saved().silverCoins);
+            Assert.Equal(2360 - 2300, Saved().silverCoins);
             Assert.False(Example.Program.Run("tap WeaponUpgradeButton"));
+
+            // 60 left: the Revolver's first step (50) is paid, the next refused.
+            Do("tap UpgradeBackButton");
+            Do("tap RevolverUpgradeButton");
+            Do("tap WeaponUpgradeButton");
+            Do("tap WeaponUpgradeButton");
+            Assert.True(Shown("NotEnoughCoinsPanel"));
+            Assert.Equal(10, Saved().silverCoins);
         }
 
         [Fact]
@@ -131,6 +145,10 @@ namespace Game.Tests
             Do("tap ShopBuyYesButton");
             Assert.False(magnum.transform.GetChild(1).gameObject.activeSelf);
             Assert.True(InventoryDataManager.Instance.inventory[1].inventoryItem[1].isItemUnlocked);
+
+            // Another tab shows its own first item.
+            Do("tap ShopPrimaryTab");
+            Assert.Equal("Rifle", Find<Text>("ShopItemNameText").text);
         }
 
         [Fact]

@@ -17,6 +17,7 @@ namespace Game.Tests
             SaveGame.Save("PreviousTime", DateTime.Now.AddMinutes(-4));
             Load("MainMenuScene");
             Assert.Equal("2", Find<Text>("EnergyText").text);
+            Assert.Equal(2, Find<Slider>("EnergySlider").value);
 
             // A first play of a stage costs 3: the dialog.
             Do("tap StartButton");

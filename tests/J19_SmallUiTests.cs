@@ -52,7 +52,9 @@ namespace Game.Tests
             Do("wait 0.6");
             Assert.Equal(800f, card.localPosition.x, 2);
 
-            // A link in its text opens its address.
+            // A link in its text opens its address, also once the showcase is closed and opened again.
+            Do("tap ShowCaseCloseButton");
+            Do("tap AK47ViewButton");
             StringWriter output = new StringWriter();
             TextWriter console = Console.Out;
             Console.SetOut(output);

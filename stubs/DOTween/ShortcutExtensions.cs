@@ -50,6 +50,19 @@ namespace DG.Tweening
             return count;
         }
 
+        // Kills the tweens whose target is this component and tells how many there were.
+        public static int DOKill(this Component target)
+        {
+            int count = 0;
+            foreach (Tween t in TweenManager.All)
+            {
+                if (t.killed || !ReferenceEquals(t.target, target)) continue;
+                t.Kill();
+                count++;
+            }
+            return count;
+        }
+
         static bool SameObject(object tweenTarget, Component c)
         {
             if (ReferenceEquals(tweenTarget, c)) return true;

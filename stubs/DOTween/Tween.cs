@@ -147,7 +147,8 @@ namespace DG.Tweening
             playing = elapsed > 0f;
         }
 
-        internal void Kill()
+        // Stops the tween for good (DOTween's Kill).
+        public void Kill()
         {
             killed = true;
             playing = false;
