@@ -390,15 +390,6 @@ namespace DG.Tweening
             return t.SetLoops(loops);
         }
     }
-
-    public static class TweenExtensions
-    {
-        // Stops the tween where it is; a killed tween plays no more.
-        public static void Kill(this Tween t)
-        {
-            t.Kill();
-        }
-    }
 }
 
 namespace DG.Tweening.Core
