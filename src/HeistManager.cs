@@ -63,7 +63,7 @@ public class HeistManager : MonoBehaviour
     public float recomndedEnemyHealth;
     public float recomndedEnemyFireRate;
     public static HeistManager instance;
-    private Coroutine cr;
+    private Coroutine vanTimerCoroutine;
 
 
     private void Awake()
@@ -328,7 +328,7 @@ public class HeistManager : MonoBehaviour
                     gameManager.informationText.text = "Go to Vault and Collect the Money";
                     gameManager.ShowInformation();
                     if (currentLevel.isVanTimer)
-                        cr = StartCoroutine(TimeToExplosionCoROutine());
+                        vanTimerCoroutine = StartCoroutine(TimeToExplosionCoROutine());
                 }
 
                 currentLevel.loot.transform.SetParent(null);
@@ -373,11 +373,11 @@ public class HeistManager : MonoBehaviour
 
         // The van timer is restarted only if one was running. It starts again from the full
         // goToVanTimer.
-        if (cr != null)
+        if (vanTimerCoroutine != null)
         {
-            StopCoroutine(cr);
+            StopCoroutine(vanTimerCoroutine);
 
-            cr = StartCoroutine(TimeToExplosionCoROutine());
+            vanTimerCoroutine = StartCoroutine(TimeToExplosionCoROutine());
 
         }
     }
@@ -457,9 +457,9 @@ public class HeistManager : MonoBehaviour
 
             gameManager.ShowInformation();
 
-            // Without isVanTimer, cr stays null, so DoRevive starts no timer.
+            // Without isVanTimer, vanTimerCoroutine stays null, so DoRevive starts no timer.
             if (currentLevel.isVanTimer)
-                cr = StartCoroutine(TimeToExplosionCoROutine());
+                vanTimerCoroutine = StartCoroutine(TimeToExplosionCoROutine());
 
 
 
