@@ -138,8 +138,7 @@ public class EnergyTimeController : MonoBehaviour
     string TimeCalculations(float levelTime)
     {
         TimeSpan time = TimeSpan.FromSeconds(levelTime);
-        string timetext = ("Time For 1 Energy Point " + String.Format("{0:d2} : {1:D2} ", time.Minutes, time.Seconds));
-        return timetext;
+        return "Time For 1 Energy Point " + String.Format("{0:d2} : {1:D2} ", time.Minutes, time.Seconds);
     }
 
     public void WatchRewardedVideo()

@@ -223,8 +223,7 @@ public class GameManager : MonoBehaviour
     string TimeCalculations(float levelTime)
     {
         System.TimeSpan time = System.TimeSpan.FromSeconds(levelTime);
-        string str = "Time For 1 Energy Point " + string.Format("{0:d2} : {1:D2} ", time.Minutes, time.Seconds);
-        return str;
+        return "Time For 1 Energy Point " + string.Format("{0:d2} : {1:D2} ", time.Minutes, time.Seconds);
     }
     /// <summary>
     /// Adds one energy point every 180 ticks of one scaled second each. WaitForSeconds stops while

@@ -482,8 +482,7 @@ public class HeistManager : MonoBehaviour
             return string.Format("{0:d2} : {1:D2} ", 0, 0);
         }
         TimeSpan elapsedTime = TimeSpan.FromSeconds(levelTime);
-        string elapsedTimeString = string.Format("{0:d2} : {1:D2} ", elapsedTime.Minutes, elapsedTime.Seconds);
-        return elapsedTimeString;
+        return string.Format("{0:d2} : {1:D2} ", elapsedTime.Minutes, elapsedTime.Seconds);
     }
 
     public void FindSafeState()

@@ -103,8 +103,7 @@ public class WeaponSelctionManager : MonoBehaviour
     {
         TimeSpan time = TimeSpan.FromSeconds(levelTime);
         // 125 seconds gives "02 : 05 ". Only minutes and seconds are shown, so hours are dropped.
-        string str = "Time For One Energy Point" + string.Format("{0:d2} : {1:D2} ", time.Minutes, time.Seconds);
-        return str;
+        return "Time For One Energy Point" + string.Format("{0:d2} : {1:D2} ", time.Minutes, time.Seconds);
     }
 
 
