@@ -481,8 +481,8 @@ public class HeistManager : MonoBehaviour
         {
             return string.Format("{0:d2} : {1:D2} ", 0, 0);
         }
-        TimeSpan elapsedTime = TimeSpan.FromSeconds(levelTime);
-        return string.Format("{0:d2} : {1:D2} ", elapsedTime.Minutes, elapsedTime.Seconds);
+        TimeSpan timeLeft = TimeSpan.FromSeconds(levelTime);
+        return string.Format("{0:d2} : {1:D2} ", timeLeft.Minutes, timeLeft.Seconds);
     }
 
     public void FindSafeState()
