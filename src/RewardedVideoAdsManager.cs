@@ -53,8 +53,7 @@ public class RewardedVideoAdsManager : MonoBehaviour
    
     public bool isLoaded()
     {
-        bool pl = ConsoliAds.Instance.IsRewardedVideoAvailable(ConsoliInternal.ConfigData.Mediation.ADS_AN);
-        return pl ;
+        return ConsoliAds.Instance.IsRewardedVideoAvailable(ConsoliInternal.ConfigData.Mediation.ADS_AN);
     }
     public void ShowRewardedAd()
     {
