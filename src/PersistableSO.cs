@@ -105,10 +105,10 @@ public class PersistableSO : MonoBehaviour
             // File.Create truncates any earlier save at this path.
             FileStream chapters = File.Create(Application.persistentDataPath + string.Format("/{0}_{1}.pso", chapterPersisterName, i));
 
-            string junk = JsonUtility.ToJson(chapterDataToPrsistant[i]);
+            string json = JsonUtility.ToJson(chapterDataToPrsistant[i]);
             // The whole asset is stored as a single JSON string, which is the form the read side
             // casts back to.
-            bf.Serialize(chapters, junk);
+            bf.Serialize(chapters, json);
             chapters.Close();
         }
 
@@ -118,8 +118,8 @@ public class PersistableSO : MonoBehaviour
             BinaryFormatter bf = new BinaryFormatter();
             FileStream weapons = File.Create(Application.persistentDataPath + string.Format("/{0}_{1}.pso",weaponPersisterName, i));
 
-            string junk1 = JsonUtility.ToJson(weaponDataToPresitsant[i]);
-            bf.Serialize(weapons, junk1);
+            string json = JsonUtility.ToJson(weaponDataToPresitsant[i]);
+            bf.Serialize(weapons, json);
             weapons.Close();
         }
     }
