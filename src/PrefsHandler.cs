@@ -8,7 +8,7 @@ using System;
 public class PrefsHandler {
 
 	#region Default_Methods
-	private static PrefsHandler _dataManager;
+	private static PrefsHandler _instance;
 
 	#endregion Default_Methods
 
@@ -58,10 +58,10 @@ public class PrefsHandler {
 	/// </summary>
 	public static PrefsHandler GetInstance ()
 	{
-		if (_dataManager == null){ 
-			_dataManager = new PrefsHandler ();
+		if (_instance == null){ 
+			_instance = new PrefsHandler ();
 		}
-		return _dataManager;
+		return _instance;
 	}
 	#endregion Public_Methods
 
