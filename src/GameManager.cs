@@ -475,12 +475,12 @@ public class GameManager : MonoBehaviour
     public IEnumerator TextCounter(Text txt, float duration, float from = 0, float to = 0)
     {
         float t = 0;
-        float start = from;
+        float current = from;
 		txt.text = 0.ToString();
-		while (start != to)
+		while (current != to)
 		{
-			start = Mathf.Lerp(from, to, t / duration);
-			txt.text = ((int)start).ToString();
+			current = Mathf.Lerp(from, to, t / duration);
+			txt.text = ((int)current).ToString();
             t += Time.unscaledDeltaTime;
 			yield return null;
 		}
