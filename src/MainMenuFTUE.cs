@@ -99,14 +99,14 @@ public class MainMenuFTUE : MonoBehaviour
         Sequence s = DOTween.Sequence();
         highlightSequence = s;
 
-        Vector3 scalevalue = Vector3.zero;
+        Vector3 targetPosition = Vector3.zero;
 
 
         if (toMoveTransform.GetComponent<UIButtonHandlerScript>())
         {
-            scalevalue = toMoveTransform.GetComponent<UIButtonHandlerScript>().targetPosition;
+            targetPosition = toMoveTransform.GetComponent<UIButtonHandlerScript>().targetPosition;
 
-            print(scalevalue);
+            print(targetPosition);
         }
         // Moves the highlight onto the target, shows the text, settles the scale at 1, then pulses
         // to 1.2 and back on a long yoyo loop.
