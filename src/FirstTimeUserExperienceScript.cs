@@ -89,13 +89,13 @@ public class FirstTimeUserExperienceScript : MonoBehaviour
         }
     }
 
-    public void DOExplosion(bool value)
+    public void DOExplosion(bool isFtueComplete)
     {
-        StartCoroutine(waitForExplosin(value));
+        StartCoroutine(waitForExplosin(isFtueComplete));
       
     }
 
-    IEnumerator waitForExplosin(bool val)
+    IEnumerator waitForExplosin(bool isFtueComplete)
     {
         // Four seconds in total: explosion and camera shake after 2 seconds, then the result after
         // 2 more.
@@ -103,11 +103,11 @@ public class FirstTimeUserExperienceScript : MonoBehaviour
         Instantiate(explosionSound);
         FindObjectOfType<WeaponManager>().ApplyCameraShake();
         yield return new WaitForSeconds(2f);
-        if (val)
+        if (isFtueComplete)
         {
             FTUEComplete();
         }
-        else if (!val)
+        else if (!isFtueComplete)
         {
             GameManager.instance.ftueLevelFailedPanel.SetActive(true);
         }
