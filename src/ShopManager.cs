@@ -79,7 +79,7 @@ public class ShopManager : MonoBehaviour
             {
                 // Item buttons go under the container's first grandchild. inventoryContainers and
                 // itemsSprites need an entry per category and a sprite per item.
-                var newButton = (Instantiate(uIItems.buttonPrefab, uIItems.inventoryContainers[i].transform.GetChild(0).GetChild(0)) as Button).GetComponent<ButtonScript>();
+                var newButton = Instantiate(uIItems.buttonPrefab, uIItems.inventoryContainers[i].transform.GetChild(0).GetChild(0)).GetComponent<ButtonScript>();
                 inventoryButton[i].inventoryButtonScript.Add(newButton);
                 newButton.index = j;
                 newButton.SetButtonState(inventoryData.inventory[i].inventoryItem[j].isItemUnlocked, inventoryData.inventory[i].inventoryItem[j].itemName);
