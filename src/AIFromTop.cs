@@ -35,7 +35,7 @@ public class AIFromTop : MonoBehaviour
     void DoSpawnRealSwats()
     {
         isSpawned = true;
-       GameObject swat = Instantiate(realSwat, transform.position, transform.rotation);
+       Instantiate(realSwat, transform.position, transform.rotation);
        Destroy(gameObject);
     }
 }
