@@ -223,8 +223,7 @@ public class GameManager : MonoBehaviour
     string TimeCalculations(float levelTime)
     {
         System.TimeSpan time = System.TimeSpan.FromSeconds(levelTime);
-        string str = "Time For 1 Energy Point " + string.Format("{0:d2} : {1:D2} ", time.Minutes, time.Seconds);
-        return str;
+        return "Time For 1 Energy Point " + string.Format("{0:d2} : {1:D2} ", time.Minutes, time.Seconds);
     }
     /// <summary>
     /// Adds one energy point every 180 ticks of one scaled second each. WaitForSeconds stops while
@@ -476,12 +475,12 @@ public class GameManager : MonoBehaviour
     public IEnumerator TextCounter(Text txt, float duration, float from = 0, float to = 0)
     {
         float t = 0;
-        float start = from;
+        float current = from;
 		txt.text = 0.ToString();
-		while (start != to)
+		while (current != to)
 		{
-			start = Mathf.Lerp(from, to, t / duration);
-			txt.text = ((int)start).ToString();
+			current = Mathf.Lerp(from, to, t / duration);
+			txt.text = ((int)current).ToString();
             t += Time.unscaledDeltaTime;
 			yield return null;
 		}
