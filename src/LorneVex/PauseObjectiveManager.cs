@@ -66,7 +66,7 @@ namespace LorneVex
         void InstantiateNewObjectiveUI(Objective objective)
         {
             GameObject newObjective;
-            newObjective = Instantiate(objectivePrefab) as GameObject;
+            newObjective = Instantiate(objectivePrefab);
             // SetParent keeps the world position by default, so the next line resets local scale
             // and position to lay the row out under the panel.
             newObjective.transform.SetParent(objectiveContentPanel.transform);

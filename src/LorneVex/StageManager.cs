@@ -82,7 +82,7 @@ namespace LorneVex
         void InstantiateNewObjectiveUI(Objective objective)
         {
             GameObject newObjective;
-            newObjective = Instantiate(objectivePrefab) as GameObject;
+            newObjective = Instantiate(objectivePrefab);
             newObjective.transform.SetParent(objectiveContentPanel.transform);
             DevExtensions.ResetLocalScaleAndPosition(newObjective.transform);
             newObjective.GetComponent<StageObjectiveLoader>().UpdateObjectiveUI(objective);

@@ -240,7 +240,7 @@ namespace LorneVex
         private double GetWeaponProgress(double current, double total)
         {
             // A total of zero gives infinity or NaN instead of throwing.
-            return (double)(current / total);
+            return current / total;
         }
         #endregion weapon-detail-panel-update-view
 

@@ -32,7 +32,7 @@ namespace LorneVex
 
         public void PopulateWeaaponView(Chapter chapter)
         {
-            GameObject weaponView = Instantiate(weaponsViewItem) as GameObject;
+            GameObject weaponView = Instantiate(weaponsViewItem);
             weaponView.transform.SetParent(weaponsPanel.transform);
             weaponView.transform.ResetLocalScaleAndPosition();
 
@@ -46,7 +46,7 @@ namespace LorneVex
         /// </summary>
         public void PopulateWeaponHeading(Chapter chapter)
         {
-            GameObject weaponView = Instantiate(weapontHeadingView) as GameObject;
+            GameObject weaponView = Instantiate(weapontHeadingView);
             weaponView.transform.SetParent(weaponsPanel.transform);
             weaponView.transform.ResetLocalScaleAndPosition();
 

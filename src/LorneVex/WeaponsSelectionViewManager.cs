@@ -54,7 +54,7 @@ namespace LorneVex
 
         public void PopulateWeaponSelectionView(Weapon consumableWeapon)
         {
-            GameObject boostView = Instantiate(weaponSelectionItem) as GameObject;
+            GameObject boostView = Instantiate(weaponSelectionItem);
             boostView.transform.SetParent(weaponContentPanel.transform);
             boostView.transform.ResetLocalScaleAndPosition();
 
@@ -145,7 +145,7 @@ namespace LorneVex
 
         void LoadPrimaryWeaponSlot(int weaponID)
         {
-            primaryWeaponObject = Instantiate(weaponPreviewItem) as GameObject;
+            primaryWeaponObject = Instantiate(weaponPreviewItem);
             primaryWeaponObject.transform.SetParent(primaryWeaponPanel.transform);
             primaryWeaponObject.transform.ResetLocalScaleAndPosition();
 
@@ -154,7 +154,7 @@ namespace LorneVex
 
         void LoadSecondaryWeaponSlot(int weaponID)
         {
-            secondaryWeaponObject = Instantiate(weaponPreviewItem) as GameObject;
+            secondaryWeaponObject = Instantiate(weaponPreviewItem);
             secondaryWeaponObject.transform.SetParent(secondaryWeaponPanel.transform);
             secondaryWeaponObject.transform.ResetLocalScaleAndPosition();
 

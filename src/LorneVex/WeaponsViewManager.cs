@@ -15,7 +15,7 @@ namespace LorneVex
 
         void PopulateWeaponsView(Weapon consumableWeapon)
         {
-            GameObject boostView = Instantiate(weaponPrefab) as GameObject;
+            GameObject boostView = Instantiate(weaponPrefab);
             boostView.transform.SetParent(weaponContentPanel.transform);
             boostView.transform.ResetLocalScaleAndPosition();
 
