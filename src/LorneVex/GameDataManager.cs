@@ -80,8 +80,7 @@ namespace LorneVex
         /// </summary>
         public Chapter GetChapterByID(int chapterID)
         {
-            Chapter foundChapter = chaptersArray.Where((chapter) => chapter.chapterID == chapterID).FirstOrDefault();
-            return foundChapter;
+            return chaptersArray.Where((chapter) => chapter.chapterID == chapterID).FirstOrDefault();
         }
 
         public Stage GetStageByChapterID(int chapterID,int stageID)
@@ -90,9 +89,7 @@ namespace LorneVex
 
             // chapterID must exist. Otherwise foundChapter is null and this line throws
             // NullReferenceException.
-            Stage foundStage = foundChapter.chapterStages.Where((stage) => stage.stageID == stageID).FirstOrDefault();
-
-            return foundStage;
+            return foundChapter.chapterStages.Where((stage) => stage.stageID == stageID).FirstOrDefault();
         }
 
         public int GetTotalChaptersCount()

@@ -106,9 +106,8 @@ namespace LorneVex
         /// </summary>
         private double GetProgressValue(int currentValue,int targetValue)
         {
-            double temp=Convert.ToDouble(currentValue);
             // A target of 0 gives infinity or NaN rather than throwing.
-            return  temp/targetValue ;
+            return Convert.ToDouble(currentValue) / targetValue;
         }
         private void ShowSurvivalObjective()
         {
