@@ -57,7 +57,7 @@ namespace LorneVex
             currentChapter = GameDataManager.instance.GetChapterByID(PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER);
             // FirstOrDefault yields null when no stage matches, which the objective update would
             // then dereference.
-            currentStage = currentChapter.chapterStages.Where(chapter => chapter.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
+            currentStage = currentChapter.chapterStages.Where(stage => stage.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
 
             UpdateObjectiveUI();
         }

@@ -28,7 +28,7 @@ namespace LorneVex
         private void OnEnable()
         {
             currentChapter = GameDataManager.instance.GetChapterByID(PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER);
-            currentStage = currentChapter.chapterStages.Where((chapter) => chapter.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
+            currentStage = currentChapter.chapterStages.Where((stage) => stage.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
             UpdateObjectiveUI();
         }
 

@@ -116,7 +116,7 @@ namespace LorneVex
 
             // Returns null when no level matches the current level number; LoadWeaponData then
             // hides all buttons.
-            weaponLevel = weapon.weaponLevelsArray.Where(a => a.levelNo == weapon.currentLevelNo).FirstOrDefault();
+            weaponLevel = weapon.weaponLevelsArray.Where(level => level.levelNo == weapon.currentLevelNo).FirstOrDefault();
 
             weaponUI = WeaponsInventoryManager.instance.GetWeaponUI(weapon.ID);
 

@@ -56,7 +56,7 @@ namespace LorneVex
         {
             weapon = WeaponsInventoryManager.instance.GetNonConsumableWeaponByID(weaponID);
             // Looks up the level by levelNo rather than by index; null when no entry matches.
-            weaponLevel = (from a in weapon.weaponLevelsArray where a.levelNo == weapon.currentLevelNo select a).FirstOrDefault();
+            weaponLevel = (from level in weapon.weaponLevelsArray where level.levelNo == weapon.currentLevelNo select level).FirstOrDefault();
             weaponUI = WeaponsInventoryManager.instance.GetWeaponUI(weaponID);
             weaponParts = WeaponsInventoryManager.instance.GetNonConsumableWeaponPartsByID(weaponID);
 

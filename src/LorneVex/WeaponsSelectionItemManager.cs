@@ -61,7 +61,7 @@ namespace LorneVex
             weaponID = wID;
 
             weapon = WeaponsInventoryManager.instance.GetNonConsumableWeaponByID(weaponID);
-            weaponLevel = (from a in weapon.weaponLevelsArray where a.levelNo == weapon.currentLevelNo select a).FirstOrDefault();
+            weaponLevel = (from level in weapon.weaponLevelsArray where level.levelNo == weapon.currentLevelNo select level).FirstOrDefault();
             weaponUI = WeaponsInventoryManager.instance.GetWeaponUI(weaponID);
 
             LoadWeaponData();

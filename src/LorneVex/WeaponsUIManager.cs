@@ -43,7 +43,7 @@ namespace LorneVex
 
             currentWeaponID = weaponID;
             weapon = WeaponsInventoryManager.instance.GetNonConsumableWeaponByID(weaponID);
-            weaponLevel = (from a in weapon.weaponLevelsArray where a.levelNo == weapon.currentLevelNo select a).FirstOrDefault();
+            weaponLevel = (from level in weapon.weaponLevelsArray where level.levelNo == weapon.currentLevelNo select level).FirstOrDefault();
             weaponUI = WeaponsInventoryManager.instance.GetWeaponUI(weapon.ID);
 
             LoadWeaponData();
