@@ -65,11 +65,11 @@ namespace LorneVex{
 				return;
 			}
 
-			Vector3 temp = new Vector3 (transform.position.x, damage.hitPosition.y, transform.position.z);
+			Vector3 hitEffectPosition = new Vector3 (transform.position.x, damage.hitPosition.y, transform.position.z);
 
 
-			Quaternion rotation = Quaternion.LookRotation (temp - damage.hitPosition);
-			SendMessage("TriggerHitParticle", new DevHittEffectInfo(temp, rotation, damage.attackName, null) , SendMessageOptions.DontRequireReceiver);
+			Quaternion rotation = Quaternion.LookRotation (hitEffectPosition - damage.hitPosition);
+			SendMessage("TriggerHitParticle", new DevHittEffectInfo(hitEffectPosition, rotation, damage.attackName, null) , SendMessageOptions.DontRequireReceiver);
 			currentHealth -= damage.value;
             // Recorded before the UI update so the kill report credits the weapon of the finishing
             // hit.
