@@ -15,7 +15,7 @@ namespace LorneVex
         private Boost[] boostsArray;
 
         #region Populate Boost View Method
-        private void PopulateBoostView(Boost consumableWeapon)
+        private void PopulateBoostView(Boost consumableBoost)
         {
             GameObject obj = Instantiate(weaponsBoostViewItem);
 
@@ -25,7 +25,7 @@ namespace LorneVex
 
             BoostUIManager boostUIMgr = obj.GetComponent<BoostUIManager>();
 
-            boostUIMgr.LoadBoostAttibutes(consumableWeapon);
+            boostUIMgr.LoadBoostAttibutes(consumableBoost);
         }
         #endregion Populate Boost View Method
 

@@ -36,7 +36,7 @@ namespace LorneVex
         void Awake()
         {
             MakeSingleton();
-            LoadAllWeaponsBoostView();
+            LoadAllWeaponsSelectionView();
         }
 
             void MakeSingleton()
@@ -54,18 +54,18 @@ namespace LorneVex
 
         public void PopulateWeaponSelectionView(Weapon consumableWeapon)
         {
-            GameObject boostView = Instantiate(weaponSelectionItem);
-            boostView.transform.SetParent(weaponContentPanel.transform);
-            boostView.transform.ResetLocalScaleAndPosition();
+            GameObject weaponView = Instantiate(weaponSelectionItem);
+            weaponView.transform.SetParent(weaponContentPanel.transform);
+            weaponView.transform.ResetLocalScaleAndPosition();
 
-            boostView.GetComponent<WeaponsSelectionItemManager>().LoadWeaponAttibutes(consumableWeapon.ID);
+            weaponView.GetComponent<WeaponsSelectionItemManager>().LoadWeaponAttibutes(consumableWeapon.ID);
 
         }
 
         /// <summary>
         /// Lists only built weapons; weapons built later are added by BuildWeapon.
         /// </summary>
-        void LoadAllWeaponsBoostView()
+        void LoadAllWeaponsSelectionView()
         {
             foreach (Weapon weapon in WeaponsInventoryManager.instance.weaponsArray)
             {

@@ -15,11 +15,11 @@ namespace LorneVex
 
         void PopulateWeaponsView(Weapon consumableWeapon)
         {
-            GameObject boostView = Instantiate(weaponPrefab);
-            boostView.transform.SetParent(weaponContentPanel.transform);
-            boostView.transform.ResetLocalScaleAndPosition();
+            GameObject weaponView = Instantiate(weaponPrefab);
+            weaponView.transform.SetParent(weaponContentPanel.transform);
+            weaponView.transform.ResetLocalScaleAndPosition();
 
-            boostView.GetComponent<WeaponsUIManager>().LoadWeaponAttibutes(consumableWeapon.ID);
+            weaponView.GetComponent<WeaponsUIManager>().LoadWeaponAttibutes(consumableWeapon.ID);
         }
 
         public void LoadWeapons(int chapterID)
