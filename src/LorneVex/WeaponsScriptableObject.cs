@@ -40,14 +40,3 @@ namespace LorneVex
         public bool isBuild;
     }
 }
-
-/// <summary>
-/// <ScriptableObject> is used to Store weapon static and Dynamic data
-/// </summary>
-// Create a new menu to represent Weapons asset 
-[CreateAssetMenu(fileName = "Weapons_Asset", menuName = "LorneVex/Inventory/Weapons/Weapons")]
-[System.Serializable]
-public class WeaponScriptableObject : ScriptableObject
-{
-    public Weapon[] weaponsArray;
-}
