@@ -57,7 +57,7 @@ namespace LorneVex
             currentChapter = GameDataManager.instance.GetChapterByID(PrefsHandler.GetInstance().CURRENT_PLAYING_CHAPTER);
             // FirstOrDefault yields null when no stage matches, which the objective update would
             // then dereference.
-            currentStage = currentChapter.chapterStages.Where(chapter => chapter.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
+            currentStage = currentChapter.chapterStages.Where(stage => stage.stageID == PrefsHandler.GetInstance().CURRENT_PLAYING_STAGE).FirstOrDefault();
 
             UpdateObjectiveUI();
         }
@@ -106,9 +106,8 @@ namespace LorneVex
         /// </summary>
         private double GetProgressValue(int currentValue,int targetValue)
         {
-            double temp=Convert.ToDouble(currentValue);
             // A target of 0 gives infinity or NaN rather than throwing.
-            return  temp/targetValue ;
+            return Convert.ToDouble(currentValue) / targetValue;
         }
         private void ShowSurvivalObjective()
         {

@@ -116,7 +116,7 @@ namespace LorneVex
 
             // Returns null when no level matches the current level number; LoadWeaponData then
             // hides all buttons.
-            weaponLevel = weapon.weaponLevelsArray.Where(a => a.levelNo == weapon.currentLevelNo).FirstOrDefault();
+            weaponLevel = weapon.weaponLevelsArray.Where(level => level.levelNo == weapon.currentLevelNo).FirstOrDefault();
 
             weaponUI = WeaponsInventoryManager.instance.GetWeaponUI(weapon.ID);
 
@@ -240,7 +240,7 @@ namespace LorneVex
         private double GetWeaponProgress(double current, double total)
         {
             // A total of zero gives infinity or NaN instead of throwing.
-            return (double)(current / total);
+            return current / total;
         }
         #endregion weapon-detail-panel-update-view
 

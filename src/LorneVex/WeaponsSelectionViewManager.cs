@@ -36,7 +36,7 @@ namespace LorneVex
         void Awake()
         {
             MakeSingleton();
-            LoadAllWeaponsBoostView();
+            LoadAllWeaponsSelectionView();
         }
 
             void MakeSingleton()
@@ -54,18 +54,18 @@ namespace LorneVex
 
         public void PopulateWeaponSelectionView(Weapon consumableWeapon)
         {
-            GameObject boostView = Instantiate(weaponSelectionItem) as GameObject;
-            boostView.transform.SetParent(weaponContentPanel.transform);
-            boostView.transform.ResetLocalScaleAndPosition();
+            GameObject weaponView = Instantiate(weaponSelectionItem);
+            weaponView.transform.SetParent(weaponContentPanel.transform);
+            weaponView.transform.ResetLocalScaleAndPosition();
 
-            boostView.GetComponent<WeaponsSelectionItemManager>().LoadWeaponAttibutes(consumableWeapon.ID);
+            weaponView.GetComponent<WeaponsSelectionItemManager>().LoadWeaponAttibutes(consumableWeapon.ID);
 
         }
 
         /// <summary>
         /// Lists only built weapons; weapons built later are added by BuildWeapon.
         /// </summary>
-        void LoadAllWeaponsBoostView()
+        void LoadAllWeaponsSelectionView()
         {
             foreach (Weapon weapon in WeaponsInventoryManager.instance.weaponsArray)
             {
@@ -145,7 +145,7 @@ namespace LorneVex
 
         void LoadPrimaryWeaponSlot(int weaponID)
         {
-            primaryWeaponObject = Instantiate(weaponPreviewItem) as GameObject;
+            primaryWeaponObject = Instantiate(weaponPreviewItem);
             primaryWeaponObject.transform.SetParent(primaryWeaponPanel.transform);
             primaryWeaponObject.transform.ResetLocalScaleAndPosition();
 
@@ -154,7 +154,7 @@ namespace LorneVex
 
         void LoadSecondaryWeaponSlot(int weaponID)
         {
-            secondaryWeaponObject = Instantiate(weaponPreviewItem) as GameObject;
+            secondaryWeaponObject = Instantiate(weaponPreviewItem);
             secondaryWeaponObject.transform.SetParent(secondaryWeaponPanel.transform);
             secondaryWeaponObject.transform.ResetLocalScaleAndPosition();
 
