@@ -100,6 +100,28 @@ namespace Game.Tests
             return Find(name).GetComponent<T>();
         }
 
+        protected static string Text(string name)
+        {
+            return Find<TMPro.TextMeshProUGUI>(name).text;
+        }
+
+        // What the game prints to the console while the action runs (links opened, billing asked).
+        protected static string Printed(Action action)
+        {
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+
         protected static bool Shown(string name)
         {
             GameObject go = Example.Screen.Find(name);

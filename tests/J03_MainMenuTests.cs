@@ -33,20 +33,13 @@ namespace Game.Tests
             Assert.True(Shown("Chapter1"));
 
             // Share (Facebook) and link.
-            StringWriter output = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(output);
-            try
+            string output = Printed(() =>
             {
                 Do("tap ShareButton");
                 Do("tap LinkButton");
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("Facebook: share of https://play.google.com/", output.ToString());
-            Assert.Contains("Application.OpenURL: https://play.google.com/", output.ToString());
+            });
+            Assert.Contains("Facebook: share of https://play.google.com/", output);
+            Assert.Contains("Application.OpenURL: https://play.google.com/", output);
 
             Do("key Escape");
             Assert.True(Shown("ExitOfferPanel"));

@@ -16,10 +16,7 @@ namespace Game.Tests
             IAPMainMenu iap = Find<IAPMainMenu>("HeistIAP");
 
             // Every buy goes to billing, which answers unpaid: nothing unlocks.
-            StringWriter output = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(output);
-            try
+            string output = Printed(() =>
             {
                 Do("tap StartButton");
                 Do("tap LoadOutButton");
@@ -29,14 +26,10 @@ namespace Game.Tests
                 Do("tap StoreButton");
                 Do("tap BuyUnlockAllGunsButton");
                 Do("tap RestoreButton");
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("purchase of com.polygon.upgradefullgun1 asked; not paid", output.ToString());
-            Assert.Equal(2, output.ToString().Split("purchase of com.polygon.unlockallguns asked; not paid").Length - 1);
-            Assert.Contains("restore purchases asked", output.ToString());
+            });
+            Assert.Contains("purchase of com.polygon.upgradefullgun1 asked; not paid", output);
+            Assert.Equal(2, output.Split("purchase of com.polygon.unlockallguns asked; not paid").Length - 1);
+            Assert.Contains("restore purchases asked", output);
             Assert.False(iap.weaponsData.All(w => w.isWeaponUnlocked));
             Assert.Equal(0, iap.weaponsData[0].weaponLevel);
 

@@ -55,18 +55,8 @@ namespace Game.Tests
             // A link in its text opens its address, also once the showcase is closed and opened again.
             Do("tap ShowCaseCloseButton");
             Do("tap AK47ViewButton");
-            StringWriter output = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(output);
-            try
-            {
-                Find<TextPic>("ShowCaseInfoText").onHrefClick.Invoke("more");
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/dev?id=0000000000000000001", output.ToString());
+            string output = Printed(() => Find<TextPic>("ShowCaseInfoText").onHrefClick.Invoke("more"));
+            Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/dev?id=0000000000000000001", output);
             Assert.Empty(Host.Errors);
         }
     }

@@ -10,8 +10,6 @@ namespace Game.Tests
 {
     public class J24_WeaponsTests : GameTest
     {
-        static string Text(string name) => Find<TextMeshProUGUI>(name).text;
-
         [Fact]
         public void J24_WeaponsScreenAndDetail()
         {

@@ -10,8 +10,6 @@ namespace Game.Tests
 {
     public class J28_LockboxTests : GameTest
     {
-        static string Text(string name) => Find<TextMeshProUGUI>(name).text;
-
         [Fact]
         public void J28_Lockboxes()
         {

@@ -8,8 +8,6 @@ namespace Game.Tests
 {
     public class J29_LootBagTests : GameTest
     {
-        static string Text(string name) => Find<TextMeshProUGUI>(name).text;
-
         [Fact]
         public void J29_LootBag()
         {

@@ -13,21 +13,14 @@ namespace Game.Tests
         {
             Load("MainMenuScene");
             AdsAnalyticsManager ads = AdsAnalyticsManager.instance;
-            TextWriter console = Console.Out;
-            StringWriter output = new StringWriter();
-            Console.SetOut(output);
-            try
+            string output = Printed(() =>
             {
                 Do("tap MoreAppsButton");
                 Do("tap SettingsButton");
                 Do("tap FeedbackButton");
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("Application.OpenURL: market://search?q=pub:Publisher+Alpha", output.ToString());
-            Assert.Contains("Application.OpenURL: mailto:feedback@publisher-gamma.example?subject=FEEDBACK%2FSUGGESTION%20-%20Big%20Lizard", output.ToString());
+            });
+            Assert.Contains("Application.OpenURL: market://search?q=pub:Publisher+Alpha", output);
+            Assert.Contains("Application.OpenURL: mailto:feedback@publisher-gamma.example?subject=FEEDBACK%2FSUGGESTION%20-%20Big%20Lizard", output);
             Assert.Equal("https://play.google.com/store/apps/details?id=" + Application.identifier + "&hl=en", ads.GetRateLink());
 
             // Per store; a store with no link on the platform keeps the last one.
